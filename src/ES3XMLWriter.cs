@@ -1,0 +1,8 @@
+#if NETFX_CORE
+using RSG;
+#endif
+
+
+public class ES3XMLWriter
+{
+}

@@ -1,0 +1,34 @@
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using ZM;
+using ZM.DataSaveUtils;
+using ZM.Dispatcher;
+using ZM.Extention;
+
+namespace GartaZa
+{
+    /// <summary>
+    /// Data holder for the ad popup. It keeps no state and registers no listeners.
+    /// </summary>
+    public class AdcomingModel : BaseModel
+    {
+        protected override void OnInit()
+        {
+
+        }
+
+        protected override void OnDispose()
+        {
+        }
+
+        protected override void AddListener()
+        {
+
+        }
+
+        protected override void RemoveListener()
+        {
+        }
+
+    }
+}

@@ -1,0 +1,35 @@
+using FGUI.Arrow_game;
+using FairyGUI;
+using Game;
+using DG.Tweening;
+using System.Data.Common;
+
+namespace GartaZa
+{
+    /// <summary>
+    /// Empty model; no state or listeners.
+    /// </summary>
+    public class BuyPropModel : BaseModel
+    {
+        protected override void OnInit()
+        {
+            
+        }
+        protected override void OnDispose()
+        {
+            
+        }
+
+
+        protected override void AddListener()
+        {
+            
+        }
+
+        protected override void RemoveListener()
+        {
+            
+        }
+    }
+
+}

@@ -1,0 +1,23 @@
+using FGUI.LG_AIchat;
+using PuzzleAndSudoku;
+
+namespace GartaZa
+{
+    /// <summary>
+    /// Controller for the companion picker; exposes itself as a static instance while initialised.
+    /// </summary>
+    public class ChatChooseCtrl : BaseCtrl
+    {
+        private ChatChooseModel model;
+        public static ChatChooseCtrl Instance { get; private set; }
+        protected override void OnInit()
+        {
+            Instance = this;
+        }
+        protected override void OnDispose()
+        {
+            // Cleared on dispose so callers see null instead of a disposed controller.
+            Instance = null;
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using FGUI.LG_AIchat;
+using PuzzleAndSudoku;
+
+namespace GartaZa
+{
+    /// <summary>
+    /// Controller for the buy-messages popup; exposes itself as a static instance while
+    /// initialised.
+    /// </summary>
+    public class ChatNumberCtrl : BaseCtrl
+    {
+        private ChatNumberModel model;
+        public static ChatNumberCtrl Instance { get; private set; }
+        protected override void OnInit()
+        {
+            Instance = this;
+        }
+        protected override void OnDispose()
+        {
+            // Cleared on dispose so callers see null instead of a disposed controller.
+            Instance = null;
+        }
+    }
+
+}

@@ -1,0 +1,9 @@
+namespace GartaZa
+{
+    /// <summary>
+    /// An empty type used only as a message payload.
+    /// </summary>
+    public class InviteData
+    {
+    }
+}

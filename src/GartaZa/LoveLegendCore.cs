@@ -1,0 +1,7 @@
+namespace GartaZa
+{
+	public class LoveLegendCore : SingletonUnity<LoveLegendCore>
+	{
+		public LoveLegendCore() { }
+	}
+}

@@ -1,0 +1,42 @@
+using System;
+using System.Net.Sockets;
+using Cysharp.Threading.Tasks;
+using DG.Tweening;
+using FairyGUI;
+using HybridCLR;
+using PrivoVel.Common.Base;
+using PrivoVel.Common.Extensions;
+using PrivoVel.NetKit;
+using PrivoVel.SRTKit;
+using Sirenix.Utilities;
+using UnityEngine;
+using UnityEngine.Networking;
+using UnityEngine.Video;
+using Debug = UnityEngine.Debug;
+using Object = UnityEngine.Object;
+namespace GartaZa
+{
+    /// <summary>
+    /// Empty model with no listeners; it only fills the model slot for the lucky pack.
+    /// </summary>
+    public class LuckyPackModel : BaseModel
+    {
+        protected override void OnInit()
+        {
+        }
+
+        protected override void OnDispose()
+        {
+        }
+
+        protected override void AddListener()
+        {
+
+        }
+
+        protected override void RemoveListener()
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace GartaZa
+{
+    /// <summary>
+    /// Event ids are uint and payloads are object. All behaviour is in BaseDispatcher.
+    /// </summary>
+    public class ModelDispatcher: BaseDispatcher<ModelDispatcher, uint, object>
+    {
+    }
+}

@@ -1,0 +1,26 @@
+namespace GartaZa
+{
+    /// <summary>
+    /// Holds a static Instance that is null before init and after dispose.
+    /// </summary>
+    public class RewardCtrl : BaseCtrl
+    {
+        private RewardModel model;
+
+        public static RewardCtrl Instance
+        {
+            get;
+            private set;
+        }
+
+        protected override void OnInit()
+        {
+            Instance = this;
+        }
+
+        protected override void OnDispose()
+        {
+            Instance = null;
+        }
+    }
+}

@@ -1,0 +1,24 @@
+namespace GartaZa
+{
+    /// <summary>
+    /// Model with no state or listeners of its own.
+    /// </summary>
+    public class RewardboxModel : BaseModel
+    {
+        protected override void OnInit()
+        {
+        }
+
+        protected override void OnDispose()
+        {
+        }
+
+        protected override void AddListener()
+        {
+        }
+
+        protected override void RemoveListener()
+        {
+        }
+    }
+}

@@ -1,0 +1,22 @@
+namespace GartaZa
+{
+    /// <summary>
+    /// Controller that exposes itself through a static Instance between init and dispose.
+    /// </summary>
+    public class ThreeDaysGiftCtrl : BaseCtrl
+    {
+        ThreeDaysGiftModel model;
+
+        public static ThreeDaysGiftCtrl Instance { get; private set; }
+
+        protected override void OnInit()
+        {
+            Instance = this;
+        }
+
+        protected override void OnDispose()
+        {
+            Instance = null;
+        }
+    }
+}
