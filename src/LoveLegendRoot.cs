@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using GartaZa;
 using PrivoVel.NetKit;
-using PrivoVel.NetKit.DTO;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

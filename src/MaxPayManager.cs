@@ -7,8 +7,6 @@ using Newtonsoft.Json;
 using GartaZa;
 using PrivoVel.Common.Base;
 using PrivoVel.NetKit;
-using PrivoVel.NetKit.DTO;
-using To.Sweepstakes;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,5 @@
 using PrivoVel.Common;
 using PrivoVel.Common.Helper;
-using PrivoVel.TCJP;
 using System;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using FairyGUI.Utils;
 using UnityEngine;
-using UnityEngine.Playables;
 
 namespace FairyGUI
 {

@@ -1,9 +1,6 @@
 using DG.Tweening;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
-using ZM;
-using ZM.Dispatcher;
-using ZM.NetWork;
 
 namespace GartaZa
 {

@@ -4,12 +4,6 @@ using DG.Tweening;
 using FairyGUI;
 using Unity.VisualScripting;
 using UnityEngine;
-using ZM;
-using ZM.Dispatcher;
-using ZM.Extention;
-using ZM.Sound;
-using DebugType = ZM.Logger.DebugType;
-using Debug = ZM.Logger.ZMDebug;
 using Object = System.Object;
 
 namespace GartaZa

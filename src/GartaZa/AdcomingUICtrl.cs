@@ -1,13 +1,7 @@
 using System;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
-using ZM;
-using ZM.Dispatcher;
 using FairyGUI;
-using ZM.NetWork;
-using ZM.Extention;
-using Debug = ZM.Logger.ZMDebug;
-using DebugType = ZM.Logger.DebugType;
 using Object = System.Object;
 
 namespace GartaZa

@@ -1,7 +1,4 @@
 using Newtonsoft.Json.Linq;
-using ZM;
-using ZM.Dispatcher;
-using ZM.NetWork;
 
 namespace GartaZa
 {

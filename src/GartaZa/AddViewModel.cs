@@ -1,9 +1,5 @@
 using Newtonsoft.Json.Linq;
 using UnityEngine;
-using ZM;
-using ZM.DataSaveUtils;
-using ZM.Dispatcher;
-using ZM.Extention;
 
 namespace GartaZa
 {

@@ -1,6 +1,4 @@
-using PrivoVel.UI;
 using FairyGUI;
-using PrivoVel.Event;
 using System;
 using PrivoVel.Common.Extensions;
 using FGUI.ZM_AddCell_12;

@@ -1,11 +1,5 @@
-using PrivoVel.Common.Data;
 using PrivoVel.Common.Extensions;
-using PrivoVel.Event;
-using PrivoVel.Resource;
-using PrivoVel.Time;
-using PrivoVel.UI;
 using UnityEngine;
-using PrivoVel.NetKit.MsgCenter;
 using Newtonsoft.Json;
 using PrivoVel.Common;
 using FairyGUI;

@@ -1,6 +1,4 @@
-using PrivoVel.Common.Data;
 using PrivoVel.Common.Extensions;
-using PrivoVel.Event;
 using UnityEngine;
 
 namespace GartaZa

@@ -1,20 +1,14 @@
 using DG.Tweening;
 using Newtonsoft.Json;
 using PrivoVel.Common;
-using PrivoVel.Common.Data;
 using PrivoVel.Common.Extensions;
-using PrivoVel.Event;
-using PrivoVel.UI;
 using FairyGUI;
 using FGUI.LG_albums;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using HybridCLR;
 using FGUI.LG_Common;
-using PrivoVel.Time;
-using PrivoVel.Common.DownloadManager;
 using System.Timers;
 
 namespace GartaZa

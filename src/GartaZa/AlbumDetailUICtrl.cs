@@ -1,12 +1,6 @@
-using PrivoVel.Common.Data;
-using PrivoVel.UI;
-using PrivoVel.Time;
 using FairyGUI;
-using PrivoVel.NetKit.MsgCenter;
-using SGKernel.MsgCenter;
 using UnityEngine;
 using PrivoVel.Common;
-using PrivoVel.Resource;
 
 namespace GartaZa
 {

@@ -1,4 +1,3 @@
-using DeList;
 using DG.Tweening;
 using FairyGUI;
 using System;

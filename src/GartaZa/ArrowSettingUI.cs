@@ -1,7 +1,6 @@
 using DG.Tweening;
 using FGUI.ZM_Setting_07;
 using FairyGUI;
-using Game;
 using System;
 using UnityEngine;
 

@@ -1,5 +1,3 @@
-using Cysharp.Threading.Tasks;
-using Game;
 using UnityEngine;
 
 namespace GartaZa

@@ -2,8 +2,6 @@ using FairyGUI;
 using System;
 using DG.Tweening;
 using FGUI.Arrow_Theme;
-using FGUI.Arrow_game.RedBaoMask;
-using Game;
 using Newtonsoft.Json.Linq;
 
 namespace GartaZa

@@ -1,7 +1,6 @@
 using DG.Tweening;
 using FGUI.Arrow_game;
 using FairyGUI;
-using Game;
 using UnityEngine;
 
 namespace GartaZa

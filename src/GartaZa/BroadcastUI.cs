@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using FGUI.ZM_Common_01;
 using FairyGUI;
-using Game;
 
 using System;
 using UnityEngine;

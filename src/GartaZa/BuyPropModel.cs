@@ -1,6 +1,5 @@
 using FGUI.Arrow_game;
 using FairyGUI;
-using Game;
 using DG.Tweening;
 using System.Data.Common;
 

@@ -1,15 +1,6 @@
 using DG.Tweening;
-using FGUI.BagUI;
-using FGUI.LG_Lifebuoy_18;
-using FGUI.LG_Lifebuoy_21;
-using FGUI.ZM_GloryTemple_06;
 using FGUI.ZM_Prop_09;
-using FGUI.ZM_Prop_10;
-using FGUI.ZM_Prop_12;
-using FGUI.ZM_Reward_03;
-using PhoneNativebridge;
 using UnityEngine;
-using once;
 
 
 namespace GartaZa

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using DontConfuse;
 using FGUI.ZM_store_17;
-using FGUI.ZM_SummerPip;
 using PrivoVel.Common.Extensions;
 using PrivoVel.NetKit;
 using UnityEngine;

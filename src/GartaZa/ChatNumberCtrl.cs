@@ -1,5 +1,4 @@
 using FGUI.LG_AIchat;
-using PuzzleAndSudoku;
 
 namespace GartaZa
 {

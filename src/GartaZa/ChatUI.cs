@@ -3,7 +3,6 @@ using FairyGUI;
 using FGUI.LG_AIchat;
 using FGUI.ZM_Common_01;
 using Newtonsoft.Json;
-using PuzzleAndSudoku;
 using PrivoVel.Common;
 using System;
 using System.Linq;

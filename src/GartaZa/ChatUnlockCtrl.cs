@@ -1,6 +1,4 @@
-using FGUI.LG_Lifebuoy_19;
 using FGUI.ZM_Common_01;
-using PuzzleAndSudoku;
 using UnityEngine;
 
 namespace GartaZa

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
-using PrivoVel.CompilerAttributes;
 using PrivoVel.ConfigLoader;
-using PrivoVel.LanguageModule;
 using UnityEngine;
 using UnityEngine.UI;
 

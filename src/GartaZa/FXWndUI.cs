@@ -1,6 +1,5 @@
 using DG.Tweening;
 using FGUI.ZM_Fx_502;
-using FS_UISystem;
 using UnityEngine;
 
 namespace GartaZa

@@ -1,4 +1,3 @@
-using PeanutMix;
 using UnityEngine;
 
 namespace GartaZa

@@ -1,8 +1,6 @@
 using DG.Tweening;
 using FairyGUI;
 using FGUI.GameResult_08;
-using FS_UISystem;
-using StarForce;
 
 namespace GartaZa
 {

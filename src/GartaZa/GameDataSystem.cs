@@ -2,9 +2,7 @@ using PrivoVel.Common.Base;
 using UnityEngine;
 using System;
 using System.Linq;
-using PrivoVel.NetKit.Base;
 using PrivoVel.NetKit;
-using PathologicalGames;
 using UnityEngine.UI;
 using DG.Tweening;
 

@@ -7,12 +7,9 @@ using PrivoVel.Net;
 using DG.Tweening;
 using PrivoVel.Common.Base;
 using PrivoVel.NetKit;
-using PrivoVel.ResourceManage;
 using Spine;
 using Spine.Unity;
-using Jiange.Game.AudioKit;
 using System.Text;
-using com.adjust.sdk;
 using Newtonsoft.Json;
 using IgnoreOPS;
 

@@ -1,8 +1,6 @@
 using FairyGUI;
 using FGUI.ZM_Login_05;
-using FS_UISystem;
 using Spine.Unity;
-using StarForce;
 
 namespace GartaZa
 {

@@ -1,8 +1,6 @@
-using Data;
 using DG.Tweening;
 using FairyGUI;
 using FGUI.ZM_H5_15;
-using NetSDK;
 using PrivoVel.NetKit;
 using UnityEngine;
 

@@ -7,7 +7,6 @@ using Newtonsoft.Json;
 using PrivoVel.NetKit;
 using UnityEngine.Networking;
 using UnityEngine;
-using SGCardData = PrivoVel.NetKit.SGCardData;
 
 namespace GartaZa
 {

@@ -6,8 +6,6 @@ using FGUI.ZM_Common_01;
 using FGUI.ZM_Lobby_03;
 using Newtonsoft.Json;
 using GartaZa;
-using GartaZa.BaseData;
-using PrivoVel.Audio;
 using PrivoVel.Common;
 using PrivoVel.Common.Extensions;
 using PrivoVel.Common.Helper;

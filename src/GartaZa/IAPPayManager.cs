@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using TCJPLYRMSDK;
 using UnityEngine;
 
 namespace GartaZa

@@ -1,5 +1,4 @@
 using FairyGUI;
-using FGUI.ZM_UnlockTips_24;
 
 namespace GartaZa
 {

@@ -1,4 +1,3 @@
-using HybridCLR;
 
 namespace GartaZa
 {

@@ -3,7 +3,6 @@ using DG.Tweening;
 using PrivoVel.Common;
 using System;
 using FairyGUI;
-using HybridCLR;
 using UnityEngine;
 
 namespace GartaZa

@@ -4,7 +4,6 @@ using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using LitJson;
 using UnityEngine.Networking;
 using DG.Tweening;
 using PrivoVel.NetKit;

@@ -1,4 +1,3 @@
-using FGUI.LG_dayChoice;
 using FairyGUI;
 using UnityEngine;
 

@@ -1,15 +1,11 @@
 using System;
 using System.Net.Sockets;
 using System.IO;
-using Cysharp.Threading.Tasks;
 using DG.Tweening;
 using FairyGUI;
-using HybridCLR;
 using PrivoVel.Common.Base;
 using PrivoVel.Common.Extensions;
 using PrivoVel.NetKit;
-using PrivoVel.SRTKit;
-using Sirenix.Utilities;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.Video;

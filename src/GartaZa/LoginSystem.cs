@@ -2,9 +2,7 @@ using System;
 using PrivoVel.NetKit;
 using UnityEngine;
 using UnityEngine.Events;
-using Cysharp.Threading.Tasks;
 using PrivoVel.Common.Base;
-using Utils;
 namespace GartaZa
 {
     /// <summary>

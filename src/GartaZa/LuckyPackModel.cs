@@ -1,14 +1,10 @@
 using System;
 using System.Net.Sockets;
-using Cysharp.Threading.Tasks;
 using DG.Tweening;
 using FairyGUI;
-using HybridCLR;
 using PrivoVel.Common.Base;
 using PrivoVel.Common.Extensions;
 using PrivoVel.NetKit;
-using PrivoVel.SRTKit;
-using Sirenix.Utilities;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.Video;

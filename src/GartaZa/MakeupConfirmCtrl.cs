@@ -1,5 +1,4 @@
 using UnityEngine;
-using fat;
 using PrivoVel.NetKit;
 
 namespace GartaZa

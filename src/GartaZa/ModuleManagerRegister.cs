@@ -1,4 +1,3 @@
-using ZM;
 
 namespace GartaZa
 {

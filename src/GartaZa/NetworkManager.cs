@@ -3,7 +3,6 @@ using UnityEngine.Networking;
 using Newtonsoft.Json;
 using GartaZa;
 using PrivoVel.NetKit;
-using SGTcpPackage;
 
 namespace GartaZa
 {

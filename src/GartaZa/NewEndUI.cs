@@ -7,7 +7,6 @@ using Newtonsoft.Json;
 using PrivoVel.Common.Extensions;
 using PrivoVel.NetKit;
 using Spine.Unity;
-using SWNetwork.NetworkBusinessProxy.SDK.SourceCode;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
 using Random = UnityEngine.Random;

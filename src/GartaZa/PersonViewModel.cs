@@ -1,8 +1,6 @@
 namespace GartaZa
 {
     using UnityEngine;
-    using SGCore;
-    using SGCore.Utility;
     using FGUI.ZM_Setting_07;
     using FGUI.ZM_Common_01;
 

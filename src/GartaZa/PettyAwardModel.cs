@@ -1,4 +1,3 @@
-using SGCore;
 
 namespace GartaZa
 {

@@ -2,7 +2,6 @@ using FairyGUI;
 using FGUI.ZM_Petty;
 using System;
 using PrivoVel.NetKit;
-using PrivoVel.NetKit.TCM.GG;
 using UnityEngine;
 using System.Globalization;
 

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using Cysharp.Threading.Tasks;
 using PrivoVel.NetKit;
 using Newtonsoft.Json.Linq;
-using PrivoVel.Common.Utils;
 using UnityEngine;
 
 namespace GartaZa

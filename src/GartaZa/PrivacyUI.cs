@@ -2,7 +2,6 @@ using System;
 using FairyGUI;
 using UnityEngine;
 using FGUI.ZM_Privacy_24;
-using PrivoVel.Kit;
 
 namespace GartaZa
 {

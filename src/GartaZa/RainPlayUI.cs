@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using DG.Tweening;
-using MiniJSON;
 using Newtonsoft.Json;
 using PrivoVel;
 using PrivoVel.Common.Extensions;
@@ -11,7 +10,6 @@ using PrivoVel.ConfigLoader;
 using PrivoVel.NetKit;
 using Spine;
 using Spine.Unity;
-using TMPro;
 using UnityEngine;
 
 namespace GartaZa

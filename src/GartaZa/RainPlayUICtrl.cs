@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using PrivoVel.Common;
 using PrivoVel.Common.Extensions;
-using PrivoVel.Kit;
 using PrivoVel.Net;
 using PrivoVel.NetKit;
 using UnityEngine;

@@ -1,7 +1,5 @@
-using HotUpdate.System.Common.Data;
 using PrivoVel.Common.Extensions;
 using PrivoVel.Net;
-using PrivoVel.Report;
 
 namespace GartaZa
 {

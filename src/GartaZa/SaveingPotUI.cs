@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using DontConfuse;
 using FairyGUI;
-using LitJson;
 using PrivoVel.NetKit;
 using PrivoVel;
 using Spine;

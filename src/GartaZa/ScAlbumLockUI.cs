@@ -1,9 +1,7 @@
 using DG.Tweening;
 using FairyGUI;
 using FGUI;
-using FGUI.Lobby;
 using FGUI.LG_Unlock;
-using GameBase;
 using Spine.Unity;
 using System;
 using UnityEngine;

@@ -1,11 +1,9 @@
 using FGUI.ZM_Sign_06;
 using FGUI.ZM_Common_01;
-using FGUI.ZM_Hall_12;
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
 using FairyGUI;
-using PrivoVel.Common.AudioSystem;
 using PrivoVel.Common.Extensions;
 using Spine.Unity;
 using UnityEngine;

@@ -1,7 +1,5 @@
 using System;
 using FGUI.ZM_Lobby_03;
-using FGUI.ZM_everyday_gift_03;
-using FGUI.ZM_Hall_12;
 using UnityEngine;
 namespace GartaZa
 {

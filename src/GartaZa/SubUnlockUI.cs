@@ -1,10 +1,8 @@
 using DG.Tweening;
-using DG.Tweening.Core.Easing;
 using FairyGUI;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Utils;
 
 namespace GartaZa
 {

@@ -6,7 +6,6 @@ using FairyGUI;
 
 using Newtonsoft.Json;
 
-using UnityEngine.SceneManagement;
 
 namespace GartaZa
 {

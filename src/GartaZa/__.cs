@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using FairyGUI;
 using PrivoVel.Common.Base;
-using PrivoVel.Frame;
 using UnityEngine;
 
 namespace GartaZa
