@@ -1,0 +1,11 @@
+// Stand-in for Unity's SerializeField attribute: marks a private field as serialized (JsonUtility
+// honours it).
+using System;
+
+namespace UnityEngine
+{
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute
+    {
+    }
+}

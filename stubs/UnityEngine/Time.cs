@@ -1,0 +1,33 @@
+// Stand-in for Unity's UnityEngine.Time: frame time, advanced by EngineHost.Step.
+namespace UnityEngine
+{
+    public static class Time
+    {
+        private static float s_TimeScale = 1f;
+
+        public static float time { get; private set; }
+        public static float deltaTime { get; private set; }
+        public static float unscaledTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float realtimeSinceStartup { get; private set; }
+        public static double realtimeSinceStartupAsDouble { get; private set; }
+        public static int frameCount { get; private set; }
+
+        public static float timeScale
+        {
+            get { return s_TimeScale; }
+            set { s_TimeScale = value < 0f ? 0f : value; }
+        }
+
+        internal static void Advance(float unscaled)
+        {
+            frameCount++;
+            unscaledDeltaTime = unscaled;
+            unscaledTime += unscaled;
+            realtimeSinceStartupAsDouble += unscaled;
+            realtimeSinceStartup = (float)realtimeSinceStartupAsDouble;
+            deltaTime = unscaled * s_TimeScale;
+            time += deltaTime;
+        }
+    }
+}
