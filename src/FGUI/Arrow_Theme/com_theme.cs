@@ -8,9 +8,9 @@ namespace FGUI.Arrow_Theme
     /// </summary>
     public class com_theme : GComponent
     {
-        public GButton btn_dark;
-        public GButton btn_worm;
-        public GButton btn_colours;
+        public btn_switch btn_dark;
+        public btn_switch btn_worm;
+        public btn_switch btn_colours;
         public btn_switch btn_switch;
         public GButton btn_close;
 
@@ -27,9 +27,9 @@ namespace FGUI.Arrow_Theme
 
             // Indexes 0 to 5 and 9 are unbound decoration; inserting a child earlier shifts every
             // index here.
-            btn_dark = (GButton)GetChildAt(6);
-            btn_worm = (GButton)GetChildAt(7);
-            btn_colours = (GButton)GetChildAt(8);
+            btn_dark = (btn_switch)GetChildAt(6);
+            btn_worm = (btn_switch)GetChildAt(7);
+            btn_colours = (btn_switch)GetChildAt(8);
             // Child 10 must itself be created as btn_switch, which needs the theme binder run
             // first.
             btn_switch = (btn_switch)GetChildAt(10);

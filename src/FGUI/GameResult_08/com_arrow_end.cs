@@ -9,7 +9,7 @@ namespace FGUI.GameResult_08
     public class com_arrow_end : GComponent
     {
         public GTextField title;
-        public GButton btn_watchAd;
+        public ZM_Common_01.btn_claim btn_watchAd;
         public GButton btn_restart;
         public GButton btn_back;
 
@@ -26,7 +26,7 @@ namespace FGUI.GameResult_08
 
             // Indexes 3 to 6 are unbound; buttons sit at 7, 8 and 9.
             title = (GTextField)GetChildAt(2);
-            btn_watchAd = (GButton)GetChildAt(7);
+            btn_watchAd = (ZM_Common_01.btn_claim)GetChildAt(7);
             btn_restart = (GButton)GetChildAt(8);
             btn_back = (GButton)GetChildAt(9);
         }

@@ -18,7 +18,7 @@ namespace FGUI.GameResult_08
         public com_success_cash com_ch;
         public GComponent wheel;
         public GRichTextField text_award;
-        public GComponent top_money;
+        public ZM_Common_01.com_money top_money;
         public GButton btn_gold;
         public GTextField tips_text;
         public GGroup top_group;
@@ -54,7 +54,7 @@ namespace FGUI.GameResult_08
             com_ch = (com_success_cash)GetChildAt(12);
             wheel = (GComponent)GetChildAt(14);
             text_award = (GRichTextField)GetChildAt(16);
-            top_money = (GComponent)GetChildAt(17);
+            top_money = (ZM_Common_01.com_money)GetChildAt(17);
             btn_gold = (GButton)GetChildAt(18);
             tips_text = (GTextField)GetChildAt(20);
             top_group = (GGroup)GetChildAt(21);

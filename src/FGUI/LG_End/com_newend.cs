@@ -18,11 +18,11 @@ namespace FGUI.LG_End
 		public FairyGUI.GTextField text_award;
 		public FairyGUI.GButton btn_gold;
 		public FairyGUI.GComponent com_loader;
-		public FairyGUI.GButton btn_download;
+		public LG_Common.btn_claim btn_download;
 		public FairyGUI.GButton btn_restart;
-		public FairyGUI.GComponent wheel;
+		public LG_Common.wheel wheel;
 		public FairyGUI.GProgressBar progress_level;
-		public FairyGUI.GButton btn_mult;
+		public ZM_Common_01.btn_claim3 btn_mult;
 		public FairyGUI.GButton btn_claim;
 		public FairyGUI.GImage logo;
 		public FairyGUI.GButton btn_download_coin;
@@ -68,13 +68,12 @@ namespace FGUI.LG_End
 			this.text_award = (FairyGUI.GTextField)this.GetChildAt(22);
 			this.btn_gold = (FairyGUI.GButton)this.GetChildAt(25);
 			this.com_loader = (FairyGUI.GComponent)this.GetChildAt(28);
-			this.btn_download = (FairyGUI.GButton)this.GetChildAt(30);
+			this.btn_download = (LG_Common.btn_claim)this.GetChildAt(30);
 			this.btn_restart = (FairyGUI.GButton)this.GetChildAt(31);
-			// Typed as a plain component here even though a wheel class exists, so its own fields
-			// are reachable only by casting.
-			this.wheel = (FairyGUI.GComponent)this.GetChildAt(32);
+			// Typed as the wheel class, so its own fields (have_vip) are reachable without a cast.
+			this.wheel = (LG_Common.wheel)this.GetChildAt(32);
 			this.progress_level = (FairyGUI.GProgressBar)this.GetChildAt(33);
-			this.btn_mult = (FairyGUI.GButton)this.GetChildAt(34);
+			this.btn_mult = (ZM_Common_01.btn_claim3)this.GetChildAt(34);
 			this.btn_claim = (FairyGUI.GButton)this.GetChildAt(35);
 			this.logo = (FairyGUI.GImage)this.GetChildAt(36);
 			this.btn_download_coin = (FairyGUI.GButton)this.GetChildAt(37);

@@ -1,0 +1,76 @@
+// Stand-in for FairyGUI's Controller: a component's named set of pages, one of them selected.
+// Selecting another page fires onChanged; there are no gears, so pages change nothing else.
+using System;
+using System.Collections.Generic;
+
+namespace FairyGUI
+{
+    public class Controller : EventDispatcher
+    {
+        public string name;
+
+        private readonly List<string> _pageNames = new List<string>();
+        private int _selectedIndex = -1;
+
+        internal Controller(string name, IEnumerable<string> pageNames)
+        {
+            this.name = name;
+            if (pageNames != null)
+            {
+                _pageNames.AddRange(pageNames);
+            }
+            if (_pageNames.Count > 0)
+            {
+                _selectedIndex = 0;
+            }
+        }
+
+        internal GComponent parent { get; set; }
+
+        public int pageCount
+        {
+            get { return _pageNames.Count; }
+        }
+
+        // -1 selects no page; an index outside the pages throws.
+        public int selectedIndex
+        {
+            get { return _selectedIndex; }
+            set
+            {
+                if (_selectedIndex == value)
+                {
+                    return;
+                }
+                if (value < -1 || value >= _pageNames.Count)
+                {
+                    throw new Exception("Invalid selected index " + value + " of controller '" + name + "' (" + _pageNames.Count + " pages)"
+                        + (parent != null && parent.packageItem != null ? " in " + parent.packageItem.url : string.Empty));
+                }
+                _selectedIndex = value;
+                DispatchEvent("onChanged");
+            }
+        }
+
+        // An unknown page name selects the first page.
+        public string selectedPage
+        {
+            get { return _selectedIndex == -1 ? null : _pageNames[_selectedIndex]; }
+            set
+            {
+                int i = _pageNames.IndexOf(value);
+                selectedIndex = i == -1 ? 0 : i;
+            }
+        }
+
+        internal bool HasPage(string aName)
+        {
+            return _pageNames.Contains(aName);
+        }
+
+        public EventListener onChanged
+        {
+            get { return GetEventListener("onChanged"); }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for FairyGUI's FairyGUI.Utils.XML: the type of ConstructFromXML's argument, which the
+// package loader always passes as null (components are built from the package descriptions).
+namespace FairyGUI.Utils
+{
+    public class XML
+    {
+    }
+}
