@@ -31,16 +31,14 @@ public class ChatHelper : MonoBehaviour
         info.style = ChatType.GetStyle(type);
         NetKit.Instance.Post<object>(
             path: "chat/sendAiMsg",
-            data: info,
+            requestData: info,
             (response) =>
             {
                 if (response.IsSuccess)
                 {
                     Debug.Log(JsonConvert.SerializeObject(response.Data));
                 }
-            },
-            loading: true,
-            vailTip: true
+            }
         );
     }
 
@@ -55,16 +53,14 @@ public class ChatHelper : MonoBehaviour
         info.style = ChatType.GetStyle(type);
         NetKit.Instance.Post<object>(
             path: "chat/initiateAi",
-            data: info,
+            requestData: info,
             (response) =>
             {
                 if (response.IsSuccess)
                 {
                     Debug.Log(JsonConvert.SerializeObject(response.Data));
                 }
-            },
-            loading: true,
-            vailTip: true
+            }
         );
     }
     /// <summary>
@@ -80,16 +76,14 @@ public class ChatHelper : MonoBehaviour
 
         NetKit.Instance.Post<object>(
             path: "chat/resetAiChat",
-            data: req,
+            requestData: req,
             (response) =>
             {
                 if (response.IsSuccess)
                 {
                     Debug.Log(JsonConvert.SerializeObject(response.Data));
                 }
-            },
-            loading: true,
-            vailTip: true
+            }
         );
     }
     /// <summary>
@@ -119,7 +113,7 @@ public class ChatHelper : MonoBehaviour
             bool shouldStop = true;
             NetKit.Instance.Post<List<ReplyItem>>(
             path: "chat/checkAiReply",
-            data: null,
+            requestData: null,
             (response) =>
             {
                 if (response.IsSuccess)
@@ -172,9 +166,7 @@ public class ChatHelper : MonoBehaviour
                     // those messages are kept only by a later save.
                     DataMgr.ChatData.Save();
                 }
-            },
-            loading: true,
-            vailTip: true
+            }
             );
             // Polls every 3 s while ChatUI is open and every 10 s otherwise.
             if (UIManager.Instance.IsExistUI("ChatUI"))

@@ -9,4 +9,8 @@ public enum GiftType
     move_out = 0,
     undo = 1,
     refresh = 2,
+    /// <summary>
+    /// The move-out prop under the name the three-days gift gives it.
+    /// </summary>
+    omoji = move_out,
 }

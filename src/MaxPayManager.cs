@@ -98,7 +98,7 @@ public class MaxPayManager
         #endregion
 
         var TMdata = new PayerData();
-        TMdata.amount = data_.amount;
+        TMdata.Amount = data_.amount;
 
         //TM支付
         NetKit.Instance.Post<orderData>("shop/paMPayIn", TMdata, response =>
@@ -464,18 +464,4 @@ public class ApplePayClass
     [JsonProperty("shopName")] public string shopName; // 支付商品名称
 
     [JsonProperty("type")] public string type; // 类型
-}
-
-/// <summary>
-/// TM支付用的
-/// </summary>
-public class PayerData
-{
-    [JsonProperty("name")] public string name;
-
-    [JsonProperty("tel")] public string tel;
-
-    [JsonProperty("email")] public string email;
-
-    [JsonProperty("amount")] public int amount;
 }

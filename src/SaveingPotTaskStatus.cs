@@ -22,5 +22,9 @@ public enum SaveingPotTaskStatus : int
     /// <summary>
     /// 领取码界面
     /// </summary>
-    code = 4
+    code = 4,
+    /// <summary>
+    /// A savings pot just added; the same value as None.
+    /// </summary>
+    InitStatus = None
 }

@@ -210,6 +210,12 @@ public class TextureHelper
         return Path.Combine(Application.persistentDataPath, ConfigSystem.GetConfigResVersion());
     }
 
+    // The screens' short form: a picture of the CDN folder abName, kept in the local folder defaultABName.
+    public static void SetImgLoader(GLoader loader, string fileName, string abName = "LevelAlbums/", string defaultABName = "LevelAlbums", bool isCachUIRes = false)
+    {
+        SetImgLoader(loader, fileName, null, abName, defaultABName);
+    }
+
     public static void SetImgLoader(
         GLoader loader,
         string fileName,

@@ -9,6 +9,7 @@ using FGUI.ZM_Common_01;
 using Spine.Unity;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
+using btn_claim = FGUI.ZM_Common_01.btn_claim;
 
 namespace GartaZa
 {
@@ -410,7 +411,7 @@ namespace GartaZa
                 awardNum = (float) Math.Round(awardNum * GameHelper.GetExchangeRateVo().Multi, 2);
             }
 
-            RewardSingleData rewardSingleData = new RewardSingleData(mtype, (decimal) awardNum);
+            RewardSingleData rewardSingleData = new RewardSingleData(mtype, (decimal) awardNum, RewardOrigin.Play);
             rewardSingleData.startPosition = GameHelper.GetUICenterPosition(ui.btn_mult);
             // The fly target is offset 110 units left and down from the counter centre.
             rewardSingleData.endPosition = new Vector2(target.x - 110, target.y - 110);

@@ -4,6 +4,8 @@ namespace GartaZa
     {
         void Init();
 
+        void StartUp();
+
         void DisposeBefore();
 
         void Dispose();

@@ -10,6 +10,10 @@ namespace GartaZa
         Second,
         Minute,
         Hour,
-        Day
+        Day,
+        /// <summary>
+        /// Plain seconds, as CommonHelper.TimeFormat shows by default.
+        /// </summary>
+        Default = Second
     }
 }

@@ -602,7 +602,7 @@ namespace GartaZa
         {
             
             // Rewards with origin None are ignored.
-            if (rewardSingleData.origin == IssueRewardOrigin.None)
+            if (rewardSingleData.origin == RewardOrigin.None)
                 return;
             int rewardId = rewardSingleData.id;
             switch (rewardId)

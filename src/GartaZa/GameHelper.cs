@@ -473,7 +473,7 @@ namespace GartaZa
             return string.Format("{0:N0}", currency);
         }
 
-        public static string getPrice(decimal ch)
+        public static string getPrice(this decimal ch)
         {
             ExchangeRate getExchangeRateVo = GetExchangeRateVo();
             decimal num = ch * (decimal)getExchangeRateVo.Multi;

@@ -1,3 +1,4 @@
+using DG.Tweening;
 using FairyGUI;
 using FGUI.ZM_Login_05;
 using Spine.Unity;

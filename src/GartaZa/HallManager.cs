@@ -16,7 +16,7 @@ namespace GartaZa
 
         private float _secondTime1;
 
-        private NetKit.LoginModel loginModel;
+        private LoginModel loginModel;
 
         private bool isGameStart;
         public event System.Action UpdateSecondEvent;

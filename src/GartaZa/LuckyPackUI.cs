@@ -166,7 +166,7 @@ namespace GartaZa
                         // s; e.g. balance 1300 after a 300 reward tweens 1000 to 1300.
                         DOVirtual.Float(DataMgr.Coin.Value - gold, GameHelper.GetGoldNumber(), 1f, value =>
                         {
-                            ui.gold.GetChild("text_gold").text = GameHelper.Get101Str(value);
+                            ui.gold.GetChild("text_gold").text = GameHelper.Get101Str((decimal)value);
                         });
                     });
                 });
@@ -201,7 +201,7 @@ namespace GartaZa
                     {
                         DOVirtual.Float(DataMgr.Coin.Value - gold, GameHelper.GetGoldNumber(), 1f, value =>
                         {
-                            ui.gold.GetChild("text_gold").text = GameHelper.Get101Str(value);
+                            ui.gold.GetChild("text_gold").text = GameHelper.Get101Str((decimal)value);
                         });
                     });
                 });

@@ -531,7 +531,7 @@ namespace GartaZa
             }
             ui.text_number0.text= SaveData.GetSaveObject().ch_people.ToString();
             ui.text_number1.text = SaveData.GetSaveObject().ch_people_1.ToString();
-            ui.text_number2.text = GameHelper.Get102Str(SaveData.GetSaveObject().ch_people_2);
+            ui.text_number2.text = GameHelper.Get102Str((decimal)SaveData.GetSaveObject().ch_people_2);
             // The text's own content is used as the format template, so it has to still hold its
             // {0} placeholder when this runs.
             ui.text_chdate.text = string.Format(ui.text_chdate.text, (DateTime.Now.Year.ToString() + "." + (DateTime.Now.Month.ToString()) + "." + DateTime.Now.Day.ToString()));

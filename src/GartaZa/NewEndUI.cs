@@ -261,7 +261,7 @@ namespace GartaZa
                         });
                         GetReward(successData_.ch_number);
                     });
-                    AudioManager.Instance.PlayDynamicEffect(AudioName.Victoriously);
+                    AudioManager.Instance.PlayDynamicEffect(AudioConst.Victoriously);
                 }
                 else
                 {

@@ -68,11 +68,11 @@ namespace GartaZa
                     }
                 }
 
-                var json = SerializeUtil.ToJson<Dictionary<string, object>>(dict);
-                var requestData = new RequestSavePlayData
+                var json = PrivoVel.Common.Helper.SerializeHelper.ToJson<Dictionary<string, object>>(dict);
+                var requestData = new PrivoVel.NetKit.RequestSavePlayData
                 {
-                    version = (version),
-                    data = json
+                    Version = (version),
+                    Data = json
                 };
             }
         }

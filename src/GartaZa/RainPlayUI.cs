@@ -1308,9 +1308,9 @@ namespace GartaZa
             }
 
             StackedModel stacked_model = new StackedModel
-                { dataList = SerializeUtil.ToObject<List<Stacked>>(_game_conf[level - 1].stacked) };
+                { dataList = PrivoVel.Common.Helper.SerializeHelper.ToObject<List<Stacked>>(_game_conf[level - 1].stacked) };
             BoardModel board_model = new BoardModel
-                { dataList = SerializeUtil.ToObject<List<Board>>(_game_conf[level - 1].board) };
+                { dataList = PrivoVel.Common.Helper.SerializeHelper.ToObject<List<Board>>(_game_conf[level - 1].board) };
 
 
             // card_layer starts as the board layer count and is raised to the taller side stack if

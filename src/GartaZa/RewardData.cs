@@ -33,7 +33,7 @@ namespace GartaZa
             mOnCompleted += onCompleted;
         }
         
-        public void OnCompleted(bool isSuccess)
+        public void OnCompleted(bool isSuccess = true)
         {
             mOnCompleted?.Invoke(isSuccess);
         }

@@ -87,15 +87,14 @@ namespace GartaZa
 
             for (int i = 0; i < rewardInfo.type.Count; i++)
             {
-                // Coins can arrive under either enum type, so both values are accepted.
-                if (rewardInfo.type[i] == (int)RewardGiftCoin.Coin || rewardInfo.type[i] == (int)RewardRewardType.Coin)
+                if (rewardInfo.type[i] == (int)GiftType.coin)
                 {
                     hasCoin = true;
                     ui.node_coin.visible = true;
                     ui.node_coin.GetChild("lab_num").text = "x" + rewardInfo.reward[i].ToString();
 
                 }
-                else if (rewardInfo.type[i] == (int)RewardRewardType.Undo)
+                else if (rewardInfo.type[i] == (int)GiftType.undo)
                 {
                     ui.node_undo.visible = true;
                     ui.node_undo.GetChild("lab_num").text = "x" + rewardInfo.reward[i].ToString();
@@ -103,7 +102,7 @@ namespace GartaZa
                     ui.add_undo.visible = true;
                     ui.add_undo.GetChild("lab_num").text = "x" + rewardInfo.reward[i].ToString();
                 }
-                else if (rewardInfo.type[i] == (int)RewardRewardType.Move)
+                else if (rewardInfo.type[i] == (int)GiftType.move_out)
                 {
                     ui.node_move_out.visible = true;
                     ui.node_move_out.GetChild("lab_num").text = "x" + rewardInfo.reward[i].ToString();
@@ -111,7 +110,7 @@ namespace GartaZa
                     ui.add_move_out.visible = true;
                     ui.add_move_out.GetChild("lab_num").text = "x" + rewardInfo.reward[i].ToString();
                 }
-                else if (rewardInfo.type[i] == (int)RewardRewardType.Refresh)
+                else if (rewardInfo.type[i] == (int)GiftType.refresh)
                 {
                     ui.node_refresh.visible = true;
                     ui.node_refresh.GetChild("lab_num").text = "x" + rewardInfo.reward[i].ToString();
@@ -163,14 +162,14 @@ namespace GartaZa
         {
             for (int i = 0; i < rewardInfo.type.Count; i++)
             {
-                if (rewardInfo.type[i] == (int)RewardRewardType.Coin || rewardInfo.type[i] == (int)RewardGiftCoin.Coin)
+                if (rewardInfo.type[i] == (int)GiftType.coin)
                 {
                     // If the list holds more than one coin entry, the last one wins rather than
                     // adding up.
                     m_coinReward = rewardInfo.reward[i] * rate;
 
                 }
-                else if (rewardInfo.type[i] == (int)RewardRewardType.Undo)
+                else if (rewardInfo.type[i] == (int)GiftType.undo)
                 {
                     // Item slot 1 holds undo, 0 move-out and 2 refresh, matching the branches
                     // below.
@@ -179,14 +178,14 @@ namespace GartaZa
                     ui.add_undo.GetChild("lab_num").text = "x" + (rewardInfo.reward[i] * rate).ToString();
 
                 }
-                else if (rewardInfo.type[i] == (int)RewardRewardType.Move)
+                else if (rewardInfo.type[i] == (int)GiftType.move_out)
                 {
                     int value = GameHelper.GetItemNumber(0) + (int)rewardInfo.reward[i] * rate;
                     GameHelper.SetItemNumber(0, value);
                     ui.add_move_out.GetChild("lab_num").text = "x" + (rewardInfo.reward[i] * rate).ToString();
 
                 }
-                else if (rewardInfo.type[i] == (int)RewardRewardType.Refresh)
+                else if (rewardInfo.type[i] == (int)GiftType.refresh)
                 {
                     int value = GameHelper.GetItemNumber(2) + (int)rewardInfo.reward[i] * rate;
                     GameHelper.SetItemNumber(2, value);
@@ -213,7 +212,7 @@ namespace GartaZa
             else isget = true;
 
             RewardData rewardData = new RewardData();
-            int coinType = (int)RewardRewardType.Coin;
+            int coinType = (int)GiftType.coin;
             Vector2 endPos = GameHelper.GetUICenterPosition(ui.node_end, true);
 
             RewardSingleData coin = new RewardSingleData

@@ -303,19 +303,4 @@ namespace GartaZa
 
         public int crush_egg_time = 0;
     }
-
-    public class ApplePayClass
-    {
-        public float fix_money;
-        public bool sum_ch_people;
-        public float ch_people;
-        public float time;
-    }
-
-    public class SaveingPotClass
-    {
-        public bool down_or_up = false;
-        public int ch_result = 0;
-        public int time = 0;
-    }
 }

@@ -12,6 +12,7 @@ using System.Linq;
 using System.Collections.Generic;
 using UnityEngine.Networking;
 using UnityEngine;
+using NetKit = PrivoVel.NetKit;
 namespace GartaZa
 {
     /// <summary>

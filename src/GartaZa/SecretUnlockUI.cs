@@ -2,6 +2,7 @@ using FairyGUI;
 using FGUI.LG_Unlock;
 using PrivoVel;
 using PrivoVel.Common.Extensions;
+using NetKit = PrivoVel.NetKit;
 namespace GartaZa
 {
     public class SecretUnlockModel : BaseModel

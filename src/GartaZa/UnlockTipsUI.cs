@@ -1,4 +1,5 @@
 using FGUI.ZM_Toast_23;
+using PrivoVel.NetKit;
 namespace GartaZa
 {
     /// <summary>

@@ -101,7 +101,7 @@ namespace GartaZa
 
             SingletonUnity<HallManager>.Instance.UpdateSecondEvent += UpdateTime;
             turntableData = ConfigSystem.GetConfig<Turntable>();
-            normalAnim = SingletonUnity<FXManager>.Instance.SetFx<SkeletonAnimation>(ui.light_parent, Fx_Type.fx_wheel, out closeCallback);
+            normalAnim = SingletonUnity<FXManager>.Instance.SetFx<SkeletonAnimation>(ui.light_parent, Fx_Type.fx_wheel, ref closeCallback);
             UpdateTime();
             refreshData();
             InitView();

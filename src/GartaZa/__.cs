@@ -287,7 +287,7 @@ namespace GartaZa
 
         public static void WriteObject(string key, object data)
         {
-            string json = SerializeUtil.ToJson(data);
+            string json = PrivoVel.Common.Helper.SerializeHelper.ToJson(data);
             PlayerPrefs.SetString(key, json);
         }
 

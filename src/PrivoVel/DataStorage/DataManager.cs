@@ -355,7 +355,7 @@ namespace PrivoVel.DataStorage
                 try
                 {
                     // Values are converted to the registered type so later typed loads match.
-                    ES3.Save(key, value.As(type));
+                    ES3.Save(key, value.As(targetType: type));
                 }
                 catch (Exception ex)
                 {

@@ -1,4 +1,5 @@
 using System;
+using PrivoVel.Common;
 using PrivoVel.Common.Base;
 using PrivoVel.Common.Helper;
 using UnityEngine;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using PrivoVel.Common.Base;
 using PrivoVel.Common.Helper;
+using PrivoVel.NetKit;
 using UnityEngine;
 using UnityEngine.Networking;
 
@@ -17,11 +18,11 @@ namespace PrivoVel.Net
         private const float WebRequestInterval = 5f;
         private const float PingInterval = 2f;
 
-        [SerializeField] private List<string> checkUrls = new() { "https://www.baidu.com", "https://www.google.com" };
+        [SerializeField] private List<string> checkUrls = new(ConfigManager.NetworkConfig.checkUrls);
 
         [SerializeField] private bool usePingCheck;
 
-        private readonly List<string> _pingAddresses = new() { "8.8.8.8", "223.5.5.5", "1.1.1.1" };
+        private readonly List<string> _pingAddresses = new(ConfigManager.NetworkConfig.pingAddresses);
 
         private Coroutine _checkInternetCoroutine;
         private float _checkInterval = WebRequestInterval;

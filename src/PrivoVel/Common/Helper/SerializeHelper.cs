@@ -23,7 +23,7 @@ namespace PrivoVel.Common.Helper
             return JsonConvert.SerializeObject(obj, _defaultUseJsonSettings);
         }
 
-        public static string ToJsonIndented(object obj)
+        public static string ToJsonIndented(this object obj)
         {
             return JsonConvert.SerializeObject(obj, _jsonIndentedSettings);
         }
@@ -42,7 +42,7 @@ namespace PrivoVel.Common.Helper
             return ToJson(obj, typeof(T));
         }
 
-        public static T ToObject<T>(string json)
+        public static T ToObject<T>(this string json)
         {
             return JsonConvert.DeserializeObject<T>(json);
         }

@@ -1,0 +1,180 @@
+// The start's engine side: does Unity's part and no more. It starts the server stand-in on the
+// host that the settings name, loads the scene (the GameObject with LoveLegendRoot, whose Awake
+// starts everything), runs frames at a fixed step and taps, types and reads the open windows.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using FairyGUI;
+using GameServer;
+using PrivoVel.NetKit;
+using UnityEngine;
+
+namespace Player
+{
+    public sealed class GameDriver : IDisposable
+    {
+        public const float FrameStep = 1f / 30f;
+
+        public GameServerHost Server { get; private set; }
+
+        public GameObject Root { get; private set; }
+
+        public static GameDriver Start(GameServerOptions options)
+        {
+            var driver = new GameDriver();
+            options.ConfigRoot ??= Path.Combine(AppContext.BaseDirectory, "Config");
+            driver.Server = GameServerHost.Start(ConfigManager.NetworkConfig.debugHost, options);
+            driver.Root = new GameObject("LoveLegendRoot");
+            driver.Root.AddComponent<LoveLegendRoot>();
+            return driver;
+        }
+
+        public void Wait(float seconds)
+        {
+            for (var t = 0f; t < seconds; t += FrameStep)
+            {
+                EngineHost.Step(FrameStep);
+            }
+        }
+
+        /// <summary>The open windows: the components on the UI layers under GRoot.</summary>
+        public IEnumerable<GComponent> Windows()
+        {
+            foreach (var layer in GRoot.inst.GetChildren().OfType<GComponent>())
+            {
+                foreach (var window in layer.GetChildren().OfType<GComponent>())
+                {
+                    if (window.visible && window.name != "uiMask")
+                    {
+                        yield return window;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Finds an object of the open windows by a path of names, e.g. "GameLoginUI/btn_start"; the
+        /// first name may also be any object's, searched from the top window down; a number picks a
+        /// list's item.
+        /// </summary>
+        public GObject Find(string path)
+        {
+            var names = path.Split('/');
+            foreach (var window in Windows().Reverse())
+            {
+                var found = window.name == names[0] ? Walk(window, names, 1) : Walk(Search(window, names[0]), names, 1);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
+        private static GObject Walk(GObject from, string[] names, int index)
+        {
+            for (var i = index; from != null && i < names.Length; i++)
+            {
+                var component = from as GComponent;
+                if (component == null)
+                {
+                    return null;
+                }
+                from = int.TryParse(names[i], out var n) && component is GList list
+                    ? (n < list.numChildren ? list.GetChildAt(n) : null)
+                    : component.GetChild(names[i]) ?? Search(component, names[i]);
+            }
+            return from;
+        }
+
+        private static GObject Search(GComponent parent, string name)
+        {
+            foreach (var child in parent.GetChildren())
+            {
+                if (child.name == name && HostInput.IsShown(child))
+                {
+                    return child;
+                }
+            }
+            foreach (var child in parent.GetChildren().OfType<GComponent>())
+            {
+                var found = Search(child, name);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
+        public string Click(string path)
+        {
+            var target = Find(path);
+            if (target == null)
+            {
+                return $"no {path} on the open windows";
+            }
+            return HostInput.Tap(target) ? null : $"{path}: {HostInput.WhyNotTappable(target)}";
+        }
+
+        public string Type(string path, string text)
+        {
+            if (Find(path) is not GTextInput input)
+            {
+                return $"no input {path} on the open windows";
+            }
+            HostInput.Type(input, text, true);
+            return null;
+        }
+
+        public string Show()
+        {
+            var text = new StringBuilder();
+            foreach (var window in Windows())
+            {
+                text.AppendLine($"[{window.name}]");
+                Describe(window, "  ", text);
+            }
+            return text.ToString();
+        }
+
+        private static void Describe(GComponent component, string indent, StringBuilder text)
+        {
+            for (var i = 0; i < component.Controllers.Count; i++)
+            {
+                var controller = component.Controllers[i];
+                text.AppendLine($"{indent}{controller.name} = {controller.selectedIndex} {controller.selectedPage}");
+            }
+            foreach (var child in component.GetChildren())
+            {
+                if (!HostInput.IsShown(child))
+                {
+                    continue;
+                }
+                var line = child is GTextField field ? HostInput.ShownText(field) : child.text;
+                var kind = child is GList ? $"list of {((GList)child).numChildren}" : child is GButton ? "button" : null;
+                if (!string.IsNullOrEmpty(line) || kind != null)
+                {
+                    text.AppendLine($"{indent}{child.name}{(kind == null ? "" : $" ({kind})")}{(string.IsNullOrEmpty(line) ? "" : ": " + line)}");
+                }
+                if (child is GComponent inner)
+                {
+                    Describe(inner, indent + "  ", text);
+                }
+            }
+        }
+
+        public void Quit()
+        {
+            EngineHost.Quit();
+        }
+
+        public void Dispose()
+        {
+            Server?.Dispose();
+            Server = null;
+        }
+    }
+}

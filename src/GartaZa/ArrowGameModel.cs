@@ -1,0 +1,17 @@
+namespace GartaZa
+{
+    /// <summary>
+    /// Model of the arrow puzzle screen; the screen keeps its level state itself, so this holds no
+    /// data.
+    /// </summary>
+    public class ArrowGameModel : BaseModel
+    {
+        protected override void OnInit()
+        {
+        }
+
+        protected override void OnDispose()
+        {
+        }
+    }
+}

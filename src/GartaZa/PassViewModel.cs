@@ -1,0 +1,17 @@
+namespace GartaZa
+{
+    /// <summary>
+    /// Model of the battle pass screen; the pass state lives in the save data and the
+    /// Passportrewards config, so this holds no data.
+    /// </summary>
+    public class PassViewModel : BaseModel
+    {
+        protected override void OnInit()
+        {
+        }
+
+        protected override void OnDispose()
+        {
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace GartaZa
+{
+    /// <summary>
+    /// Model of the payment wait overlay; the overlay shows no data, so this holds none.
+    /// </summary>
+    public class PayloadingModel : BaseModel
+    {
+        protected override void OnInit()
+        {
+        }
+
+        protected override void OnDispose()
+        {
+        }
+    }
+}

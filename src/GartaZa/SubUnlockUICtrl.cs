@@ -1,0 +1,67 @@
+namespace GartaZa
+{
+    /// <summary>
+    /// Opens and closes the subscription unlock popup on UICtrlMsg.SubUnlockUI_Open and
+    /// SubUnlockUI_Close, one SubUnlockUI at a time, built with the open message's argument.
+    /// </summary>
+    public class SubUnlockUICtrl : BaseUICtrl
+    {
+        private uint openUIMsg = UICtrlMsg.SubUnlockUI_Open;
+        private uint closeUIMsg = UICtrlMsg.SubUnlockUI_Close;
+        private SubUnlockUI ui;
+        private SubUnlockModel model;
+
+        protected override void OnInit()
+        {
+        }
+
+        protected override void OnDispose()
+        {
+        }
+
+        /// <summary>
+        /// An open message while the screen is showing is ignored.
+        /// </summary>
+        public override void OpenUI(object args = null)
+        {
+            if (ui == null)
+            {
+                ui = new SubUnlockUI(this);
+                ui.Open(args);
+            }
+        }
+
+        /// <summary>
+        /// The reference is cleared even if the screen already closed itself, so the next open
+        /// message builds a fresh one.
+        /// </summary>
+        public override void CloseUI(object args = null)
+        {
+            if (ui != null && !ui.isClose)
+                ui.Close();
+            ui = null;
+        }
+
+        public override uint GetOpenUIMsg(string uiName)
+        {
+            return openUIMsg;
+        }
+
+        public override uint GetCloseUIMsg(string uiName)
+        {
+            return closeUIMsg;
+        }
+
+        protected override void AddListener()
+        {
+            uiCtrlDispatcher.AddListener(openUIMsg, OpenUI);
+            uiCtrlDispatcher.AddListener(closeUIMsg, CloseUI);
+        }
+
+        protected override void RemoveListener()
+        {
+            uiCtrlDispatcher.RemoveListener(openUIMsg, OpenUI);
+            uiCtrlDispatcher.RemoveListener(closeUIMsg, CloseUI);
+        }
+    }
+}

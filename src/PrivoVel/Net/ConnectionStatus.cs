@@ -1,0 +1,12 @@
+namespace PrivoVel.Net
+{
+    /// <summary>
+    /// Result of NetChecker's connectivity checks; Uninitialized until the first check ends.
+    /// </summary>
+    public enum ConnectionStatus
+    {
+        Uninitialized,
+        Connected,
+        Disconnected
+    }
+}
