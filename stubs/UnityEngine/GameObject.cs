@@ -10,6 +10,8 @@ namespace UnityEngine
     {
         internal readonly List<Component> m_Components = new List<Component>();
         internal bool m_ActiveSelf = true;
+        // A prefab loaded from Resources: kept inactive, its clones start active.
+        internal bool m_IsAsset;
         internal bool m_DontDestroyOnLoad;
         private readonly Transform m_Transform;
 
@@ -71,7 +73,7 @@ namespace UnityEngine
             return (T)AddComponent(typeof(T));
         }
 
-        private Component AddComponent(Type componentType)
+        internal Component AddComponent(Type componentType)
         {
             if (m_Destroyed)
             {
@@ -243,7 +245,7 @@ namespace UnityEngine
         private static GameObject CopyTree(GameObject original, Dictionary<Object, Object> map)
         {
             var copy = new GameObject(original.name);
-            copy.m_ActiveSelf = original.m_ActiveSelf;
+            copy.m_ActiveSelf = original.m_ActiveSelf || original.m_IsAsset;
             copy.layer = original.layer;
             copy.hideFlags = original.hideFlags;
             map[original] = copy;

@@ -1,6 +1,7 @@
 // Stand-in for Unity's UnityEngine.Resources: loads from the folder EngineHost.ResourcesRoot.
 // A file of the asked path with any extension gives a TextAsset (text and bytes); textures,
-// sprites and shaders load as blank placeholders when such a file exists; nothing there gives null.
+// sprites and shaders load as blank placeholders when such a file exists; a ".prefab" file is a
+// placeholder prefab whose lines name the components of its object; nothing there gives null.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -53,9 +54,14 @@ namespace UnityEngine
         {
             string name = Path.GetFileNameWithoutExtension(file);
             bool isImage = Array.IndexOf(s_ImageExtensions, Path.GetExtension(file).ToLowerInvariant()) >= 0;
+            bool isPrefab = Path.GetExtension(file).ToLowerInvariant() == ".prefab";
             if (type == typeof(Object))
             {
-                type = isImage ? typeof(Texture2D) : typeof(TextAsset);
+                type = isImage ? typeof(Texture2D) : isPrefab ? typeof(GameObject) : typeof(TextAsset);
+            }
+            if (type == typeof(GameObject) && isPrefab)
+            {
+                return LoadPrefab(file, name);
             }
             if (type == typeof(TextAsset))
             {
@@ -79,6 +85,28 @@ namespace UnityEngine
                 return new AudioClip { name = name };
             }
             return null;
+        }
+
+        private static GameObject LoadPrefab(string file, string name)
+        {
+            var prefab = new GameObject(name);
+            prefab.SetActive(false);
+            prefab.m_IsAsset = true;
+            foreach (var line in File.ReadAllLines(file))
+            {
+                string typeName = line.Trim();
+                if (typeName.Length == 0)
+                {
+                    continue;
+                }
+                Type component = null;
+                foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+                {
+                    component ??= assembly.GetType(typeName);
+                }
+                prefab.AddComponent(component ?? throw new InvalidOperationException($"{file}: no component type {typeName}"));
+            }
+            return prefab;
         }
 
         private static Texture2D LoadTexture(string file, string name)
