@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Loader;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -126,7 +127,9 @@ public static class ES3
 
     private static Assembly FindAssembly(AssemblyName name)
     {
-        foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+        // The assemblies of this program's load context first, then the framework's.
+        var context = AssemblyLoadContext.GetLoadContext(typeof(ES3).Assembly);
+        foreach (var assembly in context.Assemblies.Concat(AssemblyLoadContext.Default.Assemblies))
         {
             if (assembly.GetName().Name == name.Name)
             {

@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Loader;
 
 namespace UnityEngine
 {
@@ -100,7 +101,7 @@ namespace UnityEngine
                     continue;
                 }
                 Type component = null;
-                foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+                foreach (var assembly in AssemblyLoadContext.GetLoadContext(typeof(GameObject).Assembly).Assemblies)
                 {
                     component ??= assembly.GetType(typeName);
                 }

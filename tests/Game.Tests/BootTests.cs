@@ -1,0 +1,36 @@
+using GameServer;
+using Player;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class BootTests
+    {
+        [Fact]
+        public void The_entry_page_leads_to_the_hall_with_gift_mode_off() => Isolated.Run(EntryPageLeadsToHall);
+
+        [Fact]
+        public void The_entry_page_leads_to_the_arrow_puzzle_with_gift_mode_on() => Isolated.Run(EntryPageLeadsToArrowPuzzle);
+
+        private static void EntryPageLeadsToHall()
+        {
+            using var game = GameDriver.Start(new GameServerOptions());
+            game.Wait(5);
+            Assert.Contains("[GameLoginUI]", game.Show());
+            Assert.Null(game.Click("btn_login"));
+            game.Wait(3);
+            var shown = game.Show();
+            Assert.Contains("[HallUI]", shown);
+            Assert.DoesNotContain("[GameLoginUI]", shown);
+        }
+
+        private static void EntryPageLeadsToArrowPuzzle()
+        {
+            using var game = GameDriver.Start(new GameServerOptions { IsMagic = true });
+            game.Wait(5);
+            Assert.Null(game.Click("btn_login"));
+            game.Wait(3);
+            Assert.Contains("[ArrowGameUI]", game.Show());
+        }
+    }
+}
