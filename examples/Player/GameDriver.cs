@@ -25,7 +25,16 @@ namespace Player
         {
             var driver = new GameDriver();
             options.ConfigRoot ??= Path.Combine(AppContext.BaseDirectory, "Config");
-            driver.Server = GameServerHost.Start(ConfigManager.NetworkConfig.debugHost, options);
+            // GAME_HOST (e.g. 127.0.0.1:0) moves the server and the settings that name it, so that
+            // several runs can share a machine.
+            var settings = ConfigManager.NetworkConfig;
+            var host = Environment.GetEnvironmentVariable("GAME_HOST");
+            driver.Server = GameServerHost.Start(string.IsNullOrEmpty(host) ? settings.debugHost : host, options);
+            if (!string.IsNullOrEmpty(host))
+            {
+                settings.checkUrls = settings.checkUrls.Select(url => url.Replace(settings.debugHost, driver.Server.Host)).ToList();
+                settings.debugHost = settings.releaseHost = driver.Server.Host;
+            }
             driver.Root = new GameObject("LoveLegendRoot");
             driver.Root.AddComponent<LoveLegendRoot>();
             return driver;
