@@ -53,6 +53,12 @@ namespace FairyGUI
             return true;
         }
 
+        // Whether the object itself listens for taps (onClick).
+        public static bool ListensToTaps(GObject target)
+        {
+            return target.HasListeners("onClick");
+        }
+
         // A tap at the object's centre: onTouchBegin and onTouchEnd bubble from the object up to
         // the Stage, then onClick bubbles up to GRoot. On the way a Check or Radio button changes
         // its selected state before its click listeners run, and a list item's click selects it in
