@@ -35,6 +35,12 @@ namespace Player
                 settings.checkUrls = settings.checkUrls.Select(url => url.Replace(settings.debugHost, driver.Server.Host)).ToList();
                 settings.debugHost = settings.releaseHost = driver.Server.Host;
             }
+            // The scene's other objects that the tile puzzle finds by name: the slot bar's
+            // background (its height places the bar) and the level picture behind the board.
+            new GameObject("match_bg_down").transform.position = new Vector3(0f, -30f, 0f);
+            new GameObject("game_bg").AddComponent<SpriteRenderer>();
+            // The store's purchase manager, which the game finds in the scene.
+            new GameObject("IAPPayManager").AddComponent<GartaZa.IAPPayManager>();
             driver.Root = new GameObject("LoveLegendRoot");
             driver.Root.AddComponent<LoveLegendRoot>();
             return driver;
@@ -123,6 +129,12 @@ namespace Player
             var target = Find(path);
             if (target == null)
             {
+                // Else a scene object of that name, as the engine's mouse input taps it.
+                var scene = GameObject.Find(path);
+                if (scene != null)
+                {
+                    return EngineHost.Click(scene) ? null : $"{path}: not tappable";
+                }
                 return $"no {path} on the open windows";
             }
             return HostInput.Tap(target) ? null : $"{path}: {HostInput.WhyNotTappable(target)}";
@@ -138,6 +150,35 @@ namespace Player
             return null;
         }
 
+        /// <summary>A click on the link of that id in a rich text of the open windows.</summary>
+        public string ClickLink(string path, string linkId)
+        {
+            var target = Find(path);
+            if (target == null)
+            {
+                return $"no {path} on the open windows";
+            }
+            return HostInput.ClickLink(target, linkId) ? null : $"{path}: {HostInput.WhyNotTappable(target)}";
+        }
+
+        /// <summary>
+        /// A tap on the debug panel's item of that label; "label text" types the text into an input
+        /// item first. No label lists the panel's items.
+        /// </summary>
+        public string Gm(string line)
+        {
+            if (string.IsNullOrEmpty(line))
+            {
+                return string.Join(Environment.NewLine, GMTool.Instance.Items.Select(item => $"{item.Type}: {item.Label}"));
+            }
+            if (GMTool.Instance.Invoke(line))
+            {
+                return null;
+            }
+            var cut = line.LastIndexOf(' ');
+            return cut > 0 && GMTool.Instance.Invoke(line.Substring(0, cut), line.Substring(cut + 1)) ? null : $"no debug item {line}";
+        }
+
         public string Show()
         {
             var text = new StringBuilder();
@@ -145,6 +186,22 @@ namespace Player
             {
                 text.AppendLine($"[{window.name}]");
                 Describe(window, "  ", text);
+            }
+            // The tappable scene objects (e.g. cards), nearest first: name, picture, place, shade.
+            var tappable = EngineHost.LiveGameObjects()
+                .Where(go => go.activeInHierarchy && go.GetComponent<Collider2D>() != null)
+                .OrderBy(go => go.transform.position.z).ThenByDescending(go => go.transform.position.y)
+                .ThenBy(go => go.transform.position.x).ToList();
+            if (tappable.Count > 0)
+            {
+                text.AppendLine("[scene]");
+            }
+            foreach (var go in tappable)
+            {
+                var renderer = go.GetComponent<SpriteRenderer>();
+                var p = go.transform.position;
+                text.AppendLine($"  {go.name}: {renderer?.sprite?.texture?.name} at ({p.x:0.#}, {p.y:0.#}, {p.z:0.#})" +
+                    (renderer != null && renderer.color != Color.white ? " dark" : ""));
             }
             return text.ToString();
         }
@@ -156,6 +213,7 @@ namespace Player
                 var controller = component.Controllers[i];
                 text.AppendLine($"{indent}{controller.name} = {controller.selectedIndex} {controller.selectedPage}");
             }
+            string lastTappable = null;
             foreach (var child in component.GetChildren())
             {
                 if (!HostInput.IsShown(child))
@@ -164,6 +222,17 @@ namespace Player
                 }
                 var line = child is GTextField field ? HostInput.ShownText(field) : child.text;
                 var kind = child is GList ? $"list of {((GList)child).numChildren}" : child is GButton ? "button" : null;
+                // Other objects that take a tap (e.g. the arrow puzzle's arrows), once per run of
+                // pieces of the same name outside lists.
+                if (kind == null && HostInput.ListensToTaps(child))
+                {
+                    if (!(component is GList) && !string.IsNullOrEmpty(child.name) && child.name == lastTappable)
+                    {
+                        continue;
+                    }
+                    kind = "tappable";
+                }
+                lastTappable = kind == "tappable" ? child.name : null;
                 if (!string.IsNullOrEmpty(line) || kind != null)
                 {
                     text.AppendLine($"{indent}{child.name}{(kind == null ? "" : $" ({kind})")}{(string.IsNullOrEmpty(line) ? "" : ": " + line)}");

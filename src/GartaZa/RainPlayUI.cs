@@ -629,7 +629,6 @@ namespace GartaZa
             // The payload must be a boxed float holding the reward amount.
             float ch = (float)a;
             
-            if (GameHelper.IsGiftSwitch())
             {
                 var booster_center_ocal = GameHelper.GetUICenterPosition(ui.btn_look_ad);
                 var booster_target_ocal = GameHelper.GetUICenterPosition(ui.btn_gold.GetChild("text_gold"));

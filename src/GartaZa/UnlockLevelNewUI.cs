@@ -269,7 +269,8 @@ namespace GartaZa
             loader_list.Add(ui.item_2.com_pic.picture);
             loader_list.Add(ui.item_3.com_pic.picture);
 
-
+            // Makes the pending picks below if none are saved yet (e.g. the first choice).
+            PreDownloadManager.StartDownloadAlbumsPicture();
 
             int p1 =PlayerPrefs.GetInt("Free_Alubum_0",-1);
             int p2 = PlayerPrefs.GetInt("AD_Alubum", -1);
