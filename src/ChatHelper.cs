@@ -13,6 +13,8 @@ using UnityEngine;
 public class ChatHelper : MonoBehaviour
 {
     static Coroutine pollingCoroutine;
+    //轮询等待期间又请求了检查（发送或打开聊天），本轮结束时不停止
+    static bool checkAgain;
     /// <summary>
     /// Only three slots, but GetIndex returns up to 4, so Taffy and Quinn would index out of range.
     /// </summary>
@@ -97,10 +99,14 @@ public class ChatHelper : MonoBehaviour
         }
 
         // Only one polling loop runs at a time; the loop clears this field when it stops, which
-        // lets a later call start polling again.
+        // lets a later call start polling again. A call while it runs makes it poll once more.
         if (pollingCoroutine == null)
         {
             pollingCoroutine = CrazyAsyKit.StartCoroutine(CheckReplyLoop());
+        }
+        else
+        {
+            checkAgain = true;
         }
     }
     private static IEnumerator CheckReplyLoop()
@@ -109,8 +115,9 @@ public class ChatHelper : MonoBehaviour
         {
             // The Post is asynchronous. The callback may finish before or after the wait below,
             // and if no successful response arrives in time the loop stops, because this flag
-            // stays true.
+            // stays true, unless CheckReply was called during the wait.
             bool shouldStop = true;
+            checkAgain = false;
             NetKit.Instance.Post<List<ReplyItem>>(
             path: "chat/checkAiReply",
             requestData: null,
@@ -178,7 +185,7 @@ public class ChatHelper : MonoBehaviour
                 yield return new WaitForSeconds(10.0f);
             }
 
-            if (shouldStop)
+            if (shouldStop && !checkAgain)
             {
                 Debug.Log("检测到 status 为 done，停止轮询");
                 // 清空引用，下次可以重新检查

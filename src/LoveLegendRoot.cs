@@ -117,7 +117,7 @@ public class LoveLegendRoot : MonoBehaviour
             MaxADKit.IsOpenAd = true;
         }));
 
-        GMTool.Instance.AddItem(new GMToolItem(GUIType.Label, () => $"{DataMgr.Ticket} 类型测试"));
+        GMTool.Instance.AddItem(new GMToolItem(GUIType.Label, () => $"{DataMgr.Ticket.Value} 类型测试"));
         GMTool.Instance.AddItem(new GMToolItem(GUIType.Label, () => $"{adInfoLabel}"));
     }
 

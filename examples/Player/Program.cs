@@ -1,5 +1,6 @@
 // The start: `dotnet run --project examples/Player [--gift] [--enwp N]`, then commands on standard
-// input, one a line: wait <seconds>, click <path>, type <path> <text>, show, quit.
+// input, one a line: wait <seconds>, click <path>, type <path> <text>, link <path> <id>,
+// gm [<label> [<text>]], show, quit.
 using System;
 using GameServer;
 
@@ -45,6 +46,12 @@ namespace Player
                         break;
                     case "type" when words.Length > 1:
                         problem = game.Type(words[1], words.Length > 2 ? words[2] : "");
+                        break;
+                    case "link" when words.Length > 2:
+                        problem = game.ClickLink(words[1], words[2]);
+                        break;
+                    case "gm":
+                        problem = game.Gm(line.Trim().Substring(2).Trim());
                         break;
                     case "show":
                         Console.Write(game.Show());

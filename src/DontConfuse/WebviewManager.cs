@@ -10,8 +10,8 @@ namespace DontConfuse
 {
     /// <summary>
     /// 全屏H5（iOS原生WebView）的封装。
-    /// Every setter keeps its value and hands it to the native view through BrigdeIOS on an iOS
-    /// device; in the editor and on other platforms it only logs what it would do.
+    /// Every setter hands its value to the native view through BrigdeIOS on an iOS device; in the
+    /// editor and on other platforms it only logs what it would do.
     /// </summary>
     public class WebviewManager : SingletonUnity<WebviewManager>
     {
@@ -46,27 +46,12 @@ namespace DontConfuse
             }
         }
 
-        public bool IsDarkThough { get; private set; }
-        public bool IsFullScreen { get; private set; }
-        public int OffsetY { get; private set; }
-        public int OffsetY2 { get; private set; }
-        /// <summary>
-        /// left, top, right, bottom as fractions of the screen
-        /// </summary>
-        public float[] Padding { get; private set; } = new float[4];
-        /// <summary>
-        /// left, top, right, bottom of the reward button
-        /// </summary>
-        public int[] Btn { get; private set; } = new int[4];
-        public bool IsShowH5View { get; private set; }
-        public bool FlyBtnTag { get; private set; }
-        public bool RewardBtnTag { get; private set; }
-        public string DarkUrl { get; private set; } = "";
-        public string LightUrl { get; private set; } = "";
+        //是否已设置全屏H5（只有设置过的H5才会加载链接）
+        private bool isFullScreen;
 
         public void SetFullScreen()
         {
-            IsFullScreen = true;
+            isFullScreen = true;
 #if UNITY_IOS && !UNITY_EDITOR
             BrigdeIOS.SetFullScreen();
 #else
@@ -76,8 +61,6 @@ namespace DontConfuse
 
         public void SetOffset(int offset_y, int offset_y2)
         {
-            OffsetY = offset_y;
-            OffsetY2 = offset_y2;
 #if UNITY_IOS && !UNITY_EDITOR
             BrigdeIOS.SetOffset(offset_y, offset_y2);
 #else
@@ -87,7 +70,6 @@ namespace DontConfuse
 
         public void SetPadding(float left, float top, float right, float bottom)
         {
-            Padding = new[] { left, top, right, bottom };
 #if UNITY_IOS && !UNITY_EDITOR
             BrigdeIOS.SetPadding(left, top, right, bottom);
 #else
@@ -97,7 +79,6 @@ namespace DontConfuse
 
         public void SetDarkThough(bool though)
         {
-            IsDarkThough = though;
 #if UNITY_IOS && !UNITY_EDITOR
             BrigdeIOS.SetDarkThough(though);
 #else
@@ -107,7 +88,6 @@ namespace DontConfuse
 
         public void SetBtn(int left, int top, int right, int bottom)
         {
-            Btn = new[] { left, top, right, bottom };
 #if UNITY_IOS && !UNITY_EDITOR
             BrigdeIOS.SetBtn(left, top, right, bottom);
 #else
@@ -117,7 +97,6 @@ namespace DontConfuse
 
         public void ShowH5View(bool flag)
         {
-            IsShowH5View = flag;
 #if UNITY_IOS && !UNITY_EDITOR
             BrigdeIOS.ShowH5View(flag);
 #else
@@ -127,7 +106,6 @@ namespace DontConfuse
 
         public void setFlyBtnTag(bool flag)
         {
-            FlyBtnTag = flag;
 #if UNITY_IOS && !UNITY_EDITOR
             BrigdeIOS.setFlyBtnTag(flag);
 #else
@@ -137,7 +115,6 @@ namespace DontConfuse
 
         public void setRewardBtnTag(bool flag)
         {
-            RewardBtnTag = flag;
 #if UNITY_IOS && !UNITY_EDITOR
             BrigdeIOS.setRewardBtnTag(flag);
 #else
@@ -164,7 +141,7 @@ namespace DontConfuse
                 PlayerPrefs.SetInt(DayKey, day);
             }
 
-            if (!IsFullScreen)
+            if (!isFullScreen)
             {
                 SaveRefreshTimes();
                 return;
@@ -176,8 +153,8 @@ namespace DontConfuse
 
             GameUrls dark = PickUrl(ConfigSystem.dark_weblist, isReturn);
             GameUrls light = PickUrl(ConfigSystem.light_weblist, false);
-            DarkUrl = dark != null ? dark.webLink : "";
-            LightUrl = light != null ? light.webLink : "";
+            string darkUrl = dark != null ? dark.webLink : "";
+            string lightUrl = light != null ? light.webLink : "";
             AddImpression(dark, true);
             AddImpression(light, false);
             SaveRefreshTimes();
@@ -190,11 +167,11 @@ namespace DontConfuse
 #if UNITY_IOS && !UNITY_EDITOR
             BrigdeIOS.addH5Field(common.flyCtRate, common.otherH5switch, common.H5Refreshtime,
                 common.darkThoughProbability, common.Dailyrefreshtimes, refreshTime, dailyRefreshTimes,
-                DarkUrl, LightUrl, isGift, ConfigSystem.web_through_str, clickAddTime);
+                darkUrl, lightUrl, isGift, ConfigSystem.web_through_str, clickAddTime);
 #else
             Debug.Log($"[WebviewManager] addH5Field {common.flyCtRate} {common.otherH5switch} " +
                       $"{common.H5Refreshtime} {common.darkThoughProbability} {common.Dailyrefreshtimes} " +
-                      $"{refreshTime} {dailyRefreshTimes} dark={DarkUrl} light={LightUrl} gift={isGift} " +
+                      $"{refreshTime} {dailyRefreshTimes} dark={darkUrl} light={lightUrl} gift={isGift} " +
                       $"through={ConfigSystem.web_through_str} click={clickAddTime}");
 #endif
         }

@@ -66,7 +66,7 @@ namespace GartaZa
 
         private void ReloadConfig()
         {
-            string cdn_url = "https://cdn.example";
+            string cdn_url = LoginKit.Instance.LoginModel.CdnURL.TrimEnd('/');
             TrackKit.TrackLoginFunnel(LoginFunnelEventType.LoadFinish,"");
             TextureHelper.imgUrl = $"{cdn_url}/{GetConfigResVersion()}/";//图片壁纸基础url
             LiveVideoManager.videoBaseUrl = $"{cdn_url}/{GetConfigResVersion()}/";//视频资源基础url

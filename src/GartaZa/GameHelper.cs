@@ -106,7 +106,7 @@ namespace GartaZa
         #region SC
 
         //事件提示
-        public static void ShowTips(string val, bool isLangue = false)
+        public static void ShowTips(string val, bool isLangue = true)
         {
             string val2 = val;
             if (isLangue)
@@ -1229,12 +1229,13 @@ namespace GartaZa
         {
             if (!DataMgr.GetFirstReaward.Value)
             {
+                // The flag is set before paying out, so a later call cannot grant the bonus
+                // twice.
+                DataMgr.GetFirstReaward.Value = true;
                 if (IsGiftSwitch())
                 {
 
-                    // The flag is set before paying out, so a later call cannot grant the starting
-                    // money twice. InitialNum is scaled by the local exchange multiplier.
-                    DataMgr.GetFirstReaward.Value = true;
+                    // InitialNum is scaled by the local exchange multiplier.
                     addMoney(ConfigSystem.GetCommonConf().InitialNum * GetExchangeRateMulti());
                     BaseDispatcher<GameDispatcher, uint, object>.Instance.Dispatch(GameMsg.Update102, null);
 

@@ -443,6 +443,7 @@ namespace GartaZa
                 OnClickTask(false);
             });
             CommonExpand.SetClick(ui.btn_record, OpenRecord);
+            CommonExpand.SetClick(ui.btn_chat, () => { UICtrlDispatcher.Instance.Dispatch(UICtrlMsg.ChatChooseUI_Open, null); });
             CommonExpand.SetClick(ui.btn_pass, OnClickPass);
             com_gold btn_coin = ui.btn_gold as com_gold;
             btn_coin.text_gold.text = string.Format("{0:N0}", DataMgr.Coin.Value);
@@ -538,7 +539,7 @@ namespace GartaZa
                 var today = false;
                 if (num > 0)
                 {
-                    today = GameHelper.InToday(DataMgr.SignState.Value[num - 1]);
+                    today = GameHelper.InToday(DataMgr.SignState.Value[num - 1], 0, true);
                 }
                 if (i == num && !(num > 0 && today))
                     return true;

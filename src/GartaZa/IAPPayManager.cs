@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using TCJPLYRM1xJTSDK;
 using UnityEngine;
 
 namespace GartaZa
@@ -50,10 +51,18 @@ namespace GartaZa
 
         private void OnDestroy()
         {
+            TCJPLYRM1xJTSDKManager.Instance.OnIAPInitialized -= HandleInitialized;
+            TCJPLYRM1xJTSDKManager.Instance.OnIAPDeliver -= HandleDeliver;
         }
 
         private void InitIAP()
         {
+            TCJPLYRM1xJTSDKManager.Instance.OnIAPInitialized += HandleInitialized;
+            TCJPLYRM1xJTSDKManager.Instance.OnIAPDeliver += HandleDeliver;
+            TCJPLYRM1xJTSDKManager.Instance.InitIAP(
+                new[] { PRODUCT_FIRST_GIFT, PRODUCT_REMOVE_ADS, PRODUCT_PASS_BONUS, PRODUCT_SPACE_BONUS,
+                    PRODUCT_SHOP_1, PRODUCT_SHOP_2, PRODUCT_SHOP_3, PRODUCT_SHOP_4, PRODUCT_SHOP_5 },
+                new[] { PRODUCT_VIP_WEEK, PRODUCT_VIP_MONTH, PRODUCT_VIP_YEAR });
         }
 
         private void OnInitCallback(bool success)
@@ -71,26 +80,64 @@ namespace GartaZa
 
         private void HandleInitialized(bool success)
         {
+            OnInitCallback(success);
         }
 
         public void ShowProductPrices()
         {
+            foreach (var productId in new[] { PRODUCT_FIRST_GIFT, PRODUCT_REMOVE_ADS, PRODUCT_PASS_BONUS, PRODUCT_SPACE_BONUS,
+                         PRODUCT_SHOP_1, PRODUCT_SHOP_2, PRODUCT_SHOP_3, PRODUCT_SHOP_4, PRODUCT_SHOP_5,
+                         PRODUCT_VIP_WEEK, PRODUCT_VIP_MONTH, PRODUCT_VIP_YEAR })
+            {
+                string price = TCJPLYRM1xJTSDKManager.Instance.GetProductPrice(productId);
+                Debug.Log("[IAP IOS] " + productId + " price: " + (price ?? "unknown"));
+            }
         }
 
+        /// <summary>
+        /// The goods come through HandleDeliver; a purchase that is not paid only closes the pay
+        /// wait.
+        /// </summary>
         public void BuyProduct(string productId, string productName, Action onSuccess = null)
         {
+            PurchasingManager.SendEventClickByName(productId, "click");
+            TCJPLYRM1xJTSDKManager.Instance.BuyProduct(productId,
+                (success, message) => OnPurchaseResult(productId, success, message, onSuccess));
         }
 
         public void SubscribeProduct(string productId, string subscriptionName, Action onSuccess = null)
         {
+            PurchasingManager.SendEventClickByName(productId, "click");
+            TCJPLYRM1xJTSDKManager.Instance.SubscribeProduct(productId,
+                (success, message) => OnPurchaseResult(productId, success, message, onSuccess));
         }
 
+        private void OnPurchaseResult(string productId, bool success, string message, Action onSuccess)
+        {
+            if (success)
+            {
+                onSuccess?.Invoke();
+                return;
+            }
+            Debug.LogWarning("[IAP IOS] purchase not completed: " + productId + " " + message);
+            BaseDispatcher<UICtrlDispatcher, uint, object>.Instance.Dispatch(UICtrlMsg.PayloadingUI_Close, null);
+        }
+
+        /// <summary>
+        /// Restored purchases are delivered through HandleDeliver.
+        /// </summary>
         public void OnRestoreButtonClicked()
         {
+            TCJPLYRM1xJTSDKManager.Instance.RestorePurchases((success, message) =>
+            {
+                Debug.Log("[IAP IOS] restore: " + success + " " + message);
+            });
         }
 
         public void ShowSubscriptionInfo(string productId)
         {
+            string info = TCJPLYRM1xJTSDKManager.Instance.GetSubscriptionInfo(productId);
+            Debug.Log("[IAP IOS] subscription " + productId + ": " + (info ?? "none"));
         }
 
         private int GetVipLevelByProductId(string productId)

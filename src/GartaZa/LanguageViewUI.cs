@@ -141,9 +141,9 @@ namespace GartaZa
             }
             temp.SetClick(delegate
             {
-                // After switching language, the list is rebuilt so the highlight moves to the new
-                // choice.
-                Language.setCurrentLanguage(Language.getISOCode(languages[index]));
+                // The open windows are told of the new language, and the list is rebuilt so the
+                // highlight moves to the new choice.
+                UIManager.Instance.SetSwitchLanguage(Language.getISOCode(languages[index]));
 
                 InitView();
             });

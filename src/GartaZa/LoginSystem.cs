@@ -47,7 +47,7 @@ namespace GartaZa
             UICtrlDispatcher.Instance.Dispatch(UICtrlMsg.NetworkErrorTipsUI_Open);
             LoginKit.Instance.LoginRequest(SuperApplication.Instance.attribution, NetworkManager.haveSimCard, (isSuccess, loginData) =>
             {
-                Debug.LogFormat("登陆结果： {0} {1}",isSuccess, loginData.Enwp);
+                Debug.LogFormat("登陆结果： {0} {1}",isSuccess, loginData?.Enwp);
                 TrackKit.TrackLoginFunnel(LoginFunnelEventType.LoginRecv,isSuccess ? "success" : "fail");
                 UICtrlDispatcher.Instance.Dispatch(UICtrlMsg.NetworkErrorTipsUI_Close);
                 if (isSuccess)

@@ -150,7 +150,7 @@ namespace GartaZa
             var signInList = DataMgr.SignState.Value;
             var count = signInList.Count;
             var isSame = true;
-            if (count > 0) isSame = GameHelper.InToday(signInList[count - 1]);
+            if (count > 0) isSame = GameHelper.InToday(signInList[count - 1], 0, true);
 
             item.is_gift.selectedIndex = GameHelper.IsGiftSwitch() ? 1 : 0;
                 

@@ -140,7 +140,7 @@ namespace GartaZa
             if (SaveData.GetSaveObject().is_get_ThreeDaysGift)
             {
                 ui.pay_type.selectedIndex = 2;
-                var isToday = GameHelper.InToday(SaveData.GetSaveObject().last_got_three_gift_time);
+                var isToday = GameHelper.InToday(SaveData.GetSaveObject().last_got_three_gift_time, 0, true);
                 var index = SaveData.GetSaveObject().three_gift_got_index;
                 // Claiming is blocked if a day was already claimed today or all three days are
                 // taken (index above 3).

@@ -7,7 +7,7 @@ namespace GartaZa
 {
     /// <summary>
     /// UI管理器
-    /// Keeps one full-screen layer component under GRoot per UILayerType, in the enum's order, and
+    /// Keeps one full-screen layer (a Window) under GRoot per UILayerType, in the enum's order, and
     /// the windows that are open. A window's package is added when the window is made
     /// (UIPackage.AddPackage("FGUI/" + packageName)) and removed again when the last open window
     /// of that package has closed, unless it is a common package, which stays loaded. Windows
@@ -48,7 +48,7 @@ namespace GartaZa
             GRoot root = GRoot.inst;
             foreach (UILayerType layerType in Enum.GetValues(typeof(UILayerType)))
             {
-                GComponent layer = new GComponent();
+                GComponent layer = new Window();
                 layer.name = layerType.ToString();
                 layer.SetSize(root.width, root.height);
                 layer.AddRelation(root, RelationType.Size);
@@ -259,6 +259,8 @@ namespace GartaZa
             }
 
             component.name = ui.uiName;
+            // Windows are found in the scene by this name, e.g. "(ArrowGameUI)com_arrow_game".
+            component.displayObject.gameObject.name = "(" + ui.uiName + ")" + uiInfo.assetName;
             component.SetSize(root.width, root.height);
             component.AddRelation(root, RelationType.Size);
             layer.AddChild(component);

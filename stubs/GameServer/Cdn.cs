@@ -1,6 +1,6 @@
 // Stand-in for the game's CDN: serves the configuration document (one JSON object whose keys are
 // the table keys, built from the files <key>.json of the config folder) and blank placeholder
-// art for the images and videos that the game downloads.
+// art, in the game's container, for the images and videos that the game downloads.
 using System;
 using System.IO;
 using System.IO.Compression;
@@ -29,6 +29,22 @@ namespace GameServer
             (byte)'i', (byte)'s', (byte)'o', (byte)'m', 0, 0, 2, 0,
             (byte)'i', (byte)'s', (byte)'o', (byte)'m', (byte)'m', (byte)'p', (byte)'4', (byte)'2'
         };
+
+        /// <summary>
+        /// The mark at the start of the game's encrypted art, which the game checks before it
+        /// decrypts a picture or film it downloaded. The placeholders are sent behind it but not
+        /// encrypted, so the game's download path runs on and what it decrypts is no picture: blank
+        /// art needs no content.
+        /// </summary>
+        public static readonly byte[] ContainerHeader = System.Text.Encoding.ASCII.GetBytes("SGENCRY");
+
+        /// <summary>
+        /// A placeholder as the CDN serves it: behind the container header.
+        /// </summary>
+        public static byte[] InContainer(byte[] placeholder)
+        {
+            return ContainerHeader.Concat(placeholder).ToArray();
+        }
 
         public static bool IsImage(string path)
         {

@@ -65,6 +65,7 @@ namespace GameServer
         {
             // The game's literal "/event/incrN" gives a doubled slash after /api/.
             path = (path ?? "").Trim('/');
+            _state.RecordPost(path, body);
 
             JsonObject request;
             try
@@ -157,7 +158,7 @@ namespace GameServer
         private JsonObject LoginReply(Account account, string token, long expiresAt, bool newPlayer,
             bool isLogin = false)
         {
-            long now = GameState.Now();
+            long now = _state.Now();
             return _state.With(account, a =>
             {
                 long lastLogin = a.LastLoginTime > 0 ? a.LastLoginTime : a.RegTime;

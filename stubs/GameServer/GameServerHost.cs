@@ -1,6 +1,6 @@
 // Stand-in for the game's server and CDN host: HTTPS on loopback with a self-signed certificate
 // made at start, started in-process. POST /api/{path} goes to GameApi; GET /cdn/{setting}.json is
-// the configuration document; any image or video path gets blank placeholder art.
+// the configuration document; any image or video path gets blank placeholder art (see Cdn).
 using System;
 using System.IO;
 using System.Linq;
@@ -56,7 +56,7 @@ namespace GameServer
         private GameServerHost(string hostName, IPEndPoint endPoint, GameServerOptions options)
         {
             Options = options;
-            State = new GameState();
+            State = new GameState(options.ClockOffsetSeconds);
             Certificate = MakeCertificate(hostName);
             _api = new GameApi(State, options, () => BaseUrl, () => CdnUrl);
 
@@ -151,12 +151,12 @@ namespace GameServer
                 }
                 if (Cdn.IsImage(path))
                 {
-                    await Write(context, 200, "image/png", Cdn.BlankPng);
+                    await Write(context, 200, "image/png", Cdn.InContainer(Cdn.BlankPng));
                     return;
                 }
                 if (Cdn.IsVideo(path))
                 {
-                    await Write(context, 200, "video/mp4", Cdn.BlankMp4);
+                    await Write(context, 200, "video/mp4", Cdn.InContainer(Cdn.BlankMp4));
                     return;
                 }
                 if (path.StartsWith("/pay/", StringComparison.Ordinal))

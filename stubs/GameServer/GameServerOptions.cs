@@ -64,6 +64,12 @@ namespace GameServer
         public int ConfNum = 1;
 
         /// <summary>
+        /// How far the server's clock runs ahead of this machine's, in seconds: the login reply's
+        /// login_time and the tokens' expiry follow it (e.g. 86400 is a login on the next day).
+        /// </summary>
+        public long ClockOffsetSeconds;
+
+        /// <summary>
         /// Writes each request's method and path to the console.
         /// </summary>
         public bool LogRequests;

@@ -1,6 +1,6 @@
 // Stand-in for the game's server: what the real server keeps in its database, kept here in memory
-// for one run (accounts by device id, tokens with their expiry, the cloud save per uid, pay orders
-// and chat replies waiting to be fetched).
+// for one run (accounts by device id, tokens with their expiry, the cloud save per uid, pay orders,
+// chat replies waiting to be fetched and the log of requests).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -55,12 +55,23 @@ namespace GameServer
         private readonly Dictionary<long, Account> _accountsByUid = new Dictionary<long, Account>();
         private readonly Dictionary<string, (long uid, long expiresAt)> _tokens = new Dictionary<string, (long, long)>();
         private readonly Dictionary<string, PayOrder> _orders = new Dictionary<string, PayOrder>();
+        private readonly List<(string Path, string Body)> _posts = new List<(string Path, string Body)>();
         private long _nextUid = 100001;
         private long _nextOrder = 1;
 
-        public static long Now()
+        private readonly long _clockOffsetSeconds;
+
+        public GameState(long clockOffsetSeconds = 0)
         {
-            return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            _clockOffsetSeconds = clockOffsetSeconds;
+        }
+
+        /// <summary>
+        /// The server's clock in Unix seconds: this machine's, moved by the clock offset.
+        /// </summary>
+        public long Now()
+        {
+            return DateTimeOffset.UtcNow.ToUnixTimeSeconds() + _clockOffsetSeconds;
         }
 
         /// <summary>
@@ -200,6 +211,28 @@ namespace GameServer
             lock (_lock)
             {
                 return _orders.Values.ToList();
+            }
+        }
+
+        /// <summary>
+        /// Notes a request to the API: its path and body, as a server's request log keeps them.
+        /// </summary>
+        public void RecordPost(string path, string body)
+        {
+            lock (_lock)
+            {
+                _posts.Add((path, body));
+            }
+        }
+
+        /// <summary>
+        /// The API requests of this run, oldest first (e.g. the events and heartbeats received).
+        /// </summary>
+        public List<(string Path, string Body)> Posts()
+        {
+            lock (_lock)
+            {
+                return _posts.ToList();
             }
         }
     }

@@ -5,7 +5,11 @@
 //   environment variable GAME_ATTRIBUTION (default 0, organic);
 // - rewarded and interstitial ads are always ready; showing one logs it, then reports it
 //   watched and closed;
-// - the remote game config and the cash-out service answer that nothing is available.
+// - the remote game config and the cash-out service answer that nothing is available;
+// - purchases: the store initializes, but no payment is taken, so every purchase and
+//   subscription answers unpaid and nothing is delivered; there is no price list, no purchase to
+//   restore and no subscription on record. Only PurchasesPaid, which nothing in the game or its
+//   start sets, makes a purchase answer paid and then delivered.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -23,6 +27,23 @@ namespace TCJPLYRM1xJTSDK
         private readonly TCJPLYRM1xJTSDKH5 _h5 = new TCJPLYRM1xJTSDKH5();
         private Action<int> _iosParamCallback;
         private bool _initialized;
+        private bool _iapInitialized;
+
+        /// <summary>
+        /// Off, every purchase answers unpaid. Nothing in the game or its start sets it; a test
+        /// that plays a purchase through does.
+        /// </summary>
+        public static bool PurchasesPaid;
+
+        /// <summary>
+        /// Raised once the store has initialized, with whether it did.
+        /// </summary>
+        public event Action<bool> OnIAPInitialized;
+
+        /// <summary>
+        /// Raised with the product id when a paid purchase or subscription is to be delivered.
+        /// </summary>
+        public event Action<string> OnIAPDeliver;
 
         public static string SdkVersion
         {
@@ -150,6 +171,64 @@ namespace TCJPLYRM1xJTSDK
         {
             Debug.Log("[SDK] Cash-out order for scene \"" + sceneId + "\" by " + type + " refused: no cash-out service");
             Later(() => callback?.Invoke(false));
+        }
+
+        public void InitIAP(string[] products, string[] subscriptions)
+        {
+            Debug.Log("[SDK] Init store: " + products.Length + " products, " + subscriptions.Length + " subscriptions");
+            _iapInitialized = true;
+            Later(() => OnIAPInitialized?.Invoke(true));
+        }
+
+        // No store catalogue answers here: a product has no price.
+        public string GetProductPrice(string productId)
+        {
+            return null;
+        }
+
+        public void BuyProduct(string productId, Action<bool, string> onResult)
+        {
+            Purchase("product", productId, onResult);
+        }
+
+        public void SubscribeProduct(string productId, Action<bool, string> onResult)
+        {
+            Purchase("subscription", productId, onResult);
+        }
+
+        // No store account holds a purchase here, so there is nothing to restore.
+        public void RestorePurchases(Action<bool, string> onResult)
+        {
+            Debug.Log("[SDK] Restore purchases: none on record");
+            Later(() => onResult?.Invoke(false, "no purchases to restore"));
+        }
+
+        // No subscription is on record with the store.
+        public string GetSubscriptionInfo(string productId)
+        {
+            return null;
+        }
+
+        private void Purchase(string kind, string productId, Action<bool, string> onResult)
+        {
+            if (!_iapInitialized)
+            {
+                Debug.Log("[SDK] Buy " + kind + " " + productId + ": the store is not initialized");
+                Later(() => onResult?.Invoke(false, "store not initialized"));
+                return;
+            }
+            if (!PurchasesPaid)
+            {
+                Debug.Log("[SDK] Buy " + kind + " " + productId + ": not paid");
+                Later(() => onResult?.Invoke(false, "not paid"));
+                return;
+            }
+            Debug.Log("[SDK] Buy " + kind + " " + productId + ": paid");
+            Later(() =>
+            {
+                onResult?.Invoke(true, null);
+                OnIAPDeliver?.Invoke(productId);
+            });
         }
 
         private void SendIosParam()

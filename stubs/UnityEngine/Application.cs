@@ -150,9 +150,16 @@ namespace UnityEngine
             get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); }
         }
 
+        // The system browser is a plain stand-in that shows nothing: the app loses the focus to it
+        // on the next frame and gets it back on the frame after, as when the player comes back.
         public static void OpenURL(string url)
         {
             Debug.Log("Application.OpenURL: " + url);
+            EngineHost.Post(() =>
+            {
+                EngineHost.SetFocus(false);
+                EngineHost.Post(() => EngineHost.SetFocus(true));
+            });
         }
 
         public static void Quit()

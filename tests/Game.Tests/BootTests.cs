@@ -22,6 +22,8 @@ namespace Game.Tests
             var shown = game.Show();
             Assert.Contains("[HallUI]", shown);
             Assert.DoesNotContain("[GameLoginUI]", shown);
+            Assert.DoesNotContain("[BroadcastUI]", shown);
+            Assert.DoesNotContain("[ArrowGameUI]", shown);
         }
 
         private static void EntryPageLeadsToArrowPuzzle()
@@ -30,7 +32,11 @@ namespace Game.Tests
             game.Wait(5);
             Assert.Null(game.Click("btn_login"));
             game.Wait(3);
-            Assert.Contains("[ArrowGameUI]", game.Show());
+            var shown = game.Show();
+            Assert.Contains("[ArrowGameUI]", shown);
+            // The withdrawal ticker runs over the puzzle in gift mode.
+            Assert.Contains("[BroadcastUI]", shown);
+            Assert.DoesNotContain("[HallUI]", shown);
         }
     }
 }

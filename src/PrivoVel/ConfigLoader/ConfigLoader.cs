@@ -83,6 +83,11 @@ namespace PrivoVel.ConfigLoader
             var state = ReadDocument(document, options);
             options.OnHandleUnmarkedConfig?.Invoke();
             Log.ConfigLoader.Info($"Config {options.Setting} loaded: {_configs.Count} tables, {_unmarkedValues.Count} unmarked keys, {state}");
+            // The name of the loaded config, which settingRefresh compares with the server's.
+            if (state == ConfigLoaderState.Successful)
+            {
+                UnityEngine.PlayerPrefs.SetString("configFileName", options.Setting);
+            }
             options.OnComplete?.Invoke(state);
         }
 
