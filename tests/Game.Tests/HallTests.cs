@@ -416,6 +416,8 @@ namespace Game.Tests
             Assert.Equal(0, State(game, "MenuUI/btn_music", "on_off"));
             Assert.Null(game.Type("MenuUI/edit_name/input", "   "));
             Assert.Null(game.Click("MenuUI/btn_amend"));
+            game.Wait(0.1f);
+            Assert.Contains("Please enter some text.", game.Show());
             game.Wait(1);
             Assert.Equal("Player100001", DataMgr.PlayerName.Value);
             Assert.Null(game.Type("MenuUI/edit_name/input", "Alice"));
