@@ -55,7 +55,7 @@ public class LoveLegendRoot : MonoBehaviour
 
         GMTool.Instance.AddItem(new GMToolItem(GUIType.Button, () => "打开礼包界面", s =>
         {
-            UICtrlDispatcher.Instance.Dispatch(UICtrlMsg.PackrewardUI_Open, true);
+            UICtrlDispatcher.Instance.Dispatch(UICtrlMsg.LuckyPackUI_Open, true);
         }));
 
         GMTool.Instance.AddItem(new GMToolItem(GUIType.Button, () => "加广告次数+1", s =>

@@ -19,8 +19,6 @@ namespace Player
 
         public GameServerHost Server { get; private set; }
 
-        public GameObject Root { get; private set; }
-
         public static GameDriver Start(GameServerOptions options)
         {
             var driver = new GameDriver();
@@ -41,8 +39,7 @@ namespace Player
             new GameObject("game_bg").AddComponent<SpriteRenderer>();
             // The store's purchase manager, which the game finds in the scene.
             new GameObject("IAPPayManager").AddComponent<GartaZa.IAPPayManager>();
-            driver.Root = new GameObject("LoveLegendRoot");
-            driver.Root.AddComponent<LoveLegendRoot>();
+            new GameObject("LoveLegendRoot").AddComponent<LoveLegendRoot>();
             return driver;
         }
 
@@ -146,7 +143,7 @@ namespace Player
             {
                 return $"no input {path} on the open windows";
             }
-            HostInput.Type(input, text, true);
+            HostInput.Type(input, text);
             return null;
         }
 

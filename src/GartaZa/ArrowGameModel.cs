@@ -6,12 +6,5 @@ namespace GartaZa
     /// </summary>
     public class ArrowGameModel : BaseModel
     {
-        protected override void OnInit()
-        {
-        }
-
-        protected override void OnDispose()
-        {
-        }
     }
 }

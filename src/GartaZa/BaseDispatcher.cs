@@ -11,28 +11,13 @@ namespace GartaZa
     /// afterwards, and one added during it is first called by the next dispatch. A listener that
     /// throws is logged and the others still run.
     /// </summary>
-    public class BaseDispatcher<TSelf, TKey, TValue> where TSelf : BaseDispatcher<TSelf, TKey, TValue>, new()
+    public class BaseDispatcher<TSelf, TKey, TValue> : Singleton<TSelf> where TSelf : BaseDispatcher<TSelf, TKey, TValue>, new()
     {
         private sealed class Listener
         {
             public Action<TValue> action;
             public bool isOnce;
             public bool isRemoved;
-        }
-
-        private static TSelf mInstance;
-
-        public static TSelf Instance
-        {
-            get
-            {
-                if (mInstance == null)
-                {
-                    mInstance = new TSelf();
-                }
-
-                return mInstance;
-            }
         }
 
         private readonly Dictionary<TKey, List<Listener>> listeners = new Dictionary<TKey, List<Listener>>();

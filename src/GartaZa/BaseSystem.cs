@@ -7,16 +7,12 @@ namespace GartaZa
     /// </summary>
     public abstract class BaseSystem
     {
-        public bool IsInit { get; private set; }
-
         public virtual void Init()
         {
-            IsInit = true;
         }
 
         public virtual void Dispose()
         {
-            IsInit = false;
         }
     }
 }

@@ -8,12 +8,6 @@ namespace GartaZa
     /// </summary>
     public abstract class BaseUnityManager<T> : SingletonUnity<T>, InterfaceManager where T : BaseUnityManager<T>
     {
-        public bool IsInit { get; private set; }
-
-        public bool IsStartUp { get; private set; }
-
-        public bool IsDispose { get; private set; }
-
         protected override void Awake()
         {
             base.Awake();
@@ -22,19 +16,14 @@ namespace GartaZa
 
         public virtual void Init()
         {
-            IsInit = true;
         }
 
         public virtual void StartUp()
         {
-            IsStartUp = true;
         }
 
         public virtual void DisposeBefore()
         {
-            IsDispose = true;
-            IsInit = false;
-            IsStartUp = false;
         }
 
         public virtual void Dispose()

@@ -9,15 +9,6 @@ namespace GartaZa
         private uint openUIMsg = UICtrlMsg.ChatNumberUI_Open;
         private uint closeUIMsg = UICtrlMsg.ChatNumberUI_Close;
         private ChatNumberUI ui;
-        private ChatNumberModel model;
-
-        protected override void OnInit()
-        {
-        }
-
-        protected override void OnDispose()
-        {
-        }
 
         /// <summary>
         /// An open message while the screen is showing is ignored.
@@ -40,11 +31,6 @@ namespace GartaZa
             if (ui != null && !ui.isClose)
                 ui.Close();
             ui = null;
-        }
-
-        public override uint GetOpenUIMsg(string uiName)
-        {
-            return openUIMsg;
         }
 
         public override uint GetCloseUIMsg(string uiName)

@@ -1,23 +1,9 @@
 namespace GartaZa
 {
     /// <summary>
-    /// Controller of the first reward popup; it holds no listeners, and Instance is set only
-    /// between OnInit and OnDispose.
+    /// Controller of the first reward popup; it holds no state or listeners of its own.
     /// </summary>
     public class FirstRewardCtrl : BaseCtrl
     {
-        public static FirstRewardCtrl Instance { get; private set; }
-
-        private FirstRewardModel model;
-
-        protected override void OnInit()
-        {
-            Instance = this;
-        }
-
-        protected override void OnDispose()
-        {
-            Instance = null;
-        }
     }
 }

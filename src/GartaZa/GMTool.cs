@@ -2,25 +2,10 @@ using System.Collections.Generic;
 
 /// <summary>
 /// 调试工具: the registry of debug items. Items are listed in the order they were added and can
-/// be invoked by position or by their current label.
+/// be invoked by their current label.
 /// </summary>
-public class GMTool
+public class GMTool : GartaZa.Singleton<GMTool>
 {
-    private static GMTool mInstance;
-
-    public static GMTool Instance
-    {
-        get
-        {
-            if (mInstance == null)
-            {
-                mInstance = new GMTool();
-            }
-
-            return mInstance;
-        }
-    }
-
     private readonly List<GMToolItem> items = new List<GMToolItem>();
 
     public IReadOnlyList<GMToolItem> Items

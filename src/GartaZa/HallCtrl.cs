@@ -1,23 +1,9 @@
 namespace GartaZa
 {
     /// <summary>
-    /// Controller of the lobby; it holds no listeners, and Instance is set only between OnInit and
-    /// OnDispose.
+    /// Controller of the lobby; it holds no state or listeners of its own.
     /// </summary>
     public class HallCtrl : BaseCtrl
     {
-        public static HallCtrl Instance { get; private set; }
-
-        private HallModel model;
-
-        protected override void OnInit()
-        {
-            Instance = this;
-        }
-
-        protected override void OnDispose()
-        {
-            Instance = null;
-        }
     }
 }

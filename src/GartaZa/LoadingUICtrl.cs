@@ -10,15 +10,6 @@ namespace GartaZa
         private uint openUIMsg = AppMsg.UI_DisplayLoadingUI;
         private uint closeUIMsg = AppMsg.UI_HideLoadingUI;
         private LoadingUI ui;
-        private LoadingModel model;
-
-        protected override void OnInit()
-        {
-        }
-
-        protected override void OnDispose()
-        {
-        }
 
         /// <summary>
         /// An open message while the screen is showing is ignored.
@@ -43,9 +34,9 @@ namespace GartaZa
             ui = null;
         }
 
-        // GetOpenUIMsg and GetCloseUIMsg keep the base answer 0: the App ids belong to
-        // AppDispatcher, so a close from the screen must call CloseUI directly rather than be
-        // dispatched on the UI dispatcher.
+        // GetCloseUIMsg keeps the base answer 0: the App ids belong to AppDispatcher, so a close
+        // from the screen must call CloseUI directly rather than be dispatched on the UI
+        // dispatcher.
 
         protected override void AddListener()
         {

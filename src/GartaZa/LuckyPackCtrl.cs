@@ -1,23 +1,9 @@
 namespace GartaZa
 {
     /// <summary>
-    /// Controller of the lucky pack popup; it holds no listeners, and Instance is set only between
-    /// OnInit and OnDispose.
+    /// Controller of the lucky pack popup; it holds no state or listeners of its own.
     /// </summary>
     public class LuckyPackCtrl : BaseCtrl
     {
-        public static LuckyPackCtrl Instance { get; private set; }
-
-        private LuckyPackModel model;
-
-        protected override void OnInit()
-        {
-            Instance = this;
-        }
-
-        protected override void OnDispose()
-        {
-            Instance = null;
-        }
     }
 }

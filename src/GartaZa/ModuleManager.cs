@@ -9,7 +9,7 @@ namespace GartaZa
     /// UI types, ctrls and UI ctrls. A module is initialised when it is registered (or, if it was
     /// registered before this manager's Init, by Init), so models registered first are ready when
     /// the ctrls look them up. A second registration under a key already taken is ignored.
-    /// Lookups of a name that was never registered return null.
+    /// GetModel of a name that was never registered returns null.
     /// </summary>
     public sealed class ModuleManager : BaseInterfaceManager<ModuleManager>
     {
@@ -94,22 +94,13 @@ namespace GartaZa
 
         public BaseModel GetModel(string name)
         {
-            return Get(models, name);
-        }
+            BaseModel model;
+            if (name == null || !models.TryGetValue(name, out model))
+            {
+                return null;
+            }
 
-        public Type GetUIType(string name)
-        {
-            return Get(uiTypes, name);
-        }
-
-        public BaseCtrl GetCtrl(string name)
-        {
-            return Get(ctrls, name);
-        }
-
-        public BaseUICtrl GetUICtrl(string name)
-        {
-            return Get(uiCtrls, name);
+            return model;
         }
 
         /// <summary>
@@ -168,17 +159,6 @@ namespace GartaZa
         private static bool CanAdd<TValue>(Dictionary<string, TValue> table, string name, TValue value)
         {
             return !string.IsNullOrEmpty(name) && value != null && !table.ContainsKey(name);
-        }
-
-        private static TValue Get<TValue>(Dictionary<string, TValue> table, string name) where TValue : class
-        {
-            TValue value;
-            if (name == null || !table.TryGetValue(name, out value))
-            {
-                return null;
-            }
-
-            return value;
         }
     }
 }

@@ -18,18 +18,6 @@ namespace GartaZa
 
         private readonly UnityAction<T> m_ActionOnRelease;
 
-        public int countAll { get; private set; }
-
-        public int countActive
-        {
-            get { return countAll - countInactive; }
-        }
-
-        public int countInactive
-        {
-            get { return m_Stack.Count; }
-        }
-
         public ObjectPool(UnityAction<T> actionOnGet = null, UnityAction<T> actionOnRelease = null)
         {
             m_ActionOnGet = actionOnGet;
@@ -38,24 +26,14 @@ namespace GartaZa
 
         public T Get()
         {
-            T element;
-            if (m_Stack.Count == 0)
-            {
-                element = new T();
-                countAll++;
-            }
-            else
-            {
-                element = m_Stack.Pop();
-            }
-
+            T element = m_Stack.Count == 0 ? new T() : m_Stack.Pop();
             m_ActionOnGet?.Invoke(element);
             return element;
         }
 
         public void Release(T element)
         {
-            if (m_Stack.Count > 0 && m_Stack.Contains(element))
+            if (m_Stack.Contains(element))
             {
                 Debug.LogError("ObjectPool: the object was already released to the pool.");
                 return;

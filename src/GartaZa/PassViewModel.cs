@@ -6,12 +6,5 @@ namespace GartaZa
     /// </summary>
     public class PassViewModel : BaseModel
     {
-        protected override void OnInit()
-        {
-        }
-
-        protected override void OnDispose()
-        {
-        }
     }
 }

@@ -40,15 +40,12 @@ namespace GartaZa
         private const int RowStateReached = 2;
         private const int RowStateDone = 3;
 
-        private PassViewUICtrl ctrl;
-        private PassViewModel model;
         private com_pass_view ui;
         private List<Passportrewards> rewardList;
 
         public PassViewUI(PassViewUICtrl ctrl) : base(ctrl)
         {
             uiName = "PassViewUI";
-            this.ctrl = ctrl;
         }
 
         protected override void SetUIInfo(UIInfo uiInfo)
@@ -59,10 +56,6 @@ namespace GartaZa
             uiInfo.isNeedOpenAnim = true;
             uiInfo.isNeedCloseAnim = true;
             uiInfo.isNeedUIMask = true;
-        }
-
-        protected override void OnInit()
-        {
         }
 
         protected override void OnClose()
@@ -97,18 +90,6 @@ namespace GartaZa
             SingletonUnity<HallManager>.Instance.UpdateSecondEvent += UpdateRemainTime;
             UpdateRemainTime();
             InitView();
-        }
-
-        protected override void OnOpen(object args)
-        {
-        }
-
-        protected override void OnHide()
-        {
-        }
-
-        protected override void OnDisplay(object args)
-        {
         }
 
         protected override void AddListener()
@@ -368,22 +349,13 @@ namespace GartaZa
 
             if (gold > 0)
             {
-                RewardData rewardData = new RewardData();
-                RewardSingleData singleData = new RewardSingleData(101, gold, RewardOrigin.Passview)
-                {
-                    startPosition = GameHelper.GetUICenterPosition(ui.btn_recive),
-                    endPosition = GameHelper.GetUICenterPosition(ui.gold.GetChild("icon"))
-                };
-                rewardData.AddReward(singleData);
-                rewardData.displayType = RewardDisplayType.ValueChange | RewardDisplayType.RewardFly;
-                rewardData.AddCompleted(isSuccess =>
+                GameHelper.GetRewardOnly(gold, RewardOrigin.Passview, ui.btn_recive, ui.gold.GetChild("icon"), isSuccess =>
                 {
                     if (!isClose)
                     {
                         SetGold();
                     }
                 });
-                BaseDispatcher<GameDispatcher, uint, object>.Instance.Dispatch(GameMsg.GetReward, rewardData);
             }
 
             InitView();

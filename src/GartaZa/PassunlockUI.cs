@@ -12,14 +12,11 @@ namespace GartaZa
     /// </summary>
     public class PassunlockUI : BaseUI
     {
-        private PassunlockUICtrl ctrl;
-        private PassunlockModel model;
         private com_passunlock ui;
 
         public PassunlockUI(PassunlockUICtrl ctrl) : base(ctrl)
         {
             uiName = "PassunlockUI";
-            this.ctrl = ctrl;
         }
 
         protected override void SetUIInfo(UIInfo uiInfo)
@@ -30,10 +27,6 @@ namespace GartaZa
             uiInfo.isNeedOpenAnim = false;
             uiInfo.isNeedCloseAnim = false;
             uiInfo.isNeedUIMask = true;
-        }
-
-        protected override void OnInit()
-        {
         }
 
         /// <summary>
@@ -83,18 +76,6 @@ namespace GartaZa
                     MaxPayManager.Instance.Buy(data);
                 });
             }
-        }
-
-        protected override void OnOpen(object args)
-        {
-        }
-
-        protected override void OnHide()
-        {
-        }
-
-        protected override void OnDisplay(object args)
-        {
         }
 
         protected override void AddListener()

@@ -1,23 +1,9 @@
 namespace GartaZa
 {
     /// <summary>
-    /// Controller of the payment wait overlay; it holds no listeners, and Instance is set only
-    /// between OnInit and OnDispose.
+    /// Controller of the payment wait overlay; it holds no state or listeners of its own.
     /// </summary>
     public class PayloadingCtrl : BaseCtrl
     {
-        public static PayloadingCtrl Instance { get; private set; }
-
-        private PayloadingModel model;
-
-        protected override void OnInit()
-        {
-            Instance = this;
-        }
-
-        protected override void OnDispose()
-        {
-            Instance = null;
-        }
     }
 }

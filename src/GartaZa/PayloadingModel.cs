@@ -5,12 +5,5 @@ namespace GartaZa
     /// </summary>
     public class PayloadingModel : BaseModel
     {
-        protected override void OnInit()
-        {
-        }
-
-        protected override void OnDispose()
-        {
-        }
     }
 }

@@ -9,14 +9,11 @@ namespace GartaZa
     /// </summary>
     public class PayloadingUI : BaseUI
     {
-        private PayloadingUICtrl ctrl;
-        private PayloadingModel model;
         private com_payloading ui;
 
         public PayloadingUI(PayloadingUICtrl ctrl) : base(ctrl)
         {
             uiName = "PayloadingUI";
-            this.ctrl = ctrl;
         }
 
         protected override void SetUIInfo(UIInfo uiInfo)
@@ -27,10 +24,6 @@ namespace GartaZa
             uiInfo.isNeedOpenAnim = false;
             uiInfo.isNeedCloseAnim = false;
             uiInfo.isNeedUIMask = true;
-        }
-
-        protected override void OnInit()
-        {
         }
 
         protected override void OnClose()
@@ -49,26 +42,6 @@ namespace GartaZa
         protected override void OnOpenBefore(object args)
         {
             ui.t0.Play(-1, 0f, null);
-        }
-
-        protected override void OnOpen(object args)
-        {
-        }
-
-        protected override void OnHide()
-        {
-        }
-
-        protected override void OnDisplay(object args)
-        {
-        }
-
-        protected override void AddListener()
-        {
-        }
-
-        protected override void RemoveListener()
-        {
         }
     }
 }

@@ -2,8 +2,7 @@ namespace GartaZa
 {
     /// <summary>
     /// 场景切换管理器
-    /// A switch leaves the current scene, closes the windows that ask to be closed on a scene
-    /// switch (UIInfo.isSwitchSceneCloseUI), enters the new scene and ends in its
+    /// A switch leaves the current scene, enters the new scene and ends in its
     /// OnSwitchSceneComplete.
     /// </summary>
     public sealed class SceneSwitchManager : BaseInterfaceManager<SceneSwitchManager>
@@ -15,7 +14,6 @@ namespace GartaZa
                 prevScene.Leave();
             }
 
-            UIManager.Instance.CloseUIOnSwitchScene();
             nextScene.Enter();
             nextScene.SwitchSceneComplete(param);
         }

@@ -1,23 +1,9 @@
 namespace GartaZa
 {
     /// <summary>
-    /// Controller of the secret albums popup; it holds no listeners, and Instance is set only
-    /// between OnInit and OnDispose.
+    /// Controller of the secret albums popup; it holds no state or listeners of its own.
     /// </summary>
     public class SecretAlbumsCtrl : BaseCtrl
     {
-        public static SecretAlbumsCtrl Instance { get; private set; }
-
-        private SecretAlbumsModel model;
-
-        protected override void OnInit()
-        {
-            Instance = this;
-        }
-
-        protected override void OnDispose()
-        {
-            Instance = null;
-        }
     }
 }

@@ -10,15 +10,6 @@ namespace GartaZa
         private uint openUIMsg = UICtrlMsg.StatementViewUI_Open;
         private uint closeUIMsg = UICtrlMsg.StatementViewUI_Close;
         private StatementViewUI ui;
-        private StatementViewModel model;
-
-        protected override void OnInit()
-        {
-        }
-
-        protected override void OnDispose()
-        {
-        }
 
         /// <summary>
         /// An open message while the screen is showing is ignored.
@@ -41,11 +32,6 @@ namespace GartaZa
             if (ui != null && !ui.isClose)
                 ui.Close();
             ui = null;
-        }
-
-        public override uint GetOpenUIMsg(string uiName)
-        {
-            return openUIMsg;
         }
 
         public override uint GetCloseUIMsg(string uiName)

@@ -24,28 +24,17 @@ namespace GartaZa
         }
 
         /// <summary>
-        /// Runs callback after seconds, repeatCount times (0 or less: until the task is
-        /// cancelled).
+        /// Runs callback once, after seconds.
         /// </summary>
-        public TimerTask AddTimer(float seconds, Action callback, int repeatCount = 1)
+        public TimerTask AddTimer(float seconds, Action callback)
         {
             TimerTask task = new TimerTask
             {
                 interval = seconds,
-                repeatCount = repeatCount,
                 callback = callback,
             };
             tasks.Add(task);
             return task;
-        }
-
-        public void RemoveTimer(TimerTask task)
-        {
-            if (task != null)
-            {
-                task.Cancel();
-                tasks.Remove(task);
-            }
         }
 
         private void Update()

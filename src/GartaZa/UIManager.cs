@@ -253,7 +253,6 @@ namespace GartaZa
                 mask.name = "uiMask";
                 mask.DrawRect(root.width, root.height, 0, Color.clear, uiInfo.uiMaskCustomColor);
                 mask.AddRelation(root, RelationType.Size);
-                mask.onClick.Add(() => OnClickMask(ui));
                 layer.AddChild(mask);
                 ui.uiMask = mask;
             }
@@ -340,37 +339,6 @@ namespace GartaZa
             }
 
             ReleasePackage(ui.uiInfo.packageName);
-        }
-
-        private void OnClickMask(BaseUI ui)
-        {
-            if (ui.isClose || !ui.uiInfo.isNeedUIMaskCloseEvent)
-            {
-                return;
-            }
-
-            if (ui.uiInfo.closeUIMsgId != 0)
-            {
-                UICtrlDispatcher.Instance.Dispatch(ui.uiInfo.closeUIMsgId, null);
-            }
-            else
-            {
-                ui.CtrlCloseUI();
-            }
-        }
-
-        /// <summary>
-        /// 切换场景时关闭的界面 (UIInfo.isSwitchSceneCloseUI)
-        /// </summary>
-        public void CloseUIOnSwitchScene()
-        {
-            foreach (BaseUI ui in openUIs.ToArray())
-            {
-                if (ui.uiInfo.isSwitchSceneCloseUI && !ui.isClose)
-                {
-                    ui.CtrlCloseUI();
-                }
-            }
         }
 
         /// <summary>

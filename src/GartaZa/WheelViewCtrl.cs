@@ -1,23 +1,9 @@
 namespace GartaZa
 {
     /// <summary>
-    /// Controller of the lucky wheel popup; it holds no listeners, and Instance is set only between
-    /// OnInit and OnDispose.
+    /// Controller of the lucky wheel popup; it holds no state or listeners of its own.
     /// </summary>
     public class WheelViewCtrl : BaseCtrl
     {
-        public static WheelViewCtrl Instance { get; private set; }
-
-        private WheelViewModel model;
-
-        protected override void OnInit()
-        {
-            Instance = this;
-        }
-
-        protected override void OnDispose()
-        {
-            Instance = null;
-        }
     }
 }

@@ -1,11 +1,11 @@
 // Stand-in for FairyGUI's Controller: a component's named set of pages, one of them selected.
-// Selecting another page fires onChanged; there are no gears, so pages change nothing else.
+// There are no gears, so selecting a page changes nothing else.
 using System;
 using System.Collections.Generic;
 
 namespace FairyGUI
 {
-    public class Controller : EventDispatcher
+    public class Controller
     {
         public string name;
 
@@ -27,11 +27,6 @@ namespace FairyGUI
 
         internal GComponent parent { get; set; }
 
-        public int pageCount
-        {
-            get { return _pageNames.Count; }
-        }
-
         // -1 selects no page; an index outside the pages throws.
         public int selectedIndex
         {
@@ -48,29 +43,12 @@ namespace FairyGUI
                         + (parent != null && parent.packageItem != null ? " in " + parent.packageItem.url : string.Empty));
                 }
                 _selectedIndex = value;
-                DispatchEvent("onChanged");
             }
         }
 
-        // An unknown page name selects the first page.
         public string selectedPage
         {
             get { return _selectedIndex == -1 ? null : _pageNames[_selectedIndex]; }
-            set
-            {
-                int i = _pageNames.IndexOf(value);
-                selectedIndex = i == -1 ? 0 : i;
-            }
-        }
-
-        internal bool HasPage(string aName)
-        {
-            return _pageNames.Contains(aName);
-        }
-
-        public EventListener onChanged
-        {
-            get { return GetEventListener("onChanged"); }
         }
     }
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace FairyGUI
 {
-    public class DisplayObject : EventDispatcher
+    public class DisplayObject
     {
         private GameObject _gameObject;
         private readonly string _name;
@@ -40,7 +40,6 @@ namespace FairyGUI
                 return;
             }
             _disposed = true;
-            RemoveAllListeners();
             if ((object)_gameObject != null && _gameObject != null)
             {
                 Object.Destroy(_gameObject);

@@ -1,8 +1,6 @@
-// Stand-in for FairyGUI's event system (EventDispatcher, EventListener, EventContext,
-// InputEvent): listeners per event type, called in the order they were added; bubbling runs up
-// the GObject parent chain until a listener stops it.
+// Stand-in for FairyGUI's event system (EventDispatcher, EventListener, EventContext): listeners
+// per event type, called in the order they were added.
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace FairyGUI
 {
@@ -19,7 +17,7 @@ namespace FairyGUI
             EventListener listener;
             if (!_listeners.TryGetValue(type, out listener))
             {
-                listener = new EventListener(this, type);
+                listener = new EventListener();
                 _listeners[type] = listener;
             }
             return listener;
@@ -43,54 +41,23 @@ namespace FairyGUI
         }
 
         // Calls this object's listeners of the type.
-        internal void DispatchEvent(string type, object data = null, InputEvent inputEvent = null)
+        internal void DispatchEvent(string type, object data = null)
         {
             EventListener listener;
             if (_listeners != null && _listeners.TryGetValue(type, out listener) && !listener.isEmpty)
             {
-                listener.Invoke(new EventContext(this, data, inputEvent));
+                listener.Invoke(new EventContext(data));
             }
-        }
-
-        // Calls the listeners of the type on this object, then on each parent up the tree, until
-        // one calls StopPropagation.
-        internal void BubbleEvent(string type, object data = null, InputEvent inputEvent = null)
-        {
-            var context = new EventContext(this, data, inputEvent);
-            EventDispatcher current = this;
-            while (current != null)
-            {
-                EventListener listener;
-                if (current._listeners != null && current._listeners.TryGetValue(type, out listener) && !listener.isEmpty)
-                {
-                    context.sender = current;
-                    listener.Invoke(context);
-                    if (context.isPropagationStopped)
-                    {
-                        break;
-                    }
-                }
-                current = current.BubbleParent;
-            }
-        }
-
-        internal virtual EventDispatcher BubbleParent
-        {
-            get { return null; }
         }
     }
 
     public class EventListener
     {
-        private readonly EventDispatcher _owner;
-        private readonly string _type;
         // Each entry is an EventCallback0 or an EventCallback1.
         private readonly List<System.Delegate> _callbacks = new List<System.Delegate>();
 
-        internal EventListener(EventDispatcher owner, string type)
+        internal EventListener()
         {
-            _owner = owner;
-            _type = type;
         }
 
         internal bool isEmpty
@@ -108,23 +75,7 @@ namespace FairyGUI
             AddDelegate(callback);
         }
 
-        public void Remove(EventCallback0 callback)
-        {
-            _callbacks.Remove(callback);
-        }
-
-        public void Remove(EventCallback1 callback)
-        {
-            _callbacks.Remove(callback);
-        }
-
         public void Set(EventCallback0 callback)
-        {
-            Clear();
-            AddDelegate(callback);
-        }
-
-        public void Set(EventCallback1 callback)
         {
             Clear();
             AddDelegate(callback);
@@ -135,23 +86,9 @@ namespace FairyGUI
             _callbacks.Clear();
         }
 
-        public void Call()
-        {
-            Call(null);
-        }
-
-        // Calls the listeners of this object only (no bubbling) with the given data.
-        public void Call(object data)
-        {
-            if (!isEmpty)
-            {
-                Invoke(new EventContext(_owner, data, null));
-            }
-        }
-
         private void AddDelegate(System.Delegate callback)
         {
-            // Adding the same callback twice keeps one entry, as removing it once must remove it.
+            // Adding the same callback twice keeps one entry.
             if (callback != null && !_callbacks.Contains(callback))
             {
                 _callbacks.Add(callback);
@@ -184,43 +121,11 @@ namespace FairyGUI
 
     public class EventContext
     {
-        internal bool isPropagationStopped;
-
-        internal EventContext(EventDispatcher sender, object data, InputEvent inputEvent)
+        internal EventContext(object data)
         {
-            this.sender = sender;
             this.data = data;
-            this.inputEvent = inputEvent;
         }
-
-        // The object whose listener is called (while bubbling, the parent being passed).
-        public EventDispatcher sender { get; internal set; }
-
-        public InputEvent inputEvent { get; private set; }
 
         public object data;
-
-        public void StopPropagation()
-        {
-            isPropagationStopped = true;
-        }
-
-        // Asks for the touch's later events (move, end) while the finger is down; a simulated tap
-        // sends them to the tapped object anyway, so there is nothing to do.
-        public void CaptureTouch()
-        {
-        }
-    }
-
-    public class InputEvent
-    {
-        public float x { get; internal set; }
-
-        public float y { get; internal set; }
-
-        public Vector2 position
-        {
-            get { return new Vector2(x, y); }
-        }
     }
 }

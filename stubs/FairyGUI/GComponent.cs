@@ -37,7 +37,7 @@ namespace FairyGUI
             return AddChildAt(child, _children.Count);
         }
 
-        public virtual GObject AddChildAt(GObject child, int index)
+        public GObject AddChildAt(GObject child, int index)
         {
             if (child == null)
             {
@@ -55,51 +55,28 @@ namespace FairyGUI
             child.RemoveFromParent();
             _children.Insert(InsertPosition(child, index), child);
             child.parent = this;
-            if (onStage)
-            {
-                BroadcastStageEvent(child, "onAddedToStage");
-            }
             return child;
         }
 
         public GObject RemoveChild(GObject child)
         {
-            return RemoveChild(child, false);
-        }
-
-        public GObject RemoveChild(GObject child, bool dispose)
-        {
             int index = _children.IndexOf(child);
             if (index != -1)
             {
-                RemoveChildAt(index, dispose);
+                RemoveChildAt(index);
             }
             return child;
         }
 
         public GObject RemoveChildAt(int index)
         {
-            return RemoveChildAt(index, false);
-        }
-
-        public virtual GObject RemoveChildAt(int index, bool dispose)
-        {
             if (index < 0 || index >= _children.Count)
             {
                 throw new Exception("Invalid child index: " + index + ">" + _children.Count);
             }
             GObject child = _children[index];
-            bool wasOnStage = onStage;
             _children.RemoveAt(index);
             child.parent = null;
-            if (wasOnStage)
-            {
-                BroadcastStageEvent(child, "onRemovedFromStage");
-            }
-            if (dispose)
-            {
-                child.Dispose();
-            }
             return child;
         }
 
@@ -155,11 +132,6 @@ namespace FairyGUI
             get { return _controllers; }
         }
 
-        public List<Transition> Transitions
-        {
-            get { return _transitions; }
-        }
-
         public Controller GetController(string name)
         {
             foreach (var c in _controllers)
@@ -179,18 +151,6 @@ namespace FairyGUI
                 throw new Exception("Invalid controller index: " + index + ">" + _controllers.Count + Describe());
             }
             return _controllers[index];
-        }
-
-        public Transition GetTransition(string name)
-        {
-            foreach (var t in _transitions)
-            {
-                if (t.name == name)
-                {
-                    return t;
-                }
-            }
-            return null;
         }
 
         public Transition GetTransitionAt(int index)
@@ -238,7 +198,7 @@ namespace FairyGUI
             }
             foreach (var t in _transitions)
             {
-                t.Stop(false, false);
+                t.Stop(false);
             }
             var children = _children.ToArray();
             foreach (var child in children)
@@ -278,19 +238,6 @@ namespace FairyGUI
                 pos++;
             }
             return pos;
-        }
-
-        private static void BroadcastStageEvent(GObject obj, string type)
-        {
-            obj.DispatchEvent(type);
-            var com = obj as GComponent;
-            if (com != null)
-            {
-                foreach (var child in com._children.ToArray())
-                {
-                    BroadcastStageEvent(child, type);
-                }
-            }
         }
 
         private string Describe()

@@ -1,5 +1,5 @@
-// Stand-in for FairyGUI's plain display objects GImage, GMovieClip, GGraph and GGroup: they keep
-// the state the game sets (color, fill amount, the wrapped native object) and draw nothing.
+// Stand-in for FairyGUI's plain display objects GImage, GGraph and GGroup: they keep the state the
+// game sets (color, fill amount) and draw nothing.
 using UnityEngine;
 
 namespace FairyGUI
@@ -15,10 +15,6 @@ namespace FairyGUI
         public Color color { get; set; }
 
         public float fillAmount { get; set; }
-    }
-
-    public class GMovieClip : GObject
-    {
     }
 
     public class GGraph : GObject
@@ -37,12 +33,9 @@ namespace FairyGUI
             color = fillColor;
         }
 
-        // The object shown in place of the graph (a GoWrapper), or null.
-        internal DisplayObject nativeObject { get; private set; }
-
+        // The object to show in place of the graph (a GoWrapper); nothing is drawn, so it is not kept.
         public void SetNativeObject(DisplayObject obj)
         {
-            nativeObject = obj;
         }
     }
 

@@ -9,7 +9,7 @@ namespace FairyGUI
 {
     public class GList : GComponent
     {
-        // The URL of the item that AddItemFromPool() and numItems create.
+        // The URL of the item that numItems creates.
         public string defaultItem;
 
         public ListItemRenderer itemRenderer;
@@ -17,20 +17,11 @@ namespace FairyGUI
         private bool _virtual;
         private int _numItems;
         private int _firstInView;
-        private readonly HashSet<GObject> _selection = new HashSet<GObject>();
-        private readonly Dictionary<string, Queue<GObject>> _pool = new Dictionary<string, Queue<GObject>>();
+        private readonly Queue<GObject> _pool = new Queue<GObject>();
 
         public GList()
         {
             _scrollPane = new ScrollPane(this);
-        }
-
-        public ListSelectionMode selectionMode { get; set; }
-
-        // Fired when an item is clicked; the context's data is the item.
-        public EventListener onClickItem
-        {
-            get { return GetEventListener("onClickItem"); }
         }
 
         public void SetVirtual()
@@ -58,7 +49,10 @@ namespace FairyGUI
                 }
                 else
                 {
-                    RemoveChildrenToPool(value, cnt);
+                    for (int i = value; i < cnt; i++)
+                    {
+                        _pool.Enqueue(RemoveChildAt(value));
+                    }
                 }
                 if (_firstInView >= value)
                 {
@@ -90,99 +84,26 @@ namespace FairyGUI
             _scrollPane.NotifyScrolled();
         }
 
-        public int selectedIndex
+        // An item from the pool, else a new one of the default item.
+        private void AddItemFromPool()
         {
-            get
+            if (_pool.Count > 0)
             {
-                for (int i = 0; i < _children.Count; i++)
-                {
-                    if (_selection.Contains(_children[i]))
-                    {
-                        return i;
-                    }
-                }
-                return -1;
+                AddChild(_pool.Dequeue());
+                return;
             }
-            set
-            {
-                ClearSelection();
-                if (value >= 0 && value < _children.Count)
-                {
-                    Select(_children[value], true);
-                }
-            }
-        }
-
-        private void ClearSelection()
-        {
-            foreach (var item in new List<GObject>(_selection))
-            {
-                Select(item, false);
-            }
-        }
-
-        private GObject GetFromPool(string url)
-        {
-            if (string.IsNullOrEmpty(url))
-            {
-                url = defaultItem;
-            }
-            if (string.IsNullOrEmpty(url))
+            if (string.IsNullOrEmpty(defaultItem))
             {
                 Debug.LogError("FairyGUI: list '" + name + "' has no default item");
-                return null;
+                return;
             }
-            Queue<GObject> queue;
-            if (_pool.TryGetValue(url, out queue) && queue.Count > 0)
-            {
-                return queue.Dequeue();
-            }
-            GObject obj = UIPackage.CreateObjectFromURL(url);
+            GObject obj = UIPackage.CreateObjectFromURL(defaultItem);
             if (obj == null)
             {
-                Debug.LogError("FairyGUI: list '" + name + "' item not found - " + url);
+                Debug.LogError("FairyGUI: list '" + name + "' item not found - " + defaultItem);
+                return;
             }
-            return obj;
-        }
-
-        public GObject AddItemFromPool()
-        {
-            return AddItemFromPool(null);
-        }
-
-        public GObject AddItemFromPool(string url)
-        {
-            GObject obj = GetFromPool(url);
-            return obj == null ? null : AddChild(obj);
-        }
-
-        private void RemoveChildToPoolAt(int index)
-        {
-            ReturnToPool(RemoveChildAt(index));
-        }
-
-        public void RemoveChildrenToPool()
-        {
-            RemoveChildrenToPool(0, -1);
-        }
-
-        public void RemoveChildrenToPool(int beginIndex, int endIndex)
-        {
-            if (endIndex < 0 || endIndex >= _children.Count)
-            {
-                endIndex = _children.Count - 1;
-            }
-            for (int i = beginIndex; i <= endIndex; ++i)
-            {
-                RemoveChildToPoolAt(beginIndex);
-            }
-        }
-
-        public override GObject RemoveChildAt(int index, bool dispose)
-        {
-            GObject child = base.RemoveChildAt(index, dispose);
-            Select(child, false);
-            return child;
+            AddChild(obj);
         }
 
         public override void Dispose()
@@ -191,63 +112,12 @@ namespace FairyGUI
             {
                 return;
             }
-            foreach (var queue in _pool.Values)
+            foreach (var obj in _pool)
             {
-                foreach (var obj in queue)
-                {
-                    obj.Dispose();
-                }
+                obj.Dispose();
             }
             _pool.Clear();
             base.Dispose();
-        }
-
-        // A click on an item: selection as the selection mode says, then onClickItem.
-        internal void HandleItemClick(GObject item)
-        {
-            if (selectionMode == ListSelectionMode.Single)
-            {
-                ClearSelection();
-                Select(item, true);
-            }
-            else if (selectionMode == ListSelectionMode.Multiple || selectionMode == ListSelectionMode.Multiple_SingleClick)
-            {
-                Select(item, !_selection.Contains(item));
-            }
-            DispatchEvent("onClickItem", item);
-        }
-
-        private void ReturnToPool(GObject obj)
-        {
-            string url = obj.resourceURL;
-            if (url == null)
-            {
-                return;
-            }
-            Queue<GObject> queue;
-            if (!_pool.TryGetValue(url, out queue))
-            {
-                queue = new Queue<GObject>();
-                _pool[url] = queue;
-            }
-            queue.Enqueue(obj);
-        }
-
-        private void Select(GObject item, bool value)
-        {
-            if (value)
-            {
-                _selection.Add(item);
-            }
-            else
-            {
-                _selection.Remove(item);
-            }
-            var button = item as GButton;
-            if (button != null)
-            {
-                button.selected = value;
-            }
         }
 
         private void RenderItems()

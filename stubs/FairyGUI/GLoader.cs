@@ -1,4 +1,4 @@
-// Stand-in for FairyGUI's GLoader and GLoader3D: a loader keeps the url or texture it is given and
+// Stand-in for FairyGUI's GLoader: a loader keeps the url or texture it is given and
 // how it would be fitted; nothing is loaded or drawn.
 using UnityEngine;
 
@@ -24,12 +24,6 @@ namespace FairyGUI
             }
         }
 
-        public override string icon
-        {
-            get { return url; }
-            set { url = value; }
-        }
-
         public NTexture texture
         {
             get { return _texture; }
@@ -53,9 +47,5 @@ namespace FairyGUI
             _texture = null;
             base.Dispose();
         }
-    }
-
-    public class GLoader3D : GObject
-    {
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for FairyGUI's GObject: the base of every UI object. It keeps the object's state
-// (position, size, scale, pivot, alpha, visibility, touchability, name, data, parent) and its
-// event listeners; nothing is drawn.
+// (position, size, scale, pivot, alpha, visibility, touchability, name, parent) and its event
+// listeners; nothing is drawn.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -10,9 +10,6 @@ namespace FairyGUI
     {
         // The name given in the package description; GComponent.GetChild looks objects up by it.
         public string name;
-
-        // Any value the game hangs on the object.
-        public object data;
 
         private float _x;
         private float _y;
@@ -39,13 +36,6 @@ namespace FairyGUI
 
         // The package item this object was built from (null for objects made with new).
         internal PackageItem packageItem { get; set; }
-
-        // The URL of the package item this object was built from ("ui://" + package id + item
-        // id), or null for objects made with new.
-        public string resourceURL
-        {
-            get { return packageItem == null ? null : packageItem.url; }
-        }
 
         public GComponent parent { get; internal set; }
 
@@ -244,12 +234,6 @@ namespace FairyGUI
             set { }
         }
 
-        public virtual string icon
-        {
-            get { return null; }
-            set { }
-        }
-
         public GComponent asCom
         {
             get { return this as GComponent; }
@@ -270,60 +254,10 @@ namespace FairyGUI
             get { return GetEventListener("onClick"); }
         }
 
-        public EventListener onRightClick
-        {
-            get { return GetEventListener("onRightClick"); }
-        }
-
-        public EventListener onTouchBegin
-        {
-            get { return GetEventListener("onTouchBegin"); }
-        }
-
-        public EventListener onTouchMove
-        {
-            get { return GetEventListener("onTouchMove"); }
-        }
-
-        public EventListener onTouchEnd
-        {
-            get { return GetEventListener("onTouchEnd"); }
-        }
-
-        public EventListener onRollOver
-        {
-            get { return GetEventListener("onRollOver"); }
-        }
-
-        public EventListener onAddedToStage
-        {
-            get { return GetEventListener("onAddedToStage"); }
-        }
-
-        public EventListener onRemovedFromStage
-        {
-            get { return GetEventListener("onRemovedFromStage"); }
-        }
-
         // Fired with the link's id (a string) as data when a link in the text is clicked.
         public EventListener onClickLink
         {
             get { return GetEventListener("onClickLink"); }
-        }
-
-        public EventListener onFocusIn
-        {
-            get { return GetEventListener("onFocusIn"); }
-        }
-
-        public EventListener onFocusOut
-        {
-            get { return GetEventListener("onFocusOut"); }
-        }
-
-        internal override EventDispatcher BubbleParent
-        {
-            get { return parent; }
         }
 
         // Relations are kept; objects are not laid out, so they move nothing.

@@ -1,4 +1,4 @@
-// Stand-in for FairyGUI's GProgressBar, GSlider and GScrollBar: a value within 0 and max, with
+// Stand-in for FairyGUI's GProgressBar and GSlider: a value within 0 and max, with
 // the "title" child showing it as a percentage.
 using System;
 
@@ -25,7 +25,7 @@ namespace FairyGUI
             get { return _value; }
             set
             {
-                GTween.Kill(this, TweenPropType.Progress, false);
+                GTween.Kill(this, TweenPropType.Progress);
                 _value = value;
                 Update(_value);
             }
@@ -39,7 +39,7 @@ namespace FairyGUI
             if (tweener != null)
             {
                 oldValue = tweener.value.d;
-                tweener.Kill(false);
+                tweener.Kill();
             }
             _value = value;
             return GTween.ToDouble(oldValue, _value, duration).SetEase(EaseType.Linear).SetTarget(this, TweenPropType.Progress);
@@ -123,9 +123,5 @@ namespace FairyGUI
                 _titleObject.text = GProgressBar.Percent(_value, _max);
             }
         }
-    }
-
-    public class GScrollBar : GComponent
-    {
     }
 }

@@ -24,11 +24,6 @@ namespace FairyGUI
 
         // The volume of UI sounds (button clicks), 0 to 1.
         public float soundVolume { get; set; } = 1;
-
-        internal override EventDispatcher BubbleParent
-        {
-            get { return Stage.inst; }
-        }
     }
 
     // The UI is not scaled: one GRoot unit is one screen pixel.

@@ -129,16 +129,5 @@ namespace FairyGUI
 
     public class GTextInput : GTextField
     {
-        // Fired when the player changes the text.
-        public EventListener onChanged
-        {
-            get { return GetEventListener("onChanged"); }
-        }
-
-        // Fired when the player confirms the text (the keyboard's Enter or Done).
-        public EventListener onSubmit
-        {
-            get { return GetEventListener("onSubmit"); }
-        }
     }
 }

@@ -51,20 +51,9 @@ namespace FairyGUI
             return Start(t);
         }
 
-        // A tween of no value that completes after the delay.
-        public static GTweener DelayedCall(float delay)
-        {
-            return Start(new GTweener(0)).SetDelay(delay);
-        }
-
         public static void Kill(object target)
         {
-            Kill(target, TweenPropType.None, false);
-        }
-
-        public static void Kill(object target, bool complete)
-        {
-            Kill(target, TweenPropType.None, complete);
+            Kill(target, TweenPropType.None);
         }
 
         internal static GTweener GetTween(object target, TweenPropType propType)
@@ -79,13 +68,13 @@ namespace FairyGUI
             return null;
         }
 
-        internal static void Kill(object target, TweenPropType propType, bool complete)
+        internal static void Kill(object target, TweenPropType propType)
         {
             foreach (var t in _active.ToArray())
             {
                 if (t.target == target && (propType == TweenPropType.None || t.propType == propType))
                 {
-                    t.Kill(complete);
+                    t.Kill();
                 }
             }
         }
@@ -123,10 +112,7 @@ namespace FairyGUI
         private EaseType _easeType = EaseType.QuadOut;
         private bool _ended;
         private float _elapsedTime;
-        private GTweenCallback _onUpdate;
-        private GTweenCallback1 _onUpdate1;
         private GTweenCallback _onComplete;
-        private GTweenCallback1 _onComplete1;
 
         internal GTweener(float duration)
         {
@@ -165,45 +151,16 @@ namespace FairyGUI
             return this;
         }
 
-        public GTweener OnUpdate(GTweenCallback callback)
-        {
-            _onUpdate = callback;
-            return this;
-        }
-
-        public GTweener OnUpdate(GTweenCallback1 callback)
-        {
-            _onUpdate1 = callback;
-            return this;
-        }
-
         public GTweener OnComplete(GTweenCallback callback)
         {
             _onComplete = callback;
             return this;
         }
 
-        public GTweener OnComplete(GTweenCallback1 callback)
+        // Stops the tween where it is, without its completion.
+        internal void Kill()
         {
-            _onComplete1 = callback;
-            return this;
-        }
-
-        // Stops the tween; with complete, it first jumps to the end and calls its completion.
-        public void Kill(bool complete = false)
-        {
-            if (killed)
-            {
-                return;
-            }
             killed = true;
-            if (complete && !_ended)
-            {
-                _ended = true;
-                Apply(1);
-                CallUpdate();
-                CallComplete();
-            }
         }
 
         internal void Update(float dt)
@@ -226,11 +183,13 @@ namespace FairyGUI
                 tt = _duration;
             }
             Apply(_duration <= 0 ? 1 : tt / _duration);
-            CallUpdate();
-            if (_ended && !killed)
+            if (_ended)
             {
                 killed = true;
-                CallComplete();
+                if (_onComplete != null)
+                {
+                    _onComplete();
+                }
             }
         }
 
@@ -256,30 +215,6 @@ namespace FairyGUI
             if (gTarget != null && propType != TweenPropType.None)
             {
                 gTarget.SetTweenProperty(propType, _value);
-            }
-        }
-
-        private void CallUpdate()
-        {
-            if (_onUpdate != null)
-            {
-                _onUpdate();
-            }
-            if (_onUpdate1 != null)
-            {
-                _onUpdate1(this);
-            }
-        }
-
-        private void CallComplete()
-        {
-            if (_onComplete != null)
-            {
-                _onComplete();
-            }
-            if (_onComplete1 != null)
-            {
-                _onComplete1(this);
             }
         }
     }

@@ -59,83 +59,25 @@ namespace FairyGUI
             return target.HasListeners("onClick");
         }
 
-        // A tap at the object's centre: onTouchBegin and onTouchEnd bubble from the object up to
-        // the Stage, then onClick bubbles up to GRoot. On the way a Check or Radio button changes
-        // its selected state before its click listeners run, and a list item's click selects it in
-        // its list and fires the list's onClickItem after the item's listeners. A tap elsewhere
-        // takes the keyboard focus from a text input (onFocusOut); a tap on an input gives it.
+        // A tap on the object: onClick bubbles from the object up to GRoot.
         public static bool Tap(GObject target)
         {
             if (WhyNotTappable(target) != null)
             {
                 return false;
             }
-            UnityEngine.Vector2 pos = target.LocalToGlobal(new UnityEngine.Vector2(target.width / 2, target.height / 2));
-            Stage.inst.touchPosition = pos;
-            var evt = new InputEvent { x = pos.x, y = pos.y };
-            if (Stage.inst.focus != null && Stage.inst.focus != target)
-            {
-                LoseFocus();
-            }
-            target.BubbleEvent("onTouchBegin", null, evt);
-            if (target is GTextInput && Stage.inst.focus != target)
-            {
-                Stage.inst.focus = target;
-                target.DispatchEvent("onFocusIn");
-            }
-            target.BubbleEvent("onTouchEnd", null, evt);
-
-            var context = new EventContext(target, null, evt);
-            for (GObject obj = target; obj != null && !(obj is GRoot); obj = obj.parent)
-            {
-                var button = obj as GButton;
-                if (button != null)
-                {
-                    button.HandleClick();
-                }
-                if (obj.HasListeners("onClick"))
-                {
-                    context.sender = obj;
-                    obj.onClick.Invoke(context);
-                }
-                var list = obj.parent as GList;
-                if (list != null)
-                {
-                    list.HandleItemClick(obj);
-                }
-                if (context.isPropagationStopped)
-                {
-                    break;
-                }
-            }
+            Bubble(target, "onClick", null);
             return true;
         }
 
-        // The player taps the input, types the text (replacing what was there: onChanged) and
-        // leaves the field (onFocusOut); with submit, confirms it first with the keyboard's Enter
-        // or Done (onSubmit).
-        public static bool Type(GTextInput input, string text, bool submit = false)
+        // The player types the text into the input, replacing what was there.
+        public static bool Type(GTextInput input, string text)
         {
             if (WhyNotTappable(input) != null)
             {
                 return false;
             }
-            if (Stage.inst.focus != input)
-            {
-                if (Stage.inst.focus != null)
-                {
-                    LoseFocus();
-                }
-                Stage.inst.focus = input;
-                input.DispatchEvent("onFocusIn");
-            }
             input.text = text;
-            input.DispatchEvent("onChanged");
-            if (submit)
-            {
-                input.DispatchEvent("onSubmit");
-            }
-            LoseFocus();
             return true;
         }
 
@@ -147,7 +89,7 @@ namespace FairyGUI
             {
                 return false;
             }
-            textField.BubbleEvent("onClickLink", linkId);
+            Bubble(textField, "onClickLink", linkId);
             return true;
         }
 
@@ -170,13 +112,12 @@ namespace FairyGUI
             return field.shownText;
         }
 
-        private static void LoseFocus()
+        // Calls the listeners of the type on the object, then on each parent up the tree.
+        private static void Bubble(GObject target, string type, object data)
         {
-            GObject old = Stage.inst.focus;
-            Stage.inst.focus = null;
-            if (old != null && !old.isDisposed)
+            for (GObject obj = target; obj != null; obj = obj.parent)
             {
-                old.DispatchEvent("onFocusOut");
+                obj.DispatchEvent(type, data);
             }
         }
     }

@@ -13,7 +13,6 @@ namespace FairyGUI
             public TimerCallback callback;
             public object param;
             public float elapsed;
-            public bool removed;
         }
 
         private static Timers _inst;
@@ -54,27 +53,6 @@ namespace FairyGUI
             FairyGUIEngine.EnsureRunning();
         }
 
-        // Calls the callback once, in the next frame.
-        public void CallLater(TimerCallback callback)
-        {
-            Add(0, 1, callback, null);
-        }
-
-        public bool Exists(TimerCallback callback)
-        {
-            return Find(callback) != null;
-        }
-
-        public void Remove(TimerCallback callback)
-        {
-            Entry entry = Find(callback);
-            if (entry != null)
-            {
-                entry.removed = true;
-                _entries.Remove(entry);
-            }
-        }
-
         private Entry Find(TimerCallback callback)
         {
             foreach (var entry in _entries)
@@ -92,10 +70,6 @@ namespace FairyGUI
             // Timers added while this runs wait for the next frame.
             foreach (var entry in _entries.ToArray())
             {
-                if (entry.removed)
-                {
-                    continue;
-                }
                 entry.elapsed += deltaTime;
                 if (entry.elapsed < entry.interval)
                 {
@@ -111,7 +85,6 @@ namespace FairyGUI
                     entry.repeat--;
                     if (entry.repeat == 0)
                     {
-                        entry.removed = true;
                         _entries.Remove(entry);
                     }
                 }

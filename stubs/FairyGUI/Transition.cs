@@ -5,8 +5,6 @@ namespace FairyGUI
 {
     public class Transition
     {
-        public string name;
-
         private readonly GComponent _owner;
         private readonly float _duration;
         private bool _playing;
@@ -16,10 +14,9 @@ namespace FairyGUI
         private float _timeScale = 1;
         private PlayCompleteCallback _onComplete;
 
-        internal Transition(GComponent owner, string name, float duration)
+        internal Transition(GComponent owner, float duration)
         {
             _owner = owner;
-            this.name = name;
             _duration = duration < 0 ? 0 : duration;
         }
 
@@ -49,7 +46,7 @@ namespace FairyGUI
         // play still running is stopped first and its completion callback called.
         public void Play(int times, float delay = 0, PlayCompleteCallback onComplete = null)
         {
-            Stop(true, true);
+            Stop(true);
             _totalTimes = times;
             _delay = delay;
             _elapsed = 0;
@@ -66,10 +63,11 @@ namespace FairyGUI
 
         public void Stop()
         {
-            Stop(true, false);
+            Stop(false);
         }
 
-        public void Stop(bool setToComplete, bool processCallback)
+        // Ends the play; with processCallback, its completion callback is called.
+        internal void Stop(bool processCallback)
         {
             if (!_playing)
             {
@@ -88,7 +86,7 @@ namespace FairyGUI
         {
             if (_owner.isDisposed)
             {
-                Stop(false, false);
+                Stop(false);
                 return;
             }
             _elapsed += deltaTime * _timeScale;
@@ -100,7 +98,7 @@ namespace FairyGUI
                 }
                 if (_totalTimes == 0)
                 {
-                    Stop(true, true);
+                    Stop(true);
                     return;
                 }
                 if (_duration <= 0)

@@ -175,34 +175,18 @@ namespace FairyGUI
             return item.url;
         }
 
-        // url: "ui://" + package id (8 characters) + item id, or "ui://" + package name + "/" +
-        // item name.
+        // url: "ui://" + package id (8 characters) + item id.
         internal static PackageItem GetItemByURL(string url)
         {
-            if (url == null || !url.StartsWith(URL_PREFIX, StringComparison.Ordinal))
+            if (url == null || !url.StartsWith(URL_PREFIX, StringComparison.Ordinal) || url.Length <= URL_PREFIX.Length + 8)
             {
                 return null;
             }
-            int slash = url.IndexOf('/', URL_PREFIX.Length);
+            UIPackage pkg = GetById(url.Substring(URL_PREFIX.Length, 8));
             PackageItem item = null;
-            if (slash == -1)
+            if (pkg != null)
             {
-                if (url.Length > URL_PREFIX.Length + 8)
-                {
-                    UIPackage pkg = GetById(url.Substring(URL_PREFIX.Length, 8));
-                    if (pkg != null)
-                    {
-                        pkg._itemsById.TryGetValue(url.Substring(URL_PREFIX.Length + 8), out item);
-                    }
-                }
-            }
-            else
-            {
-                UIPackage pkg = GetByName(url.Substring(URL_PREFIX.Length, slash - URL_PREFIX.Length));
-                if (pkg != null)
-                {
-                    pkg._itemsByName.TryGetValue(url.Substring(slash + 1), out item);
-                }
+                pkg._itemsById.TryGetValue(url.Substring(URL_PREFIX.Length + 8), out item);
             }
             return item;
         }
@@ -238,7 +222,7 @@ namespace FairyGUI
             {
                 foreach (var t in d.transitions)
                 {
-                    com.AddTransition(new Transition(com, t.name, t.duration));
+                    com.AddTransition(new Transition(com, t.duration));
                 }
             }
             com.ConstructExtension();
@@ -257,9 +241,6 @@ namespace FairyGUI
                 case "image":
                     child = new GImage();
                     break;
-                case "movieclip":
-                    child = new GMovieClip();
-                    break;
                 case "text":
                     child = new GTextField();
                     break;
@@ -270,10 +251,7 @@ namespace FairyGUI
                     child = new GTextInput();
                     break;
                 case "loader":
-                    child = UIObjectFactory.NewLoader();
-                    break;
-                case "loader3d":
-                    child = new GLoader3D();
+                    child = new GLoader();
                     break;
                 case "group":
                     child = new GGroup();
@@ -292,17 +270,11 @@ namespace FairyGUI
                 case "button":
                     child = new GButton();
                     break;
-                case "label":
-                    child = new GLabel();
-                    break;
                 case "progressbar":
                     child = new GProgressBar();
                     break;
                 case "slider":
                     child = new GSlider();
-                    break;
-                case "combobox":
-                    child = new GComboBox();
                     break;
                 default:
                     throw new Exception("FairyGUI: unknown type '" + d.type + "' of child '" + d.name + "' in " + owner.url);
@@ -357,7 +329,6 @@ namespace FairyGUI
 
     internal class TransitionDescription
     {
-        public string name;
         public float duration;
     }
 

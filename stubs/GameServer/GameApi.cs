@@ -48,6 +48,9 @@ namespace GameServer
             "event/cliDebugLog"
         };
 
+        // How long a token issued by login or tokenRefresh is valid, in seconds.
+        private const long TokenLifetimeSeconds = 86400;
+
         private readonly GameState _state;
         private readonly GameServerOptions _options;
         private readonly Func<string> _cdnUrl;
@@ -102,16 +105,11 @@ namespace GameServer
                 case "user/deltaUpdateData":
                     return UpdateData(account, request, true);
                 case "user/health":
+                case "game/settleUp":
                     return ApiReply.Ok();
                 case "game/regulate":
-                    return ApiReply.Ok(new JsonObject { ["conf_num"] = _options.ConfNum });
-                case "game/settleUp":
-                    _state.With(account, a =>
-                    {
-                        a.Settlements.Add(request.ToJsonString());
-                        return 0;
-                    });
-                    return ApiReply.Ok();
+                    // The board set: 1 is the config key GameBoard, n is GameBoard_n.
+                    return ApiReply.Ok(new JsonObject { ["conf_num"] = 1 });
                 case "shop/pixPayIn":
                 case "shop/paMPayIn":
                     return PayIn(account, path, request);
@@ -149,9 +147,8 @@ namespace GameServer
                 channel = "organic";
 
             var account = _state.Login(deviceId, channel, out var created);
-            var token = _state.IssueToken(account.Uid, _options.TokenLifetimeSeconds, out var expiresAt);
-            bool newPlayer = _options.NewPlayer == NewPlayerMode.Always ||
-                             (_options.NewPlayer == NewPlayerMode.Auto && created);
+            var token = _state.IssueToken(account.Uid, TokenLifetimeSeconds, out var expiresAt);
+            bool newPlayer = _options.NewPlayer == NewPlayerMode.Auto && created;
             return ApiReply.Ok(LoginReply(account, token, expiresAt, newPlayer, true));
         }
 
@@ -163,10 +160,7 @@ namespace GameServer
             {
                 long lastLogin = a.LastLoginTime > 0 ? a.LastLoginTime : a.RegTime;
                 if (isLogin)
-                {
                     a.LastLoginTime = now;
-                    a.LoginCount++;
-                }
                 var reply = new JsonObject
                 {
                     ["is_magic"] = _options.IsMagic,
@@ -174,12 +168,12 @@ namespace GameServer
                     ["login_time"] = now,
                     ["new_player"] = newPlayer,
                     ["invite_code"] = a.InviteCode,
-                    ["country"] = _options.Country,
+                    ["country"] = "us",
                     ["reg_time"] = a.RegTime,
                     ["last_login_time"] = lastLogin,
                     ["cdn_url"] = _cdnUrl(),
                     ["enwp"] = _options.Enwp,
-                    ["debug_log"] = _options.DebugLog,
+                    ["debug_log"] = true,
                     ["play_data"] = a.PlayData ?? "",
                     ["play_data_ver"] = a.PlayDataVer,
                     ["setting"] = _options.Setting
@@ -195,7 +189,7 @@ namespace GameServer
 
         private ApiReply TokenRefresh(Account account)
         {
-            var token = _state.IssueToken(account.Uid, _options.TokenLifetimeSeconds, out var expiresAt);
+            var token = _state.IssueToken(account.Uid, TokenLifetimeSeconds, out var expiresAt);
             return ApiReply.Ok(new JsonObject { ["token"] = token, ["expires_at"] = expiresAt });
         }
 

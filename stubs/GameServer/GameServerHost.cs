@@ -51,22 +51,20 @@ namespace GameServer
         /// </summary>
         public GameState State { get; }
 
-        public X509Certificate2 Certificate { get; }
-
         private GameServerHost(string hostName, IPEndPoint endPoint, GameServerOptions options)
         {
             Options = options;
             State = new GameState(options.ClockOffsetSeconds);
-            Certificate = MakeCertificate(hostName);
             _api = new GameApi(State, options, () => BaseUrl, () => CdnUrl);
 
             var builder = WebApplication.CreateEmptyBuilder(new WebApplicationOptions());
             // The host process owns Ctrl+C and SIGTERM; the embedded server takes no part in them.
             builder.Services.AddSingleton<IHostLifetime, EmbeddedLifetime>();
             builder.WebHost.UseKestrelCore();
+            var certificate = MakeCertificate(hostName);
             builder.WebHost.ConfigureKestrel(kestrel =>
             {
-                kestrel.Listen(endPoint, listen => listen.UseHttps(Certificate));
+                kestrel.Listen(endPoint, listen => listen.UseHttps(certificate));
             });
             _app = builder.Build();
             _app.Run(HandleAsync);
@@ -114,8 +112,6 @@ namespace GameServer
         {
             var request = context.Request;
             string path = request.Path.Value ?? "/";
-            if (Options.LogRequests)
-                Console.WriteLine($"[GameServer] {request.Method} {path}");
 
             if (HttpMethods.IsPost(request.Method) && path.StartsWith("/api/", StringComparison.Ordinal))
             {

@@ -10,8 +10,6 @@ namespace GameServer
     {
         /// <summary>True on the login that creates the account in this run, false afterwards.</summary>
         Auto,
-        /// <summary>Always true: the game wipes its local save at every login.</summary>
-        Always,
         /// <summary>Always false.</summary>
         Never
     }
@@ -43,35 +41,9 @@ namespace GameServer
         public string ConfigRoot;
 
         /// <summary>
-        /// The login reply's country (the flag the game shows), lower-case code.
-        /// </summary>
-        public string Country = "us";
-
-        /// <summary>
-        /// The login reply's debug_log: whether the game sends its error log to event/cliDebugLog.
-        /// </summary>
-        public bool DebugLog = true;
-
-        /// <summary>
-        /// How long a token issued by login or tokenRefresh is valid, in seconds.
-        /// </summary>
-        public long TokenLifetimeSeconds = 86400;
-
-        /// <summary>
-        /// The board set that game/regulate hands out (1 is the config key GameBoard, n is
-        /// GameBoard_n).
-        /// </summary>
-        public int ConfNum = 1;
-
-        /// <summary>
         /// How far the server's clock runs ahead of this machine's, in seconds: the login reply's
         /// login_time and the tokens' expiry follow it (e.g. 86400 is a login on the next day).
         /// </summary>
         public long ClockOffsetSeconds;
-
-        /// <summary>
-        /// Writes each request's method and path to the console.
-        /// </summary>
-        public bool LogRequests;
     }
 }

@@ -11,23 +11,16 @@ namespace GameServer
     public sealed class Account
     {
         public long Uid;
-        public string DeviceId;
         public string InviteCode;
         public string Channel;
         public long RegTime;
         public long LastLoginTime;
-        public int LoginCount;
 
         /// <summary>
         /// The cloud save as the game last sent it to user/updateData (a JSON object as text).
         /// </summary>
         public string PlayData;
         public long PlayDataVer;
-
-        /// <summary>
-        /// Bodies of game/settleUp, oldest first.
-        /// </summary>
-        public readonly List<string> Settlements = new List<string>();
 
         /// <summary>
         /// Chat replies per role that checkAiReply has not handed out yet.
@@ -88,7 +81,6 @@ namespace GameServer
                     account = new Account
                     {
                         Uid = uid,
-                        DeviceId = deviceId,
                         InviteCode = "Player" + uid,
                         Channel = channel,
                         RegTime = Now(),
@@ -131,14 +123,6 @@ namespace GameServer
                     return null;
                 }
                 return _accountsByUid.TryGetValue(entry.uid, out var account) ? account : null;
-            }
-        }
-
-        public Account FindByUid(long uid)
-        {
-            lock (_lock)
-            {
-                return _accountsByUid.TryGetValue(uid, out var account) ? account : null;
             }
         }
 

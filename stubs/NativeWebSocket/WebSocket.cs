@@ -6,7 +6,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.IO;
-using System.Net;
 using System.Net.Security;
 using System.Net.WebSockets;
 using System.Security.Cryptography.X509Certificates;
@@ -181,20 +180,7 @@ namespace NativeWebSocket
         private bool AcceptCertificate(object sender, X509Certificate certificate, X509Chain chain,
             SslPolicyErrors errors)
         {
-            if (errors == SslPolicyErrors.None)
-            {
-                return true;
-            }
-            return IsLoopback(_uri.Host);
-        }
-
-        private static bool IsLoopback(string host)
-        {
-            if (string.Equals(host, "localhost", StringComparison.OrdinalIgnoreCase))
-            {
-                return true;
-            }
-            return IPAddress.TryParse(host.Trim('[', ']'), out IPAddress address) && IPAddress.IsLoopback(address);
+            return errors == SslPolicyErrors.None || UnityEngine.Networking.UnityWebRequest.IsLoopback(_uri.Host);
         }
     }
 }

@@ -23,7 +23,6 @@ namespace TCJPLYRM1xJTSDK
 
         private static TCJPLYRM1xJTSDKManager _instance;
 
-        private readonly List<KeyValuePair<int, Action>> _pending = new List<KeyValuePair<int, Action>>();
         private readonly TCJPLYRM1xJTSDKH5 _h5 = new TCJPLYRM1xJTSDKH5();
         private Action<int> _iosParamCallback;
         private bool _initialized;
@@ -75,7 +74,7 @@ namespace TCJPLYRM1xJTSDK
             Debug.Log("[SDK] Init, game config \"" + configKey + "\"");
             _initialized = true;
             // No remote config service: the config request fails.
-            Later(() => gameConfig?.Invoke(false, null));
+            EngineHost.Post(() => gameConfig?.Invoke(false, null));
             SendIosParam();
         }
 
@@ -96,13 +95,13 @@ namespace TCJPLYRM1xJTSDK
         public void ShowInter(string placement, Action onHidden)
         {
             Debug.Log("[SDK] Show interstitial ad: " + placement);
-            Later(() => onHidden?.Invoke());
+            EngineHost.Post(() => onHidden?.Invoke());
         }
 
         public void ShowAdmobInter(string placement, Action onHidden)
         {
             Debug.Log("[SDK] Show AdMob interstitial ad: " + placement);
-            Later(() => onHidden?.Invoke());
+            EngineHost.Post(() => onHidden?.Invoke());
         }
 
         public bool IsVideoReady()
@@ -114,7 +113,7 @@ namespace TCJPLYRM1xJTSDK
         public void ShowRewardVideo(string placement, Action<bool> onResult, Action onClose)
         {
             Debug.Log("[SDK] Show rewarded video ad: " + placement);
-            Later(() =>
+            EngineHost.Post(() =>
             {
                 onResult?.Invoke(true);
                 onClose?.Invoke();
@@ -129,7 +128,7 @@ namespace TCJPLYRM1xJTSDK
         public void ShowSplash(Action onClose)
         {
             Debug.Log("[SDK] Show splash ad");
-            Later(() => onClose?.Invoke());
+            EngineHost.Post(() => onClose?.Invoke());
         }
 
         public string GetCountryCode()
@@ -158,26 +157,26 @@ namespace TCJPLYRM1xJTSDK
         // No cash-out service: there are no configs or orders, and no order can be made.
         public void GetWithDrawConfigs(Action<bool, string> callback)
         {
-            Later(() => callback?.Invoke(true, "[]"));
+            EngineHost.Post(() => callback?.Invoke(true, "[]"));
         }
 
         public void GetWithDrawOrders(Action<bool, string> callback)
         {
-            Later(() => callback?.Invoke(true, "[]"));
+            EngineHost.Post(() => callback?.Invoke(true, "[]"));
         }
 
         public void CreateWithDrawOrder(string sceneId, PaymentTypeCode type, string email, string phoneCCode,
             string name, string account, Action<bool> callback)
         {
             Debug.Log("[SDK] Cash-out order for scene \"" + sceneId + "\" by " + type + " refused: no cash-out service");
-            Later(() => callback?.Invoke(false));
+            EngineHost.Post(() => callback?.Invoke(false));
         }
 
         public void InitIAP(string[] products, string[] subscriptions)
         {
             Debug.Log("[SDK] Init store: " + products.Length + " products, " + subscriptions.Length + " subscriptions");
             _iapInitialized = true;
-            Later(() => OnIAPInitialized?.Invoke(true));
+            EngineHost.Post(() => OnIAPInitialized?.Invoke(true));
         }
 
         // No store catalogue answers here: a product has no price.
@@ -200,7 +199,7 @@ namespace TCJPLYRM1xJTSDK
         public void RestorePurchases(Action<bool, string> onResult)
         {
             Debug.Log("[SDK] Restore purchases: none on record");
-            Later(() => onResult?.Invoke(false, "no purchases to restore"));
+            EngineHost.Post(() => onResult?.Invoke(false, "no purchases to restore"));
         }
 
         // No subscription is on record with the store.
@@ -214,17 +213,17 @@ namespace TCJPLYRM1xJTSDK
             if (!_iapInitialized)
             {
                 Debug.Log("[SDK] Buy " + kind + " " + productId + ": the store is not initialized");
-                Later(() => onResult?.Invoke(false, "store not initialized"));
+                EngineHost.Post(() => onResult?.Invoke(false, "store not initialized"));
                 return;
             }
             if (!PurchasesPaid)
             {
                 Debug.Log("[SDK] Buy " + kind + " " + productId + ": not paid");
-                Later(() => onResult?.Invoke(false, "not paid"));
+                EngineHost.Post(() => onResult?.Invoke(false, "not paid"));
                 return;
             }
             Debug.Log("[SDK] Buy " + kind + " " + productId + ": paid");
-            Later(() =>
+            EngineHost.Post(() =>
             {
                 onResult?.Invoke(true, null);
                 OnIAPDeliver?.Invoke(productId);
@@ -240,7 +239,7 @@ namespace TCJPLYRM1xJTSDK
             }
             _iosParamCallback = null;
             int attribution = ReadAttribution();
-            Later(() => callback(attribution));
+            EngineHost.Post(() => callback(attribution));
         }
 
         private static int ReadAttribution()
@@ -256,30 +255,6 @@ namespace TCJPLYRM1xJTSDK
             }
             Debug.LogWarning("[SDK] " + AttributionVariable + " is not an integer: \"" + value + "\"; 0 is used");
             return 0;
-        }
-
-        // Runs the action on a frame after the current one.
-        private void Later(Action action)
-        {
-            _pending.Add(new KeyValuePair<int, Action>(Time.frameCount, action));
-        }
-
-        private void Update()
-        {
-            int frame = Time.frameCount;
-            var due = _pending.FindAll(p => p.Key < frame);
-            _pending.RemoveAll(p => p.Key < frame);
-            foreach (var p in due)
-            {
-                try
-                {
-                    p.Value();
-                }
-                catch (Exception e)
-                {
-                    Debug.LogException(e);
-                }
-            }
         }
     }
 }

@@ -10,13 +10,11 @@ namespace Spine
 {
     public class TrackEntry
     {
-        internal TrackEntry(string animationName, bool loop)
+        internal TrackEntry(bool loop)
         {
-            AnimationName = animationName;
             Loop = loop;
         }
 
-        internal string AnimationName { get; }
         internal bool Loop { get; }
         internal float TrackTime { get; set; }
         internal bool Completed { get; set; }
@@ -34,7 +32,7 @@ namespace Spine
 
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
-            var entry = new TrackEntry(animationName, loop);
+            var entry = new TrackEntry(loop);
             while (_tracks.Count <= trackIndex)
             {
                 _tracks.Add(null);

@@ -7,15 +7,9 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
         IPhonePlayer = 8,
         Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16,
-        WebGLPlayer = 17
+        LinuxEditor = 16
     }
 
     public enum NetworkReachability
@@ -27,49 +21,15 @@ namespace UnityEngine
 
     public enum SystemLanguage
     {
-        Afrikaans = 0,
-        Arabic = 1,
-        Basque = 2,
-        Belarusian = 3,
-        Bulgarian = 4,
-        Catalan = 5,
-        Chinese = 6,
-        Czech = 7,
-        Danish = 8,
-        Dutch = 9,
         English = 10,
-        Estonian = 11,
-        Faroese = 12,
-        Finnish = 13,
         French = 14,
         German = 15,
-        Greek = 16,
-        Hebrew = 17,
-        Icelandic = 19,
         Indonesian = 20,
-        Italian = 21,
         Japanese = 22,
         Korean = 23,
-        Latvian = 24,
-        Lithuanian = 25,
-        Norwegian = 26,
-        Polish = 27,
         Portuguese = 28,
-        Romanian = 29,
         Russian = 30,
-        SerboCroatian = 31,
-        Slovak = 32,
-        Slovenian = 33,
-        Spanish = 34,
-        Swedish = 35,
-        Thai = 36,
-        Turkish = 37,
-        Ukrainian = 38,
-        Vietnamese = 39,
-        ChineseSimplified = 40,
-        ChineseTraditional = 41,
-        Hungarian = 18,
-        Unknown = 42
+        Spanish = 34
     }
 
     public static class Application
@@ -77,7 +37,6 @@ namespace UnityEngine
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
         public static event LogCallback logMessageReceived;
-        public static event Action quitting;
 
         public static RuntimePlatform platform
         {
@@ -110,8 +69,6 @@ namespace UnityEngine
         {
             get { return SystemLanguage.English; }
         }
-
-        public static int targetFrameRate { get; set; } = -1;
 
         // GAME_PERSISTENT_DATA_PATH, else <AppContext.BaseDirectory>/PersistentData (created on first use).
         public static string persistentDataPath
@@ -162,19 +119,9 @@ namespace UnityEngine
             });
         }
 
-        public static void Quit()
-        {
-            EngineHost.Quit();
-        }
-
         internal static void RaiseLog(string condition, string stackTrace, LogType type)
         {
             logMessageReceived?.Invoke(condition, stackTrace, type);
-        }
-
-        internal static void RaiseQuitting()
-        {
-            quitting?.Invoke();
         }
     }
 }

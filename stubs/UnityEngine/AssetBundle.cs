@@ -61,7 +61,7 @@ namespace UnityEngine
 
     public sealed class AssetBundleRequest : AsyncOperation
     {
-        public Object asset { get; internal set; }
+        public Object asset { get; }
     }
 
     public sealed class AssetBundleManifest : Object

@@ -5,7 +5,7 @@ namespace UnityEngine
     public sealed class AudioClip : Object
     {
         // Seconds; a clip whose sound data is not decoded here has length 0.
-        public float length { get; internal set; }
+        public float length { get; }
     }
 
     public sealed class AudioSource : Behaviour

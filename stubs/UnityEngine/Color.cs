@@ -93,23 +93,7 @@ namespace UnityEngine
 
     public static class ColorUtility
     {
-        private static readonly System.Collections.Generic.Dictionary<string, Color> s_Named =
-            new System.Collections.Generic.Dictionary<string, Color>(StringComparer.OrdinalIgnoreCase)
-            {
-                { "red", Color.red }, { "cyan", new Color(0f, 1f, 1f) }, { "blue", new Color(0f, 0f, 1f) },
-                { "darkblue", new Color(0f, 0f, 160f / 255f) }, { "lightblue", new Color(173f / 255f, 216f / 255f, 230f / 255f) },
-                { "purple", new Color(128f / 255f, 0f, 128f / 255f) }, { "yellow", new Color(1f, 1f, 0f) },
-                { "lime", new Color(0f, 1f, 0f) }, { "fuchsia", new Color(1f, 0f, 1f) }, { "magenta", new Color(1f, 0f, 1f) },
-                { "white", Color.white }, { "silver", new Color(192f / 255f, 192f / 255f, 192f / 255f) },
-                { "grey", new Color(128f / 255f, 128f / 255f, 128f / 255f) }, { "gray", new Color(128f / 255f, 128f / 255f, 128f / 255f) },
-                { "black", Color.black }, { "orange", new Color(1f, 165f / 255f, 0f) },
-                { "brown", new Color(165f / 255f, 42f / 255f, 42f / 255f) }, { "maroon", new Color(128f / 255f, 0f, 0f) },
-                { "green", new Color(0f, 128f / 255f, 0f) }, { "olive", new Color(128f / 255f, 128f / 255f, 0f) },
-                { "navy", new Color(0f, 0f, 128f / 255f) }, { "teal", new Color(0f, 128f / 255f, 128f / 255f) },
-                { "aqua", new Color(0f, 1f, 1f) },
-            };
-
-        // "#RGB", "#RRGGBB", "#RGBA", "#RRGGBBAA" or a colour name.
+        // "#RRGGBB" or "#RRGGBBAA".
         public static bool TryParseHtmlString(string htmlString, out Color color)
         {
             color = new Color(0f, 0f, 0f, 1f);
@@ -117,21 +101,8 @@ namespace UnityEngine
             {
                 return false;
             }
-            if (htmlString[0] != '#')
-            {
-                return s_Named.TryGetValue(htmlString, out color);
-            }
             string hex = htmlString.Substring(1);
-            if (hex.Length == 3 || hex.Length == 4)
-            {
-                var expanded = new System.Text.StringBuilder();
-                foreach (char ch in hex)
-                {
-                    expanded.Append(ch).Append(ch);
-                }
-                hex = expanded.ToString();
-            }
-            if (hex.Length != 6 && hex.Length != 8)
+            if (htmlString[0] != '#' || (hex.Length != 6 && hex.Length != 8))
             {
                 return false;
             }

@@ -1,5 +1,5 @@
 // Stand-in for Unity's coroutine types: Coroutine, YieldInstruction, WaitForSeconds,
-// WaitForSecondsRealtime, WaitUntil, WaitWhile, WaitForEndOfFrame,
+// WaitForSecondsRealtime, WaitUntil, WaitForEndOfFrame,
 // CustomYieldInstruction and AsyncOperation. EngineHost steps them each frame.
 using System;
 using System.Collections;
@@ -92,74 +92,14 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        private readonly Func<bool> m_Predicate;
-
-        public WaitWhile(Func<bool> predicate)
-        {
-            m_Predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return m_Predicate(); }
-        }
-    }
-
     public class AsyncOperation : YieldInstruction
     {
-        private Action<AsyncOperation> m_Completed;
-        private bool m_IsDone;
+        public bool isDone { get; private set; }
 
-        public bool isDone
-        {
-            get { return m_IsDone; }
-        }
-
-        public virtual float progress
-        {
-            get { return m_IsDone ? 1f : 0f; }
-        }
-
-        // Fires when the operation completes; a handler added after completion runs at once.
-        public event Action<AsyncOperation> completed
-        {
-            add
-            {
-                if (m_IsDone)
-                {
-                    value?.Invoke(this);
-                }
-                else
-                {
-                    m_Completed += value;
-                }
-            }
-            remove { m_Completed -= value; }
-        }
-
-        // Marks the operation done and fires completed (on the host thread).
+        // Marks the operation done (on the host thread).
         internal void Complete()
         {
-            if (m_IsDone)
-            {
-                return;
-            }
-            m_IsDone = true;
-            Action<AsyncOperation> handler = m_Completed;
-            m_Completed = null;
-            if (handler != null)
-            {
-                try
-                {
-                    handler(this);
-                }
-                catch (Exception e)
-                {
-                    Debug.LogException(e);
-                }
-            }
+            isDone = true;
         }
     }
 
@@ -168,7 +108,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour m_Owner;
-        internal readonly IEnumerator m_Root;
         internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal object m_Waiting;
         internal int m_NotBeforeFrame;
@@ -178,7 +117,6 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             m_Owner = owner;
-            m_Root = routine;
             m_Stack.Push(routine);
         }
 

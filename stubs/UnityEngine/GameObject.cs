@@ -12,12 +12,7 @@ namespace UnityEngine
         internal bool m_ActiveSelf = true;
         // A prefab loaded from Resources: kept inactive, its clones start active.
         internal bool m_IsAsset;
-        internal bool m_DontDestroyOnLoad;
         private readonly Transform m_Transform;
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name)
         {
@@ -39,11 +34,6 @@ namespace UnityEngine
         }
 
         public int layer { get; set; }
-
-        public bool activeSelf
-        {
-            get { return m_ActiveSelf; }
-        }
 
         public bool activeInHierarchy
         {
@@ -110,17 +100,12 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>()
         {
-            return GetComponentInChildren<T>(false);
+            return (T)(object)GetComponentInChildren(typeof(T));
         }
 
-        internal T GetComponentInChildren<T>(bool includeInactive)
+        private Component GetComponentInChildren(Type type)
         {
-            return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-        }
-
-        private Component GetComponentInChildren(Type type, bool includeInactive)
-        {
-            if (!includeInactive && !activeInHierarchy)
+            if (!activeInHierarchy)
             {
                 return null;
             }
@@ -131,7 +116,7 @@ namespace UnityEngine
             }
             foreach (var child in m_Transform.m_Children)
             {
-                Component found = child.gameObject.GetComponentInChildren(type, includeInactive);
+                Component found = child.gameObject.GetComponentInChildren(type);
                 if ((object)found != null)
                 {
                     return found;
@@ -142,19 +127,14 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>()
         {
-            return GetComponentsInChildren<T>(false);
-        }
-
-        internal T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
             var result = new List<T>();
-            CollectInChildren(result, includeInactive);
+            CollectInChildren(result);
             return result.ToArray();
         }
 
-        private void CollectInChildren<T>(List<T> result, bool includeInactive)
+        private void CollectInChildren<T>(List<T> result)
         {
-            if (!includeInactive && !activeInHierarchy)
+            if (!activeInHierarchy)
             {
                 return;
             }
@@ -167,7 +147,7 @@ namespace UnityEngine
             }
             foreach (var child in m_Transform.m_Children)
             {
-                child.gameObject.CollectInChildren(result, includeInactive);
+                child.gameObject.CollectInChildren(result);
             }
         }
 

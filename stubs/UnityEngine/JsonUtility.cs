@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.JsonUtility, on Newtonsoft.Json with Unity's rules for what is
-// serialized: public fields and [SerializeField] non-public fields, not [NonSerialized] or
+// read from JSON: public fields and [SerializeField] non-public fields, not [NonSerialized] or
 // readonly fields, and no properties.
 using System;
 using System.Collections.Generic;
@@ -16,23 +16,8 @@ namespace UnityEngine
         {
             ContractResolver = new FieldsOnlyResolver(),
             ObjectCreationHandling = ObjectCreationHandling.Replace,
-            MissingMemberHandling = MissingMemberHandling.Ignore,
-            ReferenceLoopHandling = ReferenceLoopHandling.Ignore
+            MissingMemberHandling = MissingMemberHandling.Ignore
         };
-
-        public static string ToJson(object obj)
-        {
-            return ToJson(obj, false);
-        }
-
-        public static string ToJson(object obj, bool prettyPrint)
-        {
-            if (obj == null)
-            {
-                return string.Empty;
-            }
-            return JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, s_Settings);
-        }
 
         public static T FromJson<T>(string json)
         {
@@ -46,15 +31,6 @@ namespace UnityEngine
                 return type.IsValueType ? Activator.CreateInstance(type) : null;
             }
             return JsonConvert.DeserializeObject(json, type, s_Settings);
-        }
-
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            if (string.IsNullOrEmpty(json))
-            {
-                return;
-            }
-            JsonConvert.PopulateObject(json, objectToOverwrite, s_Settings);
         }
 
         private sealed class FieldsOnlyResolver : DefaultContractResolver

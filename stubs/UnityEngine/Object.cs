@@ -7,14 +7,7 @@ namespace UnityEngine
     [Flags]
     public enum HideFlags
     {
-        None = 0,
         HideInHierarchy = 1,
-        HideInInspector = 2,
-        DontSaveInEditor = 4,
-        NotEditable = 8,
-        DontSaveInBuild = 16,
-        DontUnloadUnusedAsset = 32,
-        DontSave = 52,
         HideAndDontSave = 61
     }
 
@@ -118,17 +111,9 @@ namespace UnityEngine
             EngineHost.ScheduleDestroy(obj, t);
         }
 
+        // No other scene is ever loaded here, so no object is unloaded with a scene.
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target as GameObject;
-            if ((object)go == null && target is Component c)
-            {
-                go = c.gameObject;
-            }
-            if (IsAlive(go))
-            {
-                go.transform.root.gameObject.m_DontDestroyOnLoad = true;
-            }
         }
 
         public static T FindObjectOfType<T>() where T : Object
@@ -140,10 +125,6 @@ namespace UnityEngine
         {
             foreach (var go in EngineHost.LiveGameObjects())
             {
-                if (type == typeof(GameObject) && go.activeInHierarchy)
-                {
-                    return go;
-                }
                 if (!go.activeInHierarchy)
                 {
                     continue;

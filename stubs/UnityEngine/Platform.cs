@@ -150,7 +150,6 @@ namespace UnityEngine
 
         public Ping(string address)
         {
-            ip = address;
             EngineHost.Track(Task.Run(async () =>
             {
                 int result = -1;
@@ -177,8 +176,6 @@ namespace UnityEngine
             }));
         }
 
-        public string ip { get; private set; }
-
         public bool isDone
         {
             get { return m_IsDone; }
@@ -187,10 +184,6 @@ namespace UnityEngine
         public int time
         {
             get { return m_Time; }
-        }
-
-        public void DestroyPing()
-        {
         }
     }
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
         private static readonly object s_Lock = new object();
         private static Dictionary<string, object> s_Values;
         private static string s_LoadedFrom;
-        private static bool s_Dirty;
 
         public static void SetInt(string key, int value)
         {
@@ -35,11 +34,6 @@ namespace UnityEngine
         public static void SetFloat(string key, float value)
         {
             Set(key, value);
-        }
-
-        public static float GetFloat(string key)
-        {
-            return GetFloat(key, 0f);
         }
 
         public static float GetFloat(string key, float defaultValue)
@@ -74,19 +68,7 @@ namespace UnityEngine
         {
             lock (s_Lock)
             {
-                if (Values().Remove(key))
-                {
-                    s_Dirty = true;
-                }
-            }
-        }
-
-        public static void DeleteAll()
-        {
-            lock (s_Lock)
-            {
-                Values().Clear();
-                s_Dirty = true;
+                Values().Remove(key);
             }
         }
 
@@ -105,16 +87,6 @@ namespace UnityEngine
                 string tmp = path + ".tmp";
                 File.WriteAllText(tmp, root.ToString(Formatting.Indented));
                 File.Move(tmp, path, true);
-                s_LoadedFrom = path;
-                s_Dirty = false;
-            }
-        }
-
-        internal static void SaveIfChanged()
-        {
-            if (s_Dirty)
-            {
-                Save();
             }
         }
 
@@ -127,7 +99,6 @@ namespace UnityEngine
             lock (s_Lock)
             {
                 Values()[key] = value;
-                s_Dirty = true;
             }
         }
 
@@ -153,7 +124,6 @@ namespace UnityEngine
             }
             s_Values = new Dictionary<string, object>();
             s_LoadedFrom = path;
-            s_Dirty = false;
             if (!File.Exists(path))
             {
                 return s_Values;

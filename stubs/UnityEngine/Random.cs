@@ -5,12 +5,7 @@ namespace UnityEngine
 {
     public static class Random
     {
-        private static System.Random s_Random = new System.Random();
-
-        public static void InitState(int seed)
-        {
-            s_Random = new System.Random(seed);
-        }
+        private static readonly System.Random s_Random = new System.Random();
 
         // In [0, 1], both ends included.
         public static float value

@@ -20,20 +20,10 @@ namespace UnityEngine
             m_Height = height;
         }
 
-        public float x { get { return m_XMin; } set { m_XMin = value; } }
-        public float y { get { return m_YMin; } set { m_YMin = value; } }
-        public float width { get { return m_Width; } set { m_Width = value; } }
-        public float height { get { return m_Height; } set { m_Height = value; } }
-
-        public static bool operator ==(Rect lhs, Rect rhs)
-        {
-            return lhs.Equals(rhs);
-        }
-
-        public static bool operator !=(Rect lhs, Rect rhs)
-        {
-            return !lhs.Equals(rhs);
-        }
+        public float x { get { return m_XMin; } }
+        public float y { get { return m_YMin; } }
+        public float width { get { return m_Width; } }
+        public float height { get { return m_Height; } }
 
         public bool Equals(Rect other)
         {
@@ -52,16 +42,13 @@ namespace UnityEngine
     [Serializable]
     public struct Bounds
     {
-        private Vector3 m_Center;
         private Vector3 m_Extents;
 
         public Bounds(Vector3 center, Vector3 size)
         {
-            m_Center = center;
             m_Extents = size * 0.5f;
         }
 
-        public Vector3 center { get { return m_Center; } }
         public Vector3 size { get { return m_Extents * 2f; } }
     }
 }

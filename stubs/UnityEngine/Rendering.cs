@@ -31,50 +31,25 @@ namespace UnityEngine
     public enum ParticleSystemScalingMode
     {
         Hierarchy = 0,
-        Local = 1,
-        Shape = 2
+        Local = 1
     }
 
     public sealed class ParticleSystem : Component
     {
-        private float m_Time;
         private ParticleSystemScalingMode m_ScalingMode = ParticleSystemScalingMode.Local;
-
-        public bool isPlaying { get; private set; }
 
         public MainModule main
         {
             get { return new MainModule(this); }
         }
 
+        // No particle is drawn, so playing and simulating show nothing.
         public void Play()
         {
-            isPlaying = true;
-            foreach (var p in GetComponentsInChildren<ParticleSystem>(true))
-            {
-                p.isPlaying = true;
-            }
         }
 
-        // Advances the (undrawn) simulation time by t seconds.
         public void Simulate(float t, bool withChildren, bool restart)
         {
-            if (restart)
-            {
-                m_Time = 0f;
-            }
-            m_Time += t;
-            if (!withChildren)
-            {
-                return;
-            }
-            foreach (var p in GetComponentsInChildren<ParticleSystem>(true))
-            {
-                if (p != this)
-                {
-                    p.Simulate(t, false, restart);
-                }
-            }
         }
 
         public struct MainModule

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.Resources: loads from the folder EngineHost.ResourcesRoot.
-// A file of the asked path with any extension gives a TextAsset (text and bytes); textures,
+// A file of the asked path with any extension gives a TextAsset (its text); textures,
 // sprites and shaders load as blank placeholders when such a file exists; a ".prefab" file is a
 // placeholder prefab whose lines name the components of its object; nothing there gives null.
 using System;

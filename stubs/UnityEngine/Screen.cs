@@ -16,11 +16,6 @@ namespace UnityEngine
             get { return ReadSize("SCREEN_HEIGHT", 1334); }
         }
 
-        public static float dpi
-        {
-            get { return 326f; }
-        }
-
         public static Rect safeArea
         {
             get { return new Rect(0f, 0f, width, height); }

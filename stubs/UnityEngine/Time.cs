@@ -3,8 +3,6 @@ namespace UnityEngine
 {
     public static class Time
     {
-        private static float s_TimeScale = 1f;
-
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
         public static float unscaledTime { get; private set; }
@@ -13,12 +11,6 @@ namespace UnityEngine
         public static double realtimeSinceStartupAsDouble { get; private set; }
         public static int frameCount { get; private set; }
 
-        public static float timeScale
-        {
-            get { return s_TimeScale; }
-            set { s_TimeScale = value < 0f ? 0f : value; }
-        }
-
         internal static void Advance(float unscaled)
         {
             frameCount++;
@@ -26,7 +18,7 @@ namespace UnityEngine
             unscaledTime += unscaled;
             realtimeSinceStartupAsDouble += unscaled;
             realtimeSinceStartup = (float)realtimeSinceStartupAsDouble;
-            deltaTime = unscaled * s_TimeScale;
+            deltaTime = unscaled;
             time += deltaTime;
         }
     }

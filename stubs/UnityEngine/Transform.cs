@@ -22,19 +22,6 @@ namespace UnityEngine
             set { SetParent(value, true); }
         }
 
-        internal Transform root
-        {
-            get
-            {
-                Transform t = this;
-                while ((object)t.m_Parent != null)
-                {
-                    t = t.m_Parent;
-                }
-                return t;
-            }
-        }
-
         public void SetParent(Transform p)
         {
             SetParent(p, true);

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -165,7 +164,7 @@ namespace Game.Tests
                 var free = i < 3;
                 Assert.Equal(free ? 1 : 0, ((FGUI.ZM_Common_01.btn_claim3)result.btn_mult).state.selectedIndex);
                 Assert.Null(game.Click("ArrowGameResultUI/btn_mult"));
-                Until(game, () => DataMgr.Ticket.Value != ticket, 8);
+                Steps.Until(game, () => DataMgr.Ticket.Value != ticket, 8);
                 Assert.Equal(videos + (free ? 0 : 1), DataMgr.VideoWatchCount.Value);
                 // It stops on the rate rolled with the reward and pays the reward times it.
                 var rate = int.Parse(((FGUI.LG_Common.wheel_)result.wheel.GetChild("wheel_")).item_4.text_rate.text.Substring(1));
@@ -298,7 +297,7 @@ namespace Game.Tests
             // Each new level starts with it.
             Tap(game, Solutions[0]);
             Assert.Null(game.Click("ArrowGameResultUI/btn_claim"));
-            Until(game, () => game.Find("OpenGameUI") != null, 3);
+            Steps.Until(game, () => game.Find("OpenGameUI") != null, 3);
             Assert.Equal("3", Banner(game));
             game.Wait(1);
             Assert.Null(game.Find("OpenGameUI"));
@@ -306,10 +305,7 @@ namespace Game.Tests
 
         private static void BannerWithGiftModeOff()
         {
-            using var game = GameDriver.Start(new GameServerOptions());
-            game.Wait(5);
-            Assert.Null(game.Click("btn_login"));
-            game.Wait(3);
+            using var game = Steps.Enter(new GameServerOptions());
             Assert.Null(game.Click("HallUI/btn_play"));
             game.Wait(0.5f);
             Assert.NotNull(game.Find("RainPlayUI"));
@@ -323,27 +319,11 @@ namespace Game.Tests
         // arrow puzzle from the entry page.
         private static GameDriver StartPuzzle(int rewardRate = 0, int smallRewardRate = 0)
         {
-            var config = Path.Combine(Environment.GetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH"), "served-config");
-            Directory.CreateDirectory(config);
-            foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Config")))
+            return Steps.EnterArrowPuzzle(Steps.ServedConfig(("Common", common =>
             {
-                File.Copy(file, Path.Combine(config, Path.GetFileName(file)));
-            }
-            var commonFile = Path.Combine(config, "Common.json");
-            var common = JObject.Parse(File.ReadAllText(commonFile));
-            common["rewardrate"] = rewardRate;
-            common["Smallrewardsrate"] = smallRewardRate;
-            File.WriteAllText(commonFile, common.ToString());
-            var game = GameDriver.Start(new GameServerOptions { IsMagic = true, ConfigRoot = config });
-            game.Wait(5);
-            Assert.Null(game.Click("btn_login"));
-            game.Wait(3);
-            Assert.Null(game.Click("PettyAwardUI/btn_close"));
-            game.Wait(1);
-            Assert.Null(game.Click("StatementViewUI/btn_back"));
-            // A button takes a tap 0.3 s after the last one.
-            game.Wait(0.4f);
-            return game;
+                common["rewardrate"] = rewardRate;
+                common["Smallrewardsrate"] = smallRewardRate;
+            })));
         }
 
         private static string Banner(GameDriver game)
@@ -366,19 +346,10 @@ namespace Game.Tests
             }
         }
 
-        // Runs the game until the condition holds, for at most the given seconds.
-        private static void Until(GameDriver game, Func<bool> condition, float seconds)
-        {
-            for (var t = 0f; t < seconds && !condition(); t += 0.1f)
-            {
-                game.Wait(0.1f);
-            }
-        }
-
         // Runs the game until the window has closed (at most 5 s).
         private static void UntilClosed(GameDriver game, string window)
         {
-            Until(game, () => game.Find(window) == null, 5);
+            Steps.Until(game, () => game.Find(window) == null, 5);
             Assert.Null(game.Find(window));
         }
 

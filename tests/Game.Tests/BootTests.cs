@@ -28,10 +28,7 @@ namespace Game.Tests
 
         private static void EntryPageLeadsToArrowPuzzle()
         {
-            using var game = GameDriver.Start(new GameServerOptions { IsMagic = true });
-            game.Wait(5);
-            Assert.Null(game.Click("btn_login"));
-            game.Wait(3);
+            using var game = Steps.Enter(new GameServerOptions { IsMagic = true });
             var shown = game.Show();
             Assert.Contains("[ArrowGameUI]", shown);
             // The withdrawal ticker runs over the puzzle in gift mode.

@@ -3,7 +3,6 @@ using System.Linq;
 using FairyGUI;
 using GameServer;
 using GartaZa;
-using Player;
 using Xunit;
 
 namespace Game.Tests
@@ -34,7 +33,7 @@ namespace Game.Tests
 
         private static void OrderToCouponCode()
         {
-            using var game = EnterArrowPuzzle();
+            using var game = Steps.EnterArrowPuzzle();
             // Input of the player's own: five levels won and 60 of cash.
             DataMgr.GameLevel.Value = 6;
             DataMgr.Ticket.Value = 60;
@@ -126,7 +125,7 @@ namespace Game.Tests
 
         private static void LevelAndCashGates()
         {
-            using var game = EnterArrowPuzzle();
+            using var game = Steps.EnterArrowPuzzle();
             var order = DataMgr.MakeupTaskHistory.Value[0];
 
             // At levels_need (5) the order waits and its button only closes the page.
@@ -168,7 +167,7 @@ namespace Game.Tests
 
         private static void SavingPotToCouponCode()
         {
-            using var game = EnterArrowPuzzle();
+            using var game = Steps.EnterArrowPuzzle();
             // Input of the player's own: 39 videos already in the pot (makeup_2 row 1: 0.5 each).
             SaveData.GetSaveObject().saveingpot_ch = 19.5f;
             Assert.Null(game.Click("btn_saveingpot"));
@@ -237,7 +236,7 @@ namespace Game.Tests
 
         private static void PettyAwardToRedeemCode()
         {
-            using var game = EnterArrowPuzzle(closeStartPopups: false);
+            using var game = Steps.Enter(new GameServerOptions { IsMagic = true });
             // The new-player bonus opens the award: Common.SmallReward as money.
             var ui = (FGUI.ZM_Petty.com_petty_award)game.Find("PettyAwardUI");
             Assert.Equal(1, ui.state.selectedIndex);
@@ -289,7 +288,7 @@ namespace Game.Tests
 
         private static void StatementPages()
         {
-            using var game = EnterArrowPuzzle(closeStartPopups: false);
+            using var game = Steps.Enter(new GameServerOptions { IsMagic = true });
             // Shown once at the start when Common.StatementSwitch is 1, and from its button.
             Assert.Null(game.Click("StatementViewUI/btn_back"));
             game.Wait(1);
@@ -310,7 +309,7 @@ namespace Game.Tests
 
         private static void BroadcastFillsRecords()
         {
-            using var game = EnterArrowPuzzle();
+            using var game = Steps.EnterArrowPuzzle();
             var ticker = (FGUI.ZM_Common_01.com_broadcast1)game.Find("BroadcastUI");
             var names = exBrPoolModel.config_name_list;
             // The first message comes 10 s after the start, then one every 21 s.
@@ -337,26 +336,6 @@ namespace Game.Tests
                 row = (FGUI.bkg_jilu.com_record_item)records.panel.GetChild("item" + i);
                 Assert.Equal(model.recordList[i].Split('-')[0], row.name.text);
             }
-        }
-
-        /// <summary>
-        /// Starts the program with gift mode on and enters the arrow puzzle from the entry page;
-        /// the popups of the first start (petty-cash award, statement) are closed unless asked.
-        /// </summary>
-        private static GameDriver EnterArrowPuzzle(bool closeStartPopups = true)
-        {
-            var game = GameDriver.Start(new GameServerOptions { IsMagic = true });
-            game.Wait(5);
-            Assert.Null(game.Click("btn_login"));
-            game.Wait(3);
-            if (closeStartPopups)
-            {
-                Assert.Null(game.Click("PettyAwardUI/btn_close"));
-                game.Wait(1);
-                Assert.Null(game.Click("StatementViewUI/btn_back"));
-                game.Wait(1);
-            }
-            return game;
         }
     }
 }

@@ -1,6 +1,5 @@
 using System.Linq;
 using GameServer;
-using Player;
 using Xunit;
 
 namespace Game.Tests
@@ -15,7 +14,7 @@ namespace Game.Tests
 
         private static void ChatUnlocksAndReplies()
         {
-            using var game = EnterHall();
+            using var game = Steps.Enter(new GameServerOptions());
             DataMgr.Coin.Value = 400;
             Assert.Null(game.Click("btn_chat"));
             game.Wait(1);
@@ -65,7 +64,7 @@ namespace Game.Tests
 
         private static void MessageCountRules()
         {
-            using var game = EnterHall();
+            using var game = Steps.Enter(new GameServerOptions());
             DataMgr.Coin.Value = 150;
             DataMgr.IsUnlockChat.Value = 1;
             Assert.Null(game.Click("btn_chat"));
@@ -120,15 +119,6 @@ namespace Game.Tests
             Assert.Equal(50, DataMgr.Coin.Value);
             Assert.Equal(0, DataMgr.ChatNumber.Value);
             Assert.Contains("[ChatNumberUI]", game.Show());
-        }
-
-        private static GameDriver EnterHall()
-        {
-            var game = GameDriver.Start(new GameServerOptions());
-            game.Wait(5);
-            Assert.Null(game.Click("btn_login"));
-            game.Wait(3);
-            return game;
         }
     }
 }

@@ -78,12 +78,12 @@ namespace Game.Tests
 
         private static void HallButtons()
         {
-            using var game = ToHall(new GameServerOptions());
+            using var game = Steps.Enter(new GameServerOptions());
             Assert.Equal("50", game.Find("HallUI/btn_gold/text_gold").text);
             Assert.Equal("Player100001", game.Find("HallUI/text_name").text);
             Assert.NotNull(((GLoader)game.Find("HallUI/btn_head/head/load_avatar")).texture);
             Assert.Equal("Level 1", game.Find("HallUI/btn_play/text_lv").text);
-            Assert.Equal(new[] { 1, 2, 2 }, new[] { 1, 2, 10 }.Select(n => State(game, $"HallUI/btn_play{n}")));
+            Assert.Equal(new[] { 1, 2, 2 }, new[] { 1, 2, 10 }.Select(n => Steps.State(game, $"HallUI/btn_play{n}")));
             Assert.True(game.Find("HallUI/btn_sign/red").visible);
             Assert.False(game.Find("HallUI/btn_task/red").visible);
             Assert.False(game.Find("HallUI/btn_pass/red").visible);
@@ -92,58 +92,58 @@ namespace Game.Tests
             {
                 Assert.Null(game.Click("HallUI/" + button));
                 game.Wait(1);
-                Assert.Contains(window, Windows(game));
+                Assert.Contains(window, Steps.Windows(game));
                 Assert.Null(game.Click($"{window}/{close}"));
                 game.Wait(1);
-                Assert.Equal(new[] { "HallUI" }, Windows(game));
+                Assert.Equal(new[] { "HallUI" }, Steps.Windows(game));
             }
             Assert.Null(game.Click("HallUI/btn_three_day"));
             game.Wait(1);
-            Assert.Equal(new[] { "HallUI" }, Windows(game));
+            Assert.Equal(new[] { "HallUI" }, Steps.Windows(game));
             Assert.Null(game.Click("HallUI/btn_play"));
             game.Wait(2);
-            Assert.Contains("RainPlayUI", Windows(game));
+            Assert.Contains("RainPlayUI", Steps.Windows(game));
         }
 
         private static void Album()
         {
-            using var game = ToHall(new GameServerOptions(), () => DataMgr.GameLevel.Value = 4);
+            using var game = Steps.Enter(new GameServerOptions(), () => DataMgr.GameLevel.Value = 4);
             DataMgr.Coin.Value = 150;
             Assert.Null(game.Click("HallUI/btn_album"));
             game.Wait(1);
             var list = (GList)game.Find("AlubumUI/list_albums");
             Assert.Equal(10, list.numItems);
-            Assert.Equal(new[] { 1, 1, 1, 0, 0 }, Enumerable.Range(0, 5).Select(i => State(game, $"AlubumUI/list_albums/{i}", "isUnlock")));
+            Assert.Equal(new[] { 1, 1, 1, 0, 0 }, Enumerable.Range(0, 5).Select(i => Steps.State(game, $"AlubumUI/list_albums/{i}", "isUnlock")));
             Assert.Null(game.Click("AlubumUI/list_albums/3"));
             game.Wait(1);
-            Assert.DoesNotContain("AlbumDetailUI", Windows(game));
+            Assert.DoesNotContain("AlbumDetailUI", Steps.Windows(game));
             Assert.Null(game.Click("AlubumUI/list_albums/2"));
             game.Wait(1);
-            Assert.Contains("AlbumDetailUI", Windows(game));
+            Assert.Contains("AlbumDetailUI", Steps.Windows(game));
             Assert.Null(game.Click("AlbumDetailUI/btn_download_coin"));
             game.Wait(1);
             Assert.Equal(50, DataMgr.Coin.Value);
             Assert.Null(game.Click("AlbumDetailUI/btn_download_coin"));
             game.Wait(1);
             Assert.Equal(50, DataMgr.Coin.Value);
-            Assert.Contains("BuygoldUI", Windows(game));
+            Assert.Contains("BuygoldUI", Steps.Windows(game));
             foreach (var close in new[] { "BuygoldUI/btn_close", "AlbumDetailUI/btn_close", "AlubumUI/btn_close1" })
             {
                 Assert.Null(game.Click(close));
                 game.Wait(1);
             }
-            Assert.Equal(new[] { "HallUI" }, Windows(game));
+            Assert.Equal(new[] { "HallUI" }, Steps.Windows(game));
         }
 
         private static void LiveVideo()
         {
-            using var game = ToHall(new GameServerOptions());
+            using var game = Steps.Enter(new GameServerOptions());
             DataMgr.Coin.Value = 200;
             Assert.Null(game.Click("HallUI/btn_live"));
             game.Wait(1);
             Assert.Null(game.Click("LiveUI/list_/0"));
             game.Wait(1);
-            Assert.DoesNotContain("LiveDetailUI", Windows(game));
+            Assert.DoesNotContain("LiveDetailUI", Steps.Windows(game));
             DataMgr.GameLevel.Value = 4;
             OpenLive(game, 0);
             Assert.Null(game.Click("LiveDetailUI/btn_watchad"));
@@ -161,7 +161,7 @@ namespace Game.Tests
             game.Wait(3);
             Assert.Equal(98, DataMgr.Coin.Value);
             Assert.Equal(100, DataMgr.LiveDataDic.Value[0].progress);
-            Assert.Equal(1, State(game, "LiveDetailUI", "state"));
+            Assert.Equal(1, Steps.State(game, "LiveDetailUI", "state"));
             Assert.False(game.Find("LiveDetailUI/img_cover").visible);
             Assert.Null(game.Click("LiveDetailUI/btn_close"));
             game.Wait(1);
@@ -179,25 +179,25 @@ namespace Game.Tests
             Assert.Null(game.Click("LiveDetailUI/btn_vip_unlock"));
             game.Wait(3);
             Assert.Equal(100, DataMgr.LiveDataDic.Value[1].progress);
-            Assert.Equal(1, State(game, "LiveDetailUI", "state"));
+            Assert.Equal(1, Steps.State(game, "LiveDetailUI", "state"));
         }
 
         private static void OpenLive(GameDriver game, int index)
         {
             Assert.Null(game.Click($"LiveUI/list_/{index}"));
             game.Wait(1);
-            Assert.Contains("LiveDetailUI", Windows(game));
+            Assert.Contains("LiveDetailUI", Steps.Windows(game));
         }
 
         private static void SecretUnlock()
         {
-            using var game = ToHall(new GameServerOptions());
+            using var game = Steps.Enter(new GameServerOptions());
             Assert.Null(game.Click("HallUI/btn_secret"));
             game.Wait(1);
             Assert.Equal("500", game.Find("SecretUnlockUI/btn_gold").text);
             Assert.Null(game.Click("SecretUnlockUI/btn_gold"));
             game.Wait(1);
-            Assert.Equal(new[] { "HallUI", "BuygoldUI" }, Windows(game));
+            Assert.Equal(new[] { "HallUI", "BuygoldUI" }, Steps.Windows(game));
             Assert.Equal(-1, DataMgr.IsUnlockSecret.Value);
             Assert.Null(game.Click("BuygoldUI/btn_close"));
             game.Wait(1);
@@ -208,17 +208,17 @@ namespace Game.Tests
             game.Wait(1);
             Assert.Equal(100, DataMgr.Coin.Value);
             Assert.Equal(1, DataMgr.IsUnlockSecret.Value);
-            Assert.Equal(new[] { "HallUI", "UnlockTipsUI" }, Windows(game));
+            Assert.Equal(new[] { "HallUI", "UnlockTipsUI" }, Steps.Windows(game));
             Assert.Null(game.Click("UnlockTipsUI/btn_go"));
             game.Wait(1);
             Assert.Null(game.Click("HallUI/btn_secret"));
             game.Wait(1);
-            Assert.Equal(new[] { "HallUI" }, Windows(game));
+            Assert.Equal(new[] { "HallUI" }, Steps.Windows(game));
         }
 
         private static void BattlePass()
         {
-            using var game = ToHall(new GameServerOptions { Enwp = 0 }, () => DataMgr.GameExperience.Value = 9);
+            using var game = Steps.Enter(new GameServerOptions { Enwp = 0 }, () => DataMgr.GameExperience.Value = 9);
             Assert.Equal("Lv.1", game.Find("HallUI/btn_pass/number_text").text);
             Assert.True(game.Find("HallUI/btn_pass/red").visible);
             Assert.Null(game.Click("HallUI/btn_pass"));
@@ -231,8 +231,8 @@ namespace Game.Tests
             Assert.Equal(new[] { 1 }, SaveData.GetSaveObject().battle_pass_freelist);
             Assert.Null(game.Click("PassViewUI/pass_list/0/pay_item/btn_claim"));
             game.Wait(1);
-            Assert.Contains("PassunlockUI", Windows(game));
-            for (var ads = 0; ads < 40 && State(game, "PassunlockUI/btn_buypass", "buy_state") == 0; ads++)
+            Assert.Contains("PassunlockUI", Steps.Windows(game));
+            for (var ads = 0; ads < 40 && Steps.State(game, "PassunlockUI/btn_buypass", "buy_state") == 0; ads++)
             {
                 game.Click("PassunlockUI/btn_buypass");
                 game.Wait(121);
@@ -240,7 +240,7 @@ namespace Game.Tests
             Assert.Null(game.Click("PassunlockUI/btn_buypass"));
             game.Wait(2);
             Assert.True(SaveData.GetSaveObject().is_get_battlepass);
-            Assert.DoesNotContain("PassunlockUI", Windows(game));
+            Assert.DoesNotContain("PassunlockUI", Steps.Windows(game));
             Assert.Null(game.Click("PassViewUI/pass_list/0/pay_item/btn_claim"));
             game.Wait(1);
             Assert.Equal(2, DataMgr.PropRemoveNum.Value);
@@ -257,17 +257,17 @@ namespace Game.Tests
             Assert.True(game.Find("HallUI/btn_sign/red").visible);
             Assert.Null(game.Click("HallUI/btn_sign"));
             game.Wait(1);
-            Assert.Equal(1, State(game, "SignInViewUI/btn_1"));
+            Assert.Equal(1, Steps.State(game, "SignInViewUI/btn_1"));
             Assert.Null(game.Click("SignInViewUI/btn_collect"));
             game.Wait(3);
             Assert.Equal(60, DataMgr.Coin.Value);
-            Assert.Equal(3, State(game, "SignInViewUI/btn_1"));
+            Assert.Equal(3, Steps.State(game, "SignInViewUI/btn_1"));
             Assert.Null(game.Click("SignInViewUI/close"));
             game.Wait(1);
             Assert.False(game.Find("HallUI/btn_sign/red").visible);
             Assert.Null(game.Click("HallUI/btn_sign"));
             game.Wait(1);
-            Assert.Equal(0, State(game, "SignInViewUI/btn_2"));
+            Assert.Equal(0, Steps.State(game, "SignInViewUI/btn_2"));
             game.Click("SignInViewUI/btn_collect");
             game.Wait(3);
             Assert.Equal(60, DataMgr.Coin.Value);
@@ -281,7 +281,7 @@ namespace Game.Tests
             Assert.True(game.Find("HallUI/btn_sign/red").visible);
             Assert.Null(game.Click("HallUI/btn_sign"));
             game.Wait(1);
-            Assert.Equal(new[] { 3, 1 }, new[] { 1, 2 }.Select(day => State(game, $"SignInViewUI/btn_{day}")));
+            Assert.Equal(new[] { 3, 1 }, new[] { 1, 2 }.Select(day => Steps.State(game, $"SignInViewUI/btn_{day}")));
             Assert.Null(game.Click("SignInViewUI/btn_collect"));
             game.Wait(3);
             Assert.Equal(75, DataMgr.Coin.Value);
@@ -295,12 +295,12 @@ namespace Game.Tests
             Assert.Empty(DataMgr.SignState.Value);
             Assert.Null(game.Click("HallUI/btn_sign"));
             game.Wait(1);
-            Assert.Equal(new[] { 1, 0 }, new[] { 1, 2 }.Select(day => State(game, $"SignInViewUI/btn_{day}")));
+            Assert.Equal(new[] { 1, 0 }, new[] { 1, 2 }.Select(day => Steps.State(game, $"SignInViewUI/btn_{day}")));
         }
 
         private static void Wheel()
         {
-            using var game = ToHall(new GameServerOptions());
+            using var game = Steps.Enter(new GameServerOptions());
             Assert.Null(game.Click("HallUI/btn_wheel"));
             game.Wait(1);
             for (var spin = 1; spin <= 5; spin++)
@@ -315,14 +315,14 @@ namespace Game.Tests
                 Assert.NotNull(game.Click("WheelViewUI/btn_spin"));
                 game.Wait(60);
             }
-            Assert.Equal(2, State(game, "WheelViewUI/btn_spin", "cont_state"));
+            Assert.Equal(2, Steps.State(game, "WheelViewUI/btn_spin", "cont_state"));
             Assert.NotNull(game.Click("WheelViewUI/btn_spin"));
             Assert.Equal(5, DataMgr.VideoWatchCount.Value);
         }
 
         private static void Tasks()
         {
-            using var game = ToHall(new GameServerOptions(), () => DataMgr.GameLevel.Value = 2);
+            using var game = Steps.Enter(new GameServerOptions(), () => DataMgr.GameLevel.Value = 2);
             Assert.True(game.Find("HallUI/btn_task/red").visible);
             Assert.Null(game.Click("HallUI/btn_wheel"));
             game.Wait(1);
@@ -374,12 +374,12 @@ namespace Game.Tests
             Assert.Equal("Collected", game.Find(last).text);
             Assert.Null(game.Click(last));
             game.Wait(1);
-            Assert.DoesNotContain("GetTaskRewardUI", Windows(game));
+            Assert.DoesNotContain("GetTaskRewardUI", Steps.Windows(game));
         }
 
         private static void Egg()
         {
-            using var game = ToHall(new GameServerOptions());
+            using var game = Steps.Enter(new GameServerOptions());
             Assert.Null(game.Click("HallUI/btn_egg"));
             game.Wait(1);
             Assert.Null(game.Click("EggViewUI/egg_item2"));
@@ -387,21 +387,21 @@ namespace Game.Tests
             Assert.Null(game.Click("EggViewUI/btn_claim"));
             game.Wait(3);
             Assert.InRange(DataMgr.Coin.Value, 50 + 20, 50 + 80);
-            Assert.DoesNotContain("EggViewUI", Windows(game));
+            Assert.DoesNotContain("EggViewUI", Steps.Windows(game));
             Assert.True(game.Find("HallUI/btn_egg/times").visible);
             Assert.Null(game.Click("HallUI/btn_egg"));
             game.Wait(1);
-            Assert.DoesNotContain("EggViewUI", Windows(game));
+            Assert.DoesNotContain("EggViewUI", Steps.Windows(game));
             game.Wait(3605);
             Assert.False(game.Find("HallUI/btn_egg/times").visible);
             Assert.Null(game.Click("HallUI/btn_egg"));
             game.Wait(1);
-            Assert.Contains("EggViewUI", Windows(game));
+            Assert.Contains("EggViewUI", Steps.Windows(game));
         }
 
         private static void Settings()
         {
-            using var game = ToHall(new GameServerOptions());
+            using var game = Steps.Enter(new GameServerOptions());
             Assert.Null(game.Click("HallUI/btn_setting"));
             game.Wait(1);
             Assert.Null(game.Click("MenuUI/btn_us"));
@@ -413,7 +413,7 @@ namespace Game.Tests
             Assert.Null(game.Click("MenuUI/btn_sound"));
             game.Wait(1);
             Assert.Equal(new[] { 0, 0 }, new[] { "IsOpenBGM", "IsOpenEffect" }.Select(key => PlayerPrefs.GetInt(key, 1)));
-            Assert.Equal(0, State(game, "MenuUI/btn_music", "on_off"));
+            Assert.Equal(0, Steps.State(game, "MenuUI/btn_music", "on_off"));
             Assert.Null(game.Type("MenuUI/edit_name/input", "   "));
             Assert.Null(game.Click("MenuUI/btn_amend"));
             game.Wait(0.1f);
@@ -442,7 +442,7 @@ namespace Game.Tests
             Assert.Equal(3, DataMgr.PlayerAvatarId.Value);
             Assert.Null(game.Click("MenuUI/btn_back"));
             game.Wait(1);
-            Assert.Equal(new[] { "HallUI" }, Windows(game));
+            Assert.Equal(new[] { "HallUI" }, Steps.Windows(game));
         }
 
         // The same device on a later day: the persistent folder of the day before, and a server
@@ -450,33 +450,11 @@ namespace Game.Tests
         private static GameDriver OnDay(int day)
         {
             Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", Environment.GetEnvironmentVariable(DeviceVariable));
-            return ToHall(new GameServerOptions
+            return Steps.Enter(new GameServerOptions
             {
                 ClockOffsetSeconds = (long)(DateTime.Today.AddDays(day).AddHours(12) - DateTime.Now).TotalSeconds,
                 NewPlayer = day == 0 ? NewPlayerMode.Auto : NewPlayerMode.Never
             });
-        }
-
-        // From the start to the hall; before, if given, sets the player's data on the entry page
-        // (a player who has played before).
-        private static GameDriver ToHall(GameServerOptions options, Action before = null)
-        {
-            var game = GameDriver.Start(options);
-            game.Wait(5);
-            before?.Invoke();
-            Assert.Null(game.Click("btn_login"));
-            game.Wait(3);
-            return game;
-        }
-
-        private static string[] Windows(GameDriver game)
-        {
-            return game.Windows().Select(window => window.name).Where(name => name != "JoastUI").ToArray();
-        }
-
-        private static int State(GameDriver game, string path, string controller = "state")
-        {
-            return ((GComponent)game.Find(path)).GetController(controller).selectedIndex;
         }
     }
 }

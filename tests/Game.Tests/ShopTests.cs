@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Text.Json.Nodes;
 using GameServer;
 using GartaZa;
 using Player;
@@ -53,8 +51,8 @@ namespace Game.Tests
 
         private static void FreePackPaysOncePerCooldown()
         {
-            var config = Config(("Paidcoins", rows => rows[0]["receive_CD"] = 60));
-            using var game = Enter(new GameServerOptions { ConfigRoot = config });
+            var config = Steps.ServedConfig(("Paidcoins", rows => rows[0]["receive_CD"] = 60));
+            using var game = Steps.Enter(new GameServerOptions { ConfigRoot = config });
             Assert.Equal(50, DataMgr.Coin.Value);
             Assert.Null(game.Click("btn_shop"));
             game.Wait(1);
@@ -76,7 +74,7 @@ namespace Game.Tests
 
         private static void AdCreditsBuyCoinPack()
         {
-            using var game = Enter(new GameServerOptions { Enwp = 0 });
+            using var game = Steps.Enter(new GameServerOptions { Enwp = 0 });
             Assert.Null(game.Click("btn_shop"));
             game.Wait(1);
             // Five watched ads buy row 1 (500 coins); with none, a tap exchanges nothing.
@@ -104,7 +102,7 @@ namespace Game.Tests
 
         private static void StorePurchaseUnpaidThenPaid()
         {
-            using var game = Enter(new GameServerOptions());
+            using var game = Steps.Enter(new GameServerOptions());
             Assert.Null(game.Click("btn_shop"));
             game.Wait(1);
             Assert.Equal("$1.99", game.Find("BuygoldUI/gold_list/1/btn_buy/btn_text").text);
@@ -124,7 +122,7 @@ namespace Game.Tests
 
         private static void VipSubscriptionUnpaidThenPaid()
         {
-            using var game = Enter(new GameServerOptions());
+            using var game = Steps.Enter(new GameServerOptions());
             // The locked secret albums offer the VIP club.
             Assert.Null(game.Click("btn_secret"));
             game.Wait(1);
@@ -159,8 +157,8 @@ namespace Game.Tests
         private static void WebPayUnpaidThenPaid()
         {
             // Gift mode with Common.PayRate 0 sends every purchase to web pay.
-            var config = Config(("Common", common => common["PayRate"] = 0));
-            using var game = Enter(new GameServerOptions { IsMagic = true, ConfigRoot = config });
+            var config = Steps.ServedConfig(("Common", common => common["PayRate"] = 0));
+            using var game = Steps.Enter(new GameServerOptions { IsMagic = true, ConfigRoot = config });
             // No gift-mode screen leads to a shop: the VIP club opens by the message that the
             // unlock screens send.
             UICtrlDispatcher.Instance.Dispatch(UICtrlMsg.VipClubViewUI_Open, 0);
@@ -188,7 +186,7 @@ namespace Game.Tests
 
         private static void LuckyPacksPaid()
         {
-            using var game = Enter(new GameServerOptions());
+            using var game = Steps.Enter(new GameServerOptions());
             Assert.Null(game.Click("btn_noads"));
             game.Wait(1);
             Assert.Equal("$1.99", game.Find("LuckyPackUI/btn_max_pack").text);
@@ -223,8 +221,8 @@ namespace Game.Tests
 
         private static void RemoveAdsPackForAds()
         {
-            var config = Config(("Common", common => common["exchangeCD"] = 1));
-            using var game = Enter(new GameServerOptions { Enwp = 0, ConfigRoot = config });
+            var config = Steps.ServedConfig(("Common", common => common["exchangeCD"] = 1));
+            using var game = Steps.Enter(new GameServerOptions { Enwp = 0, ConfigRoot = config });
             Assert.Null(game.Click("btn_noads"));
             game.Wait(1);
             // Paidgift row 1 costs 15 watched ads; below that its button shows an ad.
@@ -248,8 +246,8 @@ namespace Game.Tests
         private static void RewardDialogPaysOrMultiplies()
         {
             // One free multiplier spin; the next one needs a rewarded video.
-            var config = Config(("Common", common => common["FreeClaims"] = 1));
-            using var game = Enter(new GameServerOptions { ConfigRoot = config });
+            var config = Steps.ServedConfig(("Common", common => common["FreeClaims"] = 1));
+            using var game = Steps.Enter(new GameServerOptions { ConfigRoot = config });
             Assert.Null(game.Click("btn_wheel"));
             game.Wait(1);
             var coins = DataMgr.Coin.Value;
@@ -297,7 +295,7 @@ namespace Game.Tests
 
         private static void NewPlayerBonusOnce()
         {
-            using var game = Enter(new GameServerOptions());
+            using var game = Steps.Enter(new GameServerOptions());
             Assert.Equal(50, DataMgr.Coin.Value);
             Assert.True(DataMgr.GetFirstReaward.Value);
             Assert.Equal(0m, DataMgr.Ticket.Value);
@@ -314,7 +312,7 @@ namespace Game.Tests
 
         private static void NewPlayerBonusInGiftMode()
         {
-            using var game = Enter(new GameServerOptions { IsMagic = true });
+            using var game = Steps.Enter(new GameServerOptions { IsMagic = true });
             // 50 coins, and Common.InitialNum (5) times ExchangeRate.Multi (1) in cash.
             Assert.Equal(50, DataMgr.Coin.Value);
             Assert.Equal(5m, DataMgr.Ticket.Value);
@@ -323,7 +321,7 @@ namespace Game.Tests
 
         private static void LuckyPackDailyPop()
         {
-            using var game = Enter(new GameServerOptions());
+            using var game = Steps.Enter(new GameServerOptions());
             Assert.Null(game.Click("HallUI/btn_play"));
             game.Wait(3);
             Assert.DoesNotContain("[LuckyPackUI]", game.Show());
@@ -340,13 +338,13 @@ namespace Game.Tests
         {
             // Common.playtimes (3) counted actions, then an interstitial at interstitialtype
             // percent (here always); egg smashes count and may follow each other at once.
-            var config = Config(("Common", common =>
+            var config = Steps.ServedConfig(("Common", common =>
             {
                 common["interstitialtype"] = 100;
                 common["eggCD"] = 1;
                 common["exchangeCD"] = 1;
             }));
-            using var game = Enter(new GameServerOptions { Enwp = 0, ConfigRoot = config });
+            using var game = Steps.Enter(new GameServerOptions { Enwp = 0, ConfigRoot = config });
             SmashAnEgg(game);
             SmashAnEgg(game);
             Assert.Equal(0, SaveData.GetSaveObject().InterstitialPLayNum);
@@ -399,7 +397,7 @@ namespace Game.Tests
 
         private static void SpendAllOrNothing()
         {
-            using var game = Enter(new GameServerOptions { IsMagic = true });
+            using var game = Steps.Enter(new GameServerOptions { IsMagic = true });
             Assert.Equal(50, DataMgr.Coin.Value);
             Assert.Equal(5m, DataMgr.Ticket.Value);
             bool? result = null;
@@ -419,37 +417,6 @@ namespace Game.Tests
             // An item that is no currency cannot be spent.
             ConsumeSystem.Consume(111, 1, ok => result = ok);
             Assert.False(result);
-        }
-
-        /// <summary>Logs in and taps the entry page's start button.</summary>
-        private static GameDriver Enter(GameServerOptions options)
-        {
-            var game = GameDriver.Start(options);
-            game.Wait(5);
-            Assert.Null(game.Click("btn_login"));
-            game.Wait(3);
-            return game;
-        }
-
-        /// <summary>
-        /// A copy of the configuration tables with some rows changed, in the test's own folder.
-        /// </summary>
-        private static string Config(params (string table, Action<JsonNode> edit)[] edits)
-        {
-            var folder = Path.Combine(Environment.GetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH"), "test-config");
-            Directory.CreateDirectory(folder);
-            foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Config"), "*.json"))
-            {
-                File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
-            }
-            foreach (var (table, edit) in edits)
-            {
-                var path = Path.Combine(folder, table + ".json");
-                var node = JsonNode.Parse(File.ReadAllText(path));
-                edit(node);
-                File.WriteAllText(path, node.ToJsonString());
-            }
-            return folder;
         }
     }
 }

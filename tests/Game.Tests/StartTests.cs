@@ -59,10 +59,7 @@ namespace Game.Tests
 
         private static GameDriver EnterHall(GameServerOptions options = null)
         {
-            var game = GameDriver.Start(options ?? new GameServerOptions());
-            game.Wait(6);
-            Assert.Null(game.Click("btn_login"));
-            game.Wait(3);
+            var game = Steps.Enter(options ?? new GameServerOptions());
             Assert.Contains("[HallUI]", game.Show());
             return game;
         }
@@ -227,26 +224,12 @@ namespace Game.Tests
             Assert.DoesNotContain("[GameLoginUI]", shown);
 
             // The server names another config: the next refresh loads it.
-            var root = Directory.CreateTempSubdirectory("config-");
-            try
-            {
-                foreach (var file in Directory.GetFiles(options.ConfigRoot))
-                {
-                    File.Copy(file, Path.Combine(root.FullName, Path.GetFileName(file)));
-                }
-                var common = Path.Combine(root.FullName, "Common.json");
-                File.WriteAllText(common, File.ReadAllText(common).Replace("\"ResVersion\": \"v1\"", "\"ResVersion\": \"v2\""));
-                options.ConfigRoot = root.FullName;
-                options.Setting = "config_v2";
-                game.Wait(305);
-                Assert.Equal("v2", ConfigSystem.GetCommonConf().ResVersion);
-                Assert.Equal(game.Server.CdnUrl + "v2/", TextureHelper.imgUrl);
-                Assert.Equal("config_v2", PlayerPrefs.GetString("configFileName"));
-            }
-            finally
-            {
-                root.Delete(true);
-            }
+            options.ConfigRoot = Steps.ServedConfig(("Common", common => common["ResVersion"] = "v2"));
+            options.Setting = "config_v2";
+            game.Wait(305);
+            Assert.Equal("v2", ConfigSystem.GetCommonConf().ResVersion);
+            Assert.Equal(game.Server.CdnUrl + "v2/", TextureHelper.imgUrl);
+            Assert.Equal("config_v2", PlayerPrefs.GetString("configFileName"));
         }
 
         private static void EntryPageLinks()
@@ -285,10 +268,7 @@ namespace Game.Tests
 
         private static void SpinnerShowsAndCloses()
         {
-            using var game = GameDriver.Start(new GameServerOptions { IsMagic = true });
-            game.Wait(6);
-            Assert.Null(game.Click("btn_login"));
-            game.Wait(3);
+            using var game = Steps.Enter(new GameServerOptions { IsMagic = true });
             Assert.Null(game.Click("PettyAwardUI/btn_close"));
             game.Wait(1);
             // An earlier session left the first cash-out with its account given and its ads watched.
@@ -348,9 +328,9 @@ namespace Game.Tests
             Assert.Null(game.Gm("测试签到"));
             var day = DataMgr.SignState.Value[1] - DataMgr.SignState.Value[0];
             Assert.InRange(day, 86400, 86401);
-            var shown = game.Show();
             Assert.Null(game.Gm("打开礼包界面"));
-            Assert.Equal(shown, game.Show());
+            game.Wait(1);
+            Assert.Contains("[LuckyPackUI]", game.Show());
             var ads = DataMgr.AdWatchCount.Value;
             Assert.Null(game.Gm("加广告次数+1"));
             Assert.Null(game.Gm("加广告次数+10"));

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using System.Text.Json;
 using System.Text.RegularExpressions;
-using FairyGUI;
 using GameServer;
 using GartaZa;
 using Player;
@@ -53,7 +52,7 @@ namespace Game.Tests
             // Level 1: three of a kind clear, an empty board wins and is reported to the server.
             Play(game, true);
             Assert.Empty(Cards(game));
-            Assert.Equal(1, Controller(game, "NewEndUI", "win_lose"));
+            Assert.Equal(1, Steps.State(game, "NewEndUI", "win_lose"));
             var settled = Settlements(game);
             Assert.Equal((1, true, 9), settled.Last());
             var award = int.Parse(game.Find("NewEndUI/text_award").text, CultureInfo.InvariantCulture);
@@ -73,10 +72,10 @@ namespace Game.Tests
             Assert.Equal(36, Cards(game).Count);
             Play(game, false);
             Assert.Equal(7, Cards(game).Count(InBar));
-            Assert.Equal(0, Controller(game, "ChoosePropUI", "state"));
+            Assert.Equal(0, Steps.State(game, "ChoosePropUI", "state"));
             Assert.Null(game.Click("btn_thanks"));
             game.Wait(2);
-            Assert.Equal(0, Controller(game, "NewEndUI", "win_lose"));
+            Assert.Equal(0, Steps.State(game, "NewEndUI", "win_lose"));
             Assert.Null(game.Click("btn_restart"));
             game.Wait(3);
             Assert.Equal(3, DataMgr.GameLevel.Value);
@@ -119,7 +118,7 @@ namespace Game.Tests
             // Undo with none left opens the shop for one prop, bought with coins.
             Assert.Null(game.Click("btn_back"));
             game.Wait(1);
-            Assert.Equal(1, Controller(game, "BuyPropUI", "prop"));
+            Assert.Equal(1, Steps.State(game, "BuyPropUI", "prop"));
             Assert.Null(game.Click("BuyPropUI/btn_buy"));
             game.Wait(1);
             Assert.False(Shows(game, "BuyPropUI"));
@@ -155,7 +154,7 @@ namespace Game.Tests
 
             // Both ways offered: the ad revives with a free remove of three bar cards.
             Play(game, false);
-            Assert.Equal(0, Controller(game, "ChoosePropUI", "state"));
+            Assert.Equal(0, Steps.State(game, "ChoosePropUI", "state"));
             Assert.Null(game.Click("btn_ad"));
             game.Wait(1);
             Assert.False(Shows(game, "ChoosePropUI"));
@@ -165,7 +164,7 @@ namespace Game.Tests
 
             // Then only coins are offered.
             Play(game, false);
-            Assert.Equal(1, Controller(game, "ChoosePropUI", "state"));
+            Assert.Equal(1, Steps.State(game, "ChoosePropUI", "state"));
             Assert.Null(game.Click("btn_gold_buy"));
             game.Wait(1);
             Assert.Equal(coins - price, DataMgr.Coin.Value);
@@ -174,7 +173,7 @@ namespace Game.Tests
             // With no revive left a full bar ends the level lost.
             Play(game, false);
             Assert.False(Shows(game, "ChoosePropUI"));
-            Assert.Equal(0, Controller(game, "NewEndUI", "win_lose"));
+            Assert.Equal(0, Steps.State(game, "NewEndUI", "win_lose"));
             Assert.Equal(3, DataMgr.GameLevel.Value);
         }
 
@@ -264,20 +263,16 @@ namespace Game.Tests
 
         private static void LevelEnd()
         {
-            var log = new List<string>();
-            Application.logMessageReceived += (text, trace, type) => log.Add(text);
+            var log = Steps.Log();
             using var game = Enter(new GameServerOptions(), () => DataMgr.Coin.Value = ConfigSystem.GetCommonConf().CoinsDownload);
             var coins = DataMgr.Coin.Value;
             Play(game, true);
             var award = int.Parse(game.Find("NewEndUI/text_award").text, CultureInfo.InvariantCulture);
 
             // The first multiplications are free: the wheel stops on a boost and pays award * boost.
-            Assert.Equal(1, Controller(game, "btn_mult", "state"));
+            Assert.Equal(1, Steps.State(game, "btn_mult", "state"));
             Assert.Null(game.Click("btn_mult"));
-            for (var i = 0; i < 600 && DataMgr.GameLevel.Value == 1; i++)
-            {
-                game.Wait(0.1f);
-            }
+            Steps.Until(game, () => DataMgr.GameLevel.Value != 1, 60);
             Assert.Equal(2, DataMgr.GameLevel.Value);
             Assert.Equal(1, SaveData.GetSaveObject().LargeRewardNum);
             var paid = DataMgr.Coin.Value - coins;
@@ -302,7 +297,7 @@ namespace Game.Tests
             });
             Assert.Null(game.Click("btn_add"));
             game.Wait(1);
-            Assert.Equal(0, Controller(game, "AddViewUI", "pay_type"));
+            Assert.Equal(0, Steps.State(game, "AddViewUI", "pay_type"));
             Assert.Null(game.Click("AddViewUI/btn_watch"));
             game.Wait(2);
             Assert.Equal((int)Math.Ceiling(ConfigSystem.GetCommonConf().addspace), DataMgr.AdWatchCount.Value);
@@ -321,8 +316,7 @@ namespace Game.Tests
 
         private static void RewardBox()
         {
-            var log = new List<string>();
-            Application.logMessageReceived += (text, trace, type) => log.Add(text);
+            var log = Steps.Log();
             using var game = Enter(new GameServerOptions());
             var coins = DataMgr.Coin.Value;
 
@@ -331,12 +325,9 @@ namespace Game.Tests
             game.Wait(1);
             Assert.False(game.Find("RainPlayUI/btn_look_ad").visible);
             var box = int.Parse(game.Find("RewardboxUI/gold_text").text, CultureInfo.InvariantCulture);
-            Assert.Equal(1, Controller(game, "btn_lookad", "state"));
+            Assert.Equal(1, Steps.State(game, "btn_lookad", "state"));
             Assert.Null(game.Click("btn_lookad"));
-            for (var i = 0; i < 600 && Shows(game, "RewardboxUI"); i++)
-            {
-                game.Wait(0.1f);
-            }
+            Steps.Until(game, () => !Shows(game, "RewardboxUI"), 60);
             game.Wait(2);
             Assert.Equal(1, SaveData.GetSaveObject().LargeRewardNum);
             Assert.Contains(DataMgr.Coin.Value - coins, new[] { 2, 3, 4, 5, 10 }.Select(boost => box * boost));
@@ -355,12 +346,9 @@ namespace Game.Tests
             Assert.Null(game.Click("btn_look_ad"));
             game.Wait(1);
             box = int.Parse(game.Find("RewardboxUI/gold_text").text, CultureInfo.InvariantCulture);
-            Assert.Equal(0, Controller(game, "btn_lookad", "state"));
+            Assert.Equal(0, Steps.State(game, "btn_lookad", "state"));
             Assert.Null(game.Click("btn_lookad"));
-            for (var i = 0; i < 600 && Shows(game, "RewardboxUI"); i++)
-            {
-                game.Wait(0.1f);
-            }
+            Steps.Until(game, () => !Shows(game, "RewardboxUI"), 60);
             game.Wait(2);
             Assert.Contains(log, line => line.Contains("RewardBox"));
             Assert.Contains(DataMgr.Coin.Value - coins, new[] { 2, 3, 4, 5, 10 }.Select(boost => box * boost));
@@ -383,10 +371,7 @@ namespace Game.Tests
         /// <summary>Logs in, lets the test set the player's saved data, then opens the tile puzzle.</summary>
         private static GameDriver Enter(GameServerOptions options, Action arrange = null)
         {
-            var game = GameDriver.Start(options);
-            game.Wait(5);
-            Assert.Null(game.Click("btn_login"));
-            game.Wait(3);
+            var game = Steps.Enter(options);
             arrange?.Invoke();
             Assert.Null(game.Click("btn_play"));
             game.Wait(3);
@@ -443,11 +428,7 @@ namespace Game.Tests
             game.Wait(2);
         }
 
-        private static List<string> Windows(GameDriver game) => game.Windows().Select(w => w.name).ToList();
-
-        private static bool Shows(GameDriver game, string window) => Windows(game).Contains(window);
-
-        private static int Controller(GameDriver game, string path, string name) => ((GComponent)game.Find(path)).GetController(name).selectedIndex;
+        private static bool Shows(GameDriver game, string window) => Steps.Windows(game).Contains(window);
 
         /// <summary>The game/settleUp reports the server received: level, passed, cards.</summary>
         private static List<(int, bool, int)> Settlements(GameDriver game)

@@ -1,10 +1,7 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using GameServer;
 using Newtonsoft.Json.Linq;
-using Player;
 using Xunit;
 
 namespace Game.Tests
@@ -25,8 +22,8 @@ namespace Game.Tests
         private static void StartSetsUpHiddenWebView()
         {
             // Common.WVChance 100: the roll always picks the hidden web view over the SDK's.
-            var log = Listen();
-            using var game = Start(ServedConfig(common => common["WVChance"] = 100));
+            var log = Steps.Log();
+            using var game = Steps.EnterArrowPuzzle(Steps.ServedConfig(("Common", common => common["WVChance"] = 100)));
             var setUp = log.Where(line => line.StartsWith("[WebviewManager]") || line.StartsWith("[LhorionSdk]")).ToList();
             Assert.DoesNotContain("[LhorionSdk] Init", setUp);
             Assert.Equal("[WebviewManager] SetFullScreen", setUp[0]);
@@ -53,8 +50,8 @@ namespace Game.Tests
         private static void ButtonsOpenWebViewScreen()
         {
             // Common.WVChance -1: the roll always picks the SDK web view.
-            var log = Listen();
-            using var game = Start(ServedConfig(common => common["WVChance"] = -1));
+            var log = Steps.Log();
+            using var game = Steps.EnterArrowPuzzle(Steps.ServedConfig(("Common", common => common["WVChance"] = -1)));
             Assert.Contains("[LhorionSdk] Init", log);
             Assert.DoesNotContain("[WebviewManager] SetFullScreen", log);
 
@@ -88,44 +85,6 @@ namespace Game.Tests
             Assert.Null(game.Click("H5UI/btn_close"));
             game.Wait(1);
             Assert.Contains("[FreeWebView] Close https://shop.example/redeem", log);
-        }
-
-        private static List<string> Listen()
-        {
-            var log = new List<string>();
-            UnityEngine.Application.logMessageReceived += (condition, stackTrace, type) => log.Add(condition);
-            return log;
-        }
-
-        // Starts the program with gift mode on and enters the arrow puzzle from the entry page,
-        // closing the popups of the first start.
-        private static GameDriver Start(string config)
-        {
-            var game = GameDriver.Start(new GameServerOptions { IsMagic = true, ConfigRoot = config });
-            game.Wait(5);
-            Assert.Null(game.Click("btn_login"));
-            game.Wait(3);
-            Assert.Null(game.Click("PettyAwardUI/btn_close"));
-            game.Wait(1);
-            Assert.Null(game.Click("StatementViewUI/btn_back"));
-            game.Wait(1);
-            return game;
-        }
-
-        // A copy of the configuration tables, with Common changed, for the server to serve.
-        private static string ServedConfig(Action<JObject> change)
-        {
-            var config = Path.Combine(Environment.GetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH"), "served-config");
-            Directory.CreateDirectory(config);
-            foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Config")))
-            {
-                File.Copy(file, Path.Combine(config, Path.GetFileName(file)));
-            }
-            var commonFile = Path.Combine(config, "Common.json");
-            var common = JObject.Parse(File.ReadAllText(commonFile));
-            change(common);
-            File.WriteAllText(commonFile, common.ToString());
-            return config;
         }
     }
 }

@@ -16,12 +16,6 @@ namespace UnityEngine.Networking
             get { return m_Data; }
         }
 
-        // Unity's default for a raw body when no Content-Type header is set.
-        internal string contentType
-        {
-            get { return "application/octet-stream"; }
-        }
-
         public void Dispose()
         {
         }

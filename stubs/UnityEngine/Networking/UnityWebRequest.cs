@@ -38,7 +38,6 @@ namespace UnityEngine.Networking
         private readonly Dictionary<string, string> m_RequestHeaders = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         private UnityWebRequestAsyncOperation m_Operation;
         private CancellationTokenSource m_Cancel;
-        private volatile float m_DownloadProgress;
         private bool m_Sent;
         private bool m_Done;
         private bool m_Disposed;
@@ -73,16 +72,9 @@ namespace UnityEngine.Networking
 
         public string error { get; private set; }
 
-        public long responseCode { get; private set; }
-
         public bool isDone
         {
             get { return m_Done; }
-        }
-
-        public float downloadProgress
-        {
-            get { return m_Done ? 1f : m_DownloadProgress; }
         }
 
         public static UnityWebRequest Get(string uri)
@@ -190,7 +182,8 @@ namespace UnityEngine.Networking
             {
                 message.Content = new ByteArrayContent(body);
                 m_RequestHeaders.TryGetValue("Content-Type", out string contentType);
-                contentType = contentType ?? uploadHandler.contentType ?? "application/octet-stream";
+                // Unity's default for a raw body when no Content-Type header is set.
+                contentType = contentType ?? "application/octet-stream";
                 message.Content.Headers.TryAddWithoutValidation("Content-Type", contentType);
             }
             foreach (var pair in m_RequestHeaders)
@@ -216,30 +209,14 @@ namespace UnityEngine.Networking
             try
             {
                 using (message)
-                using (HttpResponseMessage response = await s_Client.SendAsync(message, HttpCompletionOption.ResponseHeadersRead, token).ConfigureAwait(false))
+                using (HttpResponseMessage response = await s_Client.SendAsync(message, token).ConfigureAwait(false))
                 {
-                    var outcome = new Outcome
+                    return new Outcome
                     {
                         StatusCode = (long)response.StatusCode,
-                        ReasonPhrase = response.ReasonPhrase
+                        ReasonPhrase = response.ReasonPhrase,
+                        Body = await response.Content.ReadAsByteArrayAsync(token).ConfigureAwait(false)
                     };
-                    long? length = response.Content.Headers.ContentLength;
-                    var buffer = new MemoryStream();
-                    using (Stream stream = await response.Content.ReadAsStreamAsync(token).ConfigureAwait(false))
-                    {
-                        var chunk = new byte[81920];
-                        int read;
-                        while ((read = await stream.ReadAsync(chunk, 0, chunk.Length, token).ConfigureAwait(false)) > 0)
-                        {
-                            buffer.Write(chunk, 0, read);
-                            if (length.HasValue && length.Value > 0)
-                            {
-                                m_DownloadProgress = Math.Min(1f, (float)buffer.Length / length.Value);
-                            }
-                        }
-                    }
-                    outcome.Body = buffer.ToArray();
-                    return outcome;
                 }
             }
             catch (OperationCanceledException)
@@ -306,7 +283,6 @@ namespace UnityEngine.Networking
                 return;
             }
             m_Done = true;
-            responseCode = outcome.StatusCode;
             if (outcome.Error != null)
             {
                 result = Result.ConnectionError;
@@ -359,7 +335,7 @@ namespace UnityEngine.Networking
             return text.ToString();
         }
 
-        private static bool IsLoopback(string host)
+        internal static bool IsLoopback(string host)
         {
             if (string.Equals(host, "localhost", StringComparison.OrdinalIgnoreCase))
             {
@@ -391,11 +367,6 @@ namespace UnityEngine.Networking
         }
 
         public UnityWebRequest webRequest { get; internal set; }
-
-        public override float progress
-        {
-            get { return webRequest.downloadProgress; }
-        }
     }
 
     public static class UnityWebRequestTexture

@@ -1,6 +1,6 @@
 // Stand-in for Unity's UnityEngine.Video.VideoPlayer and its enums: keeps its settings; Prepare
-// completes on the next frame when the source can be found (a local file must exist), Play and
-// Pause and Stop switch its state. No picture is decoded.
+// completes on the next frame when the source can be found (a local file must exist), Play
+// prepares it and Stop unprepares it. No picture is decoded.
 using System;
 using System.IO;
 
@@ -15,18 +15,13 @@ namespace UnityEngine.Video
     public enum VideoRenderMode
     {
         CameraFarPlane = 0,
-        CameraNearPlane = 1,
-        RenderTexture = 2,
-        MaterialOverride = 3,
-        APIOnly = 4
+        RenderTexture = 2
     }
 
     public enum VideoAudioOutputMode
     {
         None = 0,
-        AudioSource = 1,
-        Direct = 2,
-        APIOnly = 3
+        Direct = 2
     }
 
     public sealed class VideoClip : Object
@@ -63,10 +58,6 @@ namespace UnityEngine.Video
 
         public bool isPrepared { get; private set; }
 
-        public bool isPlaying { get; private set; }
-
-        public bool isPaused { get; private set; }
-
         public double time { get; set; }
 
         public void Prepare()
@@ -81,21 +72,16 @@ namespace UnityEngine.Video
 
         public void Play()
         {
-            isPlaying = true;
-            isPaused = false;
             Prepare();
         }
 
+        // Nothing plays here, so there is nothing to pause.
         public void Pause()
         {
-            isPlaying = false;
-            isPaused = true;
         }
 
         public void Stop()
         {
-            isPlaying = false;
-            isPaused = false;
             isPrepared = false;
             m_Preparing = false;
             time = 0;
@@ -111,7 +97,6 @@ namespace UnityEngine.Video
             string problem = FindSourceProblem();
             if (problem != null)
             {
-                isPlaying = false;
                 errorReceived?.Invoke(this, problem);
                 return;
             }
