@@ -23,6 +23,7 @@ public class LoveLegendRoot : MonoBehaviour
 
         BuildGMTool();
         NetGmTool.Instance.Init();
+        PrivoVel.DataStorage.DataManager.Instance.Init();
 
     }
 

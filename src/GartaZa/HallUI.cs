@@ -430,8 +430,10 @@ namespace GartaZa
                     if (DataMgr.IsUnlockSecret.Value < 0 && !GameHelper.GetVipPrivilege(Subscription.UnlockSecret.As<int>()))
                     {//解锁
                         UICtrlDispatcher.Instance.Dispatch(UICtrlMsg.SecretUnlockUI_Open, null);
+                        return;
                     }
                 }
+                UICtrlDispatcher.Instance.Dispatch(UICtrlMsg.SecretAlbumsUI_Open, null);
             });
             if (!GameHelper.IsGiftSwitch())
             {

@@ -407,6 +407,7 @@ namespace GartaZa
             CommonExpand.SetClick(ui.btn_album, () => { uiCtrlDispatcher.Dispatch(UICtrlMsg.AlubumUI_Open); });
             CommonExpand.SetClick(ui.btn_live, () => { uiCtrlDispatcher.Dispatch(UICtrlMsg.LiveUI_Open); });
             CommonExpand.SetClick(ui.btn_record, () => { uiCtrlDispatcher.Dispatch(UICtrlMsg.RecordViewUI_Open); });
+            CommonExpand.SetClick(ui.btn_chat, () => { uiCtrlDispatcher.Dispatch(UICtrlMsg.ChatChooseUI_Open); });
 
             ui.btn_secret.title = "LV." + GameHelper.GetCommonModel().UnlockSecret[1].ToString();
             CommonExpand.SetClick(ui.btn_secret, () =>
@@ -417,8 +418,10 @@ namespace GartaZa
                         !GameHelper.GetVipPrivilege(Subscription.UnlockSecret.As<int>()))
                     {
                         uiCtrlDispatcher.Dispatch(UICtrlMsg.SecretUnlockUI_Open);
+                        return;
                     }
                 }
+                uiCtrlDispatcher.Dispatch(UICtrlMsg.SecretAlbumsUI_Open);
             });
 
             setBtnAds();

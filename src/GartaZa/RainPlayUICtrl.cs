@@ -181,6 +181,7 @@ namespace GartaZa
                         break;
                     }
                 }
+                SaveData.SaveDataFunc();
                 float num = ConfigSystem.GetCommonConf().Passportgift2;
                 price = num.ToString();
                 // The paid tier list is updated always, but items and coins are granted here only

@@ -42,6 +42,14 @@ namespace GartaZa
 
             AppDispatcher.Instance.AddListener(AppMsg.AppManagerRegister, OnAppManagerRegister);
             AppDispatcher.Instance.AddListener(AppMsg.InitUIMgr, OnInitUIMgr);
+            // Errors and exceptions go to the server's debug log (ErrorLogKit, switched at login).
+            Application.logMessageReceived += (condition, stackTrace, type) =>
+            {
+                if (type == LogType.Error || type == LogType.Exception)
+                {
+                    PrivoVel.NetKit.ErrorLogKit.Send("error", condition, stackTrace, attribution);
+                }
+            };
 
             if (AppObjConst.FrameGo != null && AppObjConst.FrameGo.GetComponent<AppLifeCycle>() == null)
             {

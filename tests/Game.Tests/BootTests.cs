@@ -17,6 +17,10 @@ namespace Game.Tests
             using var game = GameDriver.Start(new GameServerOptions());
             game.Wait(5);
             Assert.Contains("[GameLoginUI]", game.Show());
+            // The page's error button: the error goes to the server's debug log.
+            Assert.Null(game.Click("btn_error"));
+            game.Wait(1);
+            Assert.Contains(game.Server.State.Posts(), p => p.Path == "event/cliDebugLog" && p.Body.Contains("outside the bounds"));
             Assert.Null(game.Click("btn_login"));
             game.Wait(3);
             var shown = game.Show();

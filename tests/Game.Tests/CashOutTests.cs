@@ -50,6 +50,7 @@ namespace Game.Tests
 
             // makeup row 1: five videos, then the queue.
             Assert.Equal(2, ui.cont_state.selectedIndex);
+            Assert.Equal("Your request is being processed.", ui.com_task.text_task.text);
             for (var i = 0; i < 5; i++)
             {
                 game.Wait(121);

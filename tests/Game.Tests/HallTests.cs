@@ -211,9 +211,13 @@ namespace Game.Tests
             Assert.Equal(new[] { "HallUI", "UnlockTipsUI" }, Steps.Windows(game));
             Assert.Null(game.Click("UnlockTipsUI/btn_go"));
             game.Wait(1);
+            // Unlocked, the button opens the albums, and an album its preview.
             Assert.Null(game.Click("HallUI/btn_secret"));
             game.Wait(1);
-            Assert.Equal(new[] { "HallUI" }, Steps.Windows(game));
+            Assert.Equal(4, ((GList)game.Find("SecretAlbumsUI/sc_list")).numItems);
+            Assert.Null(game.Click("SecretAlbumsUI/sc_list/0/btn_null"));
+            game.Wait(1);
+            Assert.Contains("SecretAlbumsNextUI", Steps.Windows(game));
         }
 
         private static void BattlePass()
@@ -241,6 +245,9 @@ namespace Game.Tests
             game.Wait(2);
             Assert.True(SaveData.GetSaveObject().is_get_battlepass);
             Assert.DoesNotContain("PassunlockUI", Steps.Windows(game));
+            // The unlock is in the player's saved data (written by the next autosave).
+            game.Wait(16);
+            Assert.True(ES3.Load<Saveobject>("SaveObject").is_get_battlepass);
             Assert.Null(game.Click("PassViewUI/pass_list/0/pay_item/btn_claim"));
             game.Wait(1);
             Assert.Equal(2, DataMgr.PropRemoveNum.Value);
