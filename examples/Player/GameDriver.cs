@@ -45,7 +45,7 @@ namespace Player
 
         public void Wait(float seconds)
         {
-            for (var t = 0f; t < seconds; t += FrameStep)
+            for (var frames = (int)Math.Round(seconds / FrameStep); frames > 0; frames--)
             {
                 EngineHost.Step(FrameStep);
             }
@@ -156,6 +156,27 @@ namespace Player
                 return $"no {path} on the open windows";
             }
             return HostInput.ClickLink(target, linkId) ? null : $"{path}: {HostInput.WhyNotTappable(target)}";
+        }
+
+        /// <summary>A slider of the open windows moved to the value, as a drag of its grip.</summary>
+        public string Slide(string path, double value)
+        {
+            if (Find(path) is not GSlider slider)
+            {
+                return $"no slider {path} on the open windows";
+            }
+            return HostInput.Slide(slider, value) ? null : $"{path}: {HostInput.WhyNotTappable(slider)}";
+        }
+
+        /// <summary>A list of the open windows swiped to a page: its scroll pane moves there and ends.</summary>
+        public string Swipe(string path, int page)
+        {
+            if (Find(path) is not GList list)
+            {
+                return $"no list {path} on the open windows";
+            }
+            list.scrollPane.SetPosX(page * list.width, true);
+            return null;
         }
 
         /// <summary>

@@ -1,7 +1,8 @@
 // The start: `dotnet run --project examples/Player [--gift] [--enwp N]`, then commands on standard
 // input, one a line: wait <seconds>, click <path>, type <path> <text>, link <path> <id>,
-// gm [<label> [<text>]], show, quit.
+// slide <path> <value>, swipe <path> <page>, gm [<label> [<text>]], show, quit.
 using System;
+using System.IO;
 using GameServer;
 
 namespace Player
@@ -10,7 +11,12 @@ namespace Player
     {
         public static int Main(string[] args)
         {
-            var options = new GameServerOptions();
+            // The server's accounts and cloud saves: GAME_SERVER_DATA_PATH, else ServerData beside the program.
+            var folder = Environment.GetEnvironmentVariable("GAME_SERVER_DATA_PATH");
+            var options = new GameServerOptions
+            {
+                DataFolder = string.IsNullOrEmpty(folder) ? Path.Combine(AppContext.BaseDirectory, "ServerData") : folder
+            };
             for (var i = 0; i < args.Length; i++)
             {
                 switch (args[i])
@@ -49,6 +55,12 @@ namespace Player
                         break;
                     case "link" when words.Length > 2:
                         problem = game.ClickLink(words[1], words[2]);
+                        break;
+                    case "slide" when words.Length > 2:
+                        problem = game.Slide(words[1], double.Parse(words[2]));
+                        break;
+                    case "swipe" when words.Length > 2:
+                        problem = game.Swipe(words[1], int.Parse(words[2]));
                         break;
                     case "gm":
                         problem = game.Gm(line.Trim().Substring(2).Trim());

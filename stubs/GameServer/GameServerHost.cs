@@ -47,14 +47,14 @@ namespace GameServer
         public GameServerOptions Options { get; }
 
         /// <summary>
-        /// Accounts, tokens, cloud saves and orders of this run.
+        /// Accounts, tokens, cloud saves and orders (accounts and cloud saves kept in the data folder).
         /// </summary>
         public GameState State { get; }
 
         private GameServerHost(string hostName, IPEndPoint endPoint, GameServerOptions options)
         {
             Options = options;
-            State = new GameState(options.ClockOffsetSeconds);
+            State = new GameState(options.ClockOffsetSeconds, options.DataFolder);
             _api = new GameApi(State, options, () => BaseUrl, () => CdnUrl);
 
             var builder = WebApplication.CreateEmptyBuilder(new WebApplicationOptions());

@@ -45,5 +45,11 @@ namespace GameServer
         /// login_time and the tokens' expiry follow it (e.g. 86400 is a login on the next day).
         /// </summary>
         public long ClockOffsetSeconds;
+
+        /// <summary>
+        /// Folder of the file that keeps the accounts and cloud saves from one start to the next;
+        /// null keeps them in memory for this run only.
+        /// </summary>
+        public string DataFolder;
     }
 }

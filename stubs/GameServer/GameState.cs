@@ -1,10 +1,15 @@
 // Stand-in for the game's server: what the real server keeps in its database, kept here in memory
 // for one run (accounts by device id, tokens with their expiry, the cloud save per uid, pay orders,
-// chat replies waiting to be fetched and the log of requests).
+// chat replies waiting to be fetched and the log of requests); the accounts with their cloud saves
+// and the next uid also in a file of the data folder, if the options name one.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using System.Text.Json.Serialization;
 
 namespace GameServer
 {
@@ -12,6 +17,7 @@ namespace GameServer
     {
         public long Uid;
         public string InviteCode;
+        [JsonIgnore]
         public string Channel;
         public long RegTime;
         public long LastLoginTime;
@@ -25,6 +31,7 @@ namespace GameServer
         /// <summary>
         /// Chat replies per role that checkAiReply has not handed out yet.
         /// </summary>
+        [JsonIgnore]
         public readonly Dictionary<string, List<string>> PendingReplies = new Dictionary<string, List<string>>();
     }
 
@@ -53,10 +60,36 @@ namespace GameServer
         private long _nextOrder = 1;
 
         private readonly long _clockOffsetSeconds;
+        private static readonly JsonSerializerOptions FileOptions = new JsonSerializerOptions(GameServerHost.JsonOptions) { IncludeFields = true };
+        private readonly string _file;
+        private string _saved;
 
-        public GameState(long clockOffsetSeconds = 0)
+        public GameState(long clockOffsetSeconds = 0, string dataFolder = null)
         {
             _clockOffsetSeconds = clockOffsetSeconds;
+            _file = dataFolder == null ? null : Path.Combine(dataFolder, "server.json");
+            if (_file == null || !File.Exists(_file))
+                return;
+            _saved = File.ReadAllText(_file);
+            var saved = JsonNode.Parse(_saved);
+            _nextUid = (long)saved["NextUid"];
+            foreach (var pair in saved["Accounts"].AsObject())
+            {
+                var account = pair.Value.Deserialize<Account>(FileOptions);
+                _accountsByDevice[pair.Key] = account;
+                _accountsByUid[account.Uid] = account;
+            }
+        }
+
+        // Writes the accounts and the next uid to the data folder's file when they have changed.
+        private void Save()
+        {
+            var text = _file == null ? null : JsonSerializer.Serialize(new { NextUid = _nextUid, Accounts = _accountsByDevice }, FileOptions);
+            if (text == null || text == _saved)
+                return;
+            Directory.CreateDirectory(Path.GetDirectoryName(_file));
+            File.WriteAllText(_file, text);
+            _saved = text;
         }
 
         /// <summary>
@@ -90,6 +123,7 @@ namespace GameServer
                     _accountsByDevice[deviceId] = account;
                     _accountsByUid[uid] = account;
                     created = true;
+                    Save();
                 }
                 return account;
             }
@@ -141,7 +175,9 @@ namespace GameServer
         {
             lock (_lock)
             {
-                return action(account);
+                var result = action(account);
+                Save();
+                return result;
             }
         }
 

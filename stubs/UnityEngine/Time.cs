@@ -15,11 +15,11 @@ namespace UnityEngine
         {
             frameCount++;
             unscaledDeltaTime = unscaled;
-            unscaledTime += unscaled;
             realtimeSinceStartupAsDouble += unscaled;
             realtimeSinceStartup = (float)realtimeSinceStartupAsDouble;
             deltaTime = unscaled;
-            time += deltaTime;
+            // As in Unity, the float times are read from the double clock, so long runs don't drift.
+            time = unscaledTime = realtimeSinceStartup;
         }
     }
 }

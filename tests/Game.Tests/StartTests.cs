@@ -55,7 +55,26 @@ namespace Game.Tests
         [Fact]
         public void The_gm_token_items_refresh_the_token_and_log_in_again() => Isolated.Run(GmTokenItems);
 
+        [Fact]
+        public void A_second_start_continues_the_same_player_from_the_servers_folder()
+        {
+            var server = Directory.CreateTempSubdirectory("game-server-");
+            Environment.SetEnvironmentVariable(ServerVariable, server.FullName);
+            try
+            {
+                Isolated.Run(ReachLevelSeven);
+                Isolated.Run(ComeBackAtLevelSeven);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(ServerVariable, null);
+                server.Delete(true);
+            }
+        }
+
         private const string DeviceId = "TestUser001";
+
+        private const string ServerVariable = "START_TESTS_SERVER";
 
         private static GameDriver EnterHall(GameServerOptions options = null)
         {
@@ -374,6 +393,23 @@ namespace Game.Tests
             var third = PlayerPrefs.GetString("JarvisToken");
             Assert.NotEqual(second, third);
             Assert.Contains($"Token: {third}", game.Gm(""));
+        }
+
+        private static void ReachLevelSeven()
+        {
+            using var game = EnterHall(new GameServerOptions { DataFolder = Environment.GetEnvironmentVariable(ServerVariable) });
+            Assert.Null(game.Gm("设置等级 7"));
+            game.Quit();
+            var account = game.Server.State.FindByDevice(DeviceId);
+            AwaitServer(() => game.Server.State.With(account, a => a.PlayData)?.Contains("\"gameLevel\":7") == true);
+        }
+
+        // A new server and a new player data folder: the server's folder alone brings the player back.
+        private static void ComeBackAtLevelSeven()
+        {
+            using var game = EnterHall(new GameServerOptions { DataFolder = Environment.GetEnvironmentVariable(ServerVariable) });
+            Assert.False(LoginKit.Instance.LoginModel.NewPlayer);
+            Assert.Equal("Level 7", game.Find("HallUI/btn_play/text_lv").text);
         }
     }
 }
