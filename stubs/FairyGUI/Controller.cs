@@ -1,5 +1,5 @@
 // Stand-in for FairyGUI's Controller: a component's named set of pages, one of them selected.
-// There are no gears, so selecting a page changes nothing else.
+// Of the gears only display is kept: a child shows while its controller is on one of its pages.
 using System;
 using System.Collections.Generic;
 
@@ -49,6 +49,11 @@ namespace FairyGUI
         public string selectedPage
         {
             get { return _selectedIndex == -1 ? null : _pageNames[_selectedIndex]; }
+        }
+
+        internal bool HasPage(string pageName)
+        {
+            return _pageNames.Contains(pageName);
         }
     }
 }

@@ -28,6 +28,8 @@ namespace FairyGUI
         private int _sortingOrder;
         private DisplayObject _displayObject;
         private List<KeyValuePair<GObject, RelationType>> _relations;
+        private Controller _gearController;
+        private List<string> _gearPages;
 
         public GObject()
         {
@@ -181,6 +183,20 @@ namespace FairyGUI
         {
             get { return _visible; }
             set { _visible = value; }
+        }
+
+        // The display gear: while its parent's controller is on none of the pages, the object is
+        // not displayed, whatever visible says (FairyGUI keeps the two apart likewise).
+        internal void SetGearDisplay(Controller controller, List<string> pages)
+        {
+            _gearController = controller;
+            _gearPages = pages;
+        }
+
+        // Whether the display gear lets the object show; it follows the controller's page.
+        internal bool internalVisible
+        {
+            get { return _gearController == null || _gearPages.Contains(_gearController.selectedPage); }
         }
 
         public bool touchable

@@ -2,7 +2,8 @@
 // the UI. FairyGUI gets touches and typing from the engine's input; this stand-in reads none, so
 // the host calls these instead: a tap on an object, text typed into an input, a link clicked in a
 // rich text, a slider moved. Each returns false (and does nothing) when a player could not reach
-// the object: disposed, not under GRoot.inst, hidden or untouchable (itself or a parent).
+// the object: disposed, not under GRoot.inst, hidden (by code or by its controller's page) or
+// untouchable (itself or a parent).
 namespace FairyGUI
 {
     public static class HostInput
@@ -24,7 +25,7 @@ namespace FairyGUI
             }
             for (GObject obj = target; obj != null; obj = obj.parent)
             {
-                if (!obj.visible)
+                if (!obj.visible || !obj.internalVisible)
                 {
                     return "hidden" + (obj == target ? string.Empty : " (parent '" + obj.name + "')");
                 }
@@ -36,7 +37,7 @@ namespace FairyGUI
             return null;
         }
 
-        // Whether the object is on the stage and visible with all its parents.
+        // Whether the object is on the stage and displayed with all its parents.
         public static bool IsShown(GObject target)
         {
             if (target == null || target.isDisposed || !target.onStage)
@@ -45,7 +46,7 @@ namespace FairyGUI
             }
             for (GObject obj = target; obj != null; obj = obj.parent)
             {
-                if (!obj.visible)
+                if (!obj.visible || !obj.internalVisible)
                 {
                     return false;
                 }

@@ -1,6 +1,7 @@
 // Stand-in for FairyGUI's UIPackage and PackageItem. A package is read from its description, a
 // JSON text asset under Resources (the package's id, its dependencies and its components with
-// their children, controllers and transitions); CreateObject builds a component from it.
+// their children, controllers and transitions; a child's display gear, a list's items);
+// CreateObject builds a component from it.
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
@@ -191,7 +192,7 @@ namespace FairyGUI
             return item;
         }
 
-        // Makes the item's class, adds its children, controllers and transitions from the
+        // Makes the item's class, adds its controllers, children and transitions from the
         // description, then lets the class read them in ConstructFromXML.
         private static GObject Build(PackageItem item)
         {
@@ -204,18 +205,28 @@ namespace FairyGUI
             {
                 return obj;
             }
-            if (d.children != null)
-            {
-                foreach (var childDescription in d.children)
-                {
-                    com.AddChild(BuildChild(childDescription, item));
-                }
-            }
             if (d.controllers != null)
             {
                 foreach (var c in d.controllers)
                 {
                     com.AddController(new Controller(c.name, c.pages));
+                }
+            }
+            if (d.children != null)
+            {
+                foreach (var childDescription in d.children)
+                {
+                    GObject child = com.AddChild(BuildChild(childDescription, item));
+                    GearDescription gear = childDescription.gearDisplay;
+                    if (gear != null)
+                    {
+                        Controller controller = com.GetController(gear.controller);
+                        if (controller == null || gear.pages == null || !gear.pages.TrueForAll(controller.HasPage))
+                        {
+                            throw new Exception("FairyGUI: child '" + childDescription.name + "' of " + item.url + " has a display gear of an unknown controller or page");
+                        }
+                        child.SetGearDisplay(controller, gear.pages);
+                    }
                 }
             }
             if (d.transitions != null)
@@ -257,7 +268,15 @@ namespace FairyGUI
                     child = new GGroup();
                     break;
                 case "list":
-                    child = new GList { defaultItem = d.defaultItem };
+                    var list = new GList { defaultItem = d.defaultItem };
+                    if (d.items != null)
+                    {
+                        foreach (var url in d.items)
+                        {
+                            list.AddChild(CreateObjectFromURL(url));
+                        }
+                    }
+                    child = list;
                     break;
                 case "component":
                     child = d.src == null ? null : CreateObjectFromURL(d.src);
@@ -338,11 +357,21 @@ namespace FairyGUI
         public string type;
         public string src;
         public string defaultItem;
+        // A list's items given at design time (their URLs).
+        public List<string> items;
         public string text;
         public bool? visible;
         public float? x;
         public float? y;
         public float? width;
         public float? height;
+        public GearDescription gearDisplay;
+    }
+
+    // A child's display gear: shown only while the parent's controller is on one of the pages.
+    internal class GearDescription
+    {
+        public string controller;
+        public List<string> pages;
     }
 }

@@ -111,6 +111,9 @@ namespace Game.Tests
             var result = (FGUI.GameResult_08.com_end)game.Find("ArrowGameResultUI");
             Assert.Equal(2, result.win_lose.selectedIndex);
             Assert.Equal(4, DataMgr.GameLevel.Value);
+            // The loss page shows and offers no claim.
+            Assert.DoesNotContain("btn_claim", game.Show());
+            Assert.Equal("ArrowGameResultUI/btn_claim: hidden", game.Click("ArrowGameResultUI/btn_claim"));
             // Play again rebuilds the level.
             Assert.Null(game.Click("ArrowGameResultUI/com_arrow_end/btn_restart"));
             game.Wait(1);

@@ -67,8 +67,6 @@ namespace Game.Tests
             ("btn_record", "RecordViewUI", "btn_close"),
             ("btn_pass", "PassViewUI", "close"),
             ("btn_album", "AlubumUI", "btn_close1"),
-            ("btn_live", "LiveUI", "btn_close"),
-            ("btn_secret", "SecretUnlockUI", "btn_close"),
             ("btn_egg", "EggViewUI", "btn_close"),
             ("btn_shop", "BuygoldUI", "btn_close"),
             ("btn_gold", "BuygoldUI", "btn_close"),
@@ -87,7 +85,7 @@ namespace Game.Tests
             Assert.True(game.Find("HallUI/btn_sign/red").visible);
             Assert.False(game.Find("HallUI/btn_task/red").visible);
             Assert.False(game.Find("HallUI/btn_pass/red").visible);
-            Assert.Equal(new[] { false, false, false }, new[] { "btn_vip", "btn_restore", "btn_wv" }.Select(b => game.Find("HallUI/" + b).visible));
+            Assert.Equal(new[] { false, false, false, false, false }, new[] { "btn_vip", "btn_restore", "btn_wv", "btn_live", "btn_secret" }.Select(b => game.Find("HallUI/" + b).visible));
             foreach (var (button, window, close) in Screens)
             {
                 Assert.Null(game.Click("HallUI/" + button));
@@ -137,7 +135,7 @@ namespace Game.Tests
 
         private static void LiveVideo()
         {
-            using var game = Steps.Enter(new GameServerOptions());
+            using var game = Steps.Enter(new GameServerOptions(), () => DataMgr.GameLevel.Value = 2);
             DataMgr.Coin.Value = 200;
             Assert.Null(game.Click("HallUI/btn_live"));
             game.Wait(1);
@@ -191,7 +189,7 @@ namespace Game.Tests
 
         private static void SecretUnlock()
         {
-            using var game = Steps.Enter(new GameServerOptions());
+            using var game = Steps.Enter(new GameServerOptions(), () => DataMgr.GameLevel.Value = 3);
             Assert.Null(game.Click("HallUI/btn_secret"));
             game.Wait(1);
             Assert.Equal("500", game.Find("SecretUnlockUI/btn_gold").text);

@@ -122,7 +122,7 @@ namespace Game.Tests
 
         private static void VipSubscriptionUnpaidThenPaid()
         {
-            using var game = Steps.Enter(new GameServerOptions());
+            using var game = Steps.Enter(new GameServerOptions(), () => DataMgr.GameLevel.Value = 3);
             // The locked secret albums offer the VIP club.
             Assert.Null(game.Click("btn_secret"));
             game.Wait(1);
