@@ -401,8 +401,8 @@ namespace GartaZa
                 _cts = new CancellationTokenSource();
                 var token = _cts.Token;
 
-                // The trailing run goes through TaskScheduler.Default, so the action runs on a
-                // pool thread rather than the Unity main thread.
+                // The trailing run goes through the caller's synchronization context, so the
+                // action runs on the Unity main thread.
                 Task.Delay(_delay, token).ContinueWith(t =>
                 {
                     if (!t.IsCanceled)
@@ -420,7 +420,7 @@ namespace GartaZa
                             }
                         }
                     }
-                }, TaskScheduler.Default);
+                }, TaskScheduler.FromCurrentSynchronizationContext());
             }
         }
     }
