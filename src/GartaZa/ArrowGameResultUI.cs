@@ -742,7 +742,7 @@ namespace GartaZa
 
                 (ui.wheel.GetChild("wheel_") as wheel_).t1.Play(() => {
                     rate_idnex++;
-                    ui.btn_mult.title = "(" + GameHelper.getChString(((decimal) successData_.ch_number * (decimal) successData_.boost_array[rate_idnex % 5])) + ")";
+                    ui.btn_mult.title = "(" + GameHelper.getChString(((decimal) successData_.ch_number * (decimal) successData_.boost_array[rate_idnex % successData_.boost_array.Length])) + ")";
                 });
 
 
