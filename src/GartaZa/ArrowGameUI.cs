@@ -512,7 +512,11 @@ namespace GartaZa
         /// </summary>
         private void PopMakeup()
         {
-            // Last() throws on an empty history, and this happens before the Count check below.
+            // An empty history has no entry to show, so nothing is opened.
+            if (DataMgr.MakeupTaskHistory.Value.Count == 0)
+            {
+                return;
+            }
             MakeupTaskData makeupTaskData = DataMgr.MakeupTaskHistory.Value.Last();
             Debug.Log($"makeupTaskData============{DataMgr.MakeupTaskHistory.Value.Count} {makeupTaskData.tableId}");
             if (DataMgr.MakeupTaskHistory.Value.Count > 0 && makeupTaskData.tableId <= 0)
@@ -743,6 +747,7 @@ namespace GartaZa
         /// </summary>
         private void InitGridBounds()
         {
+            if (_levelConfig == null) return;
             gridLeft = ui.point.x;
             gridTop = ui.point.y;
             gridRight = ui.point.x + (_levelConfig.gridCols - 1) * _levelConfig.pointSpacing;
@@ -754,6 +759,7 @@ namespace GartaZa
         /// </summary>
         private void InitGridOccupied()
         {
+            if (_levelConfig == null) return;
             int row = _levelConfig.gridRows;
             int col = _levelConfig.gridCols;
             _gridOccupied = new bool[row, col];
