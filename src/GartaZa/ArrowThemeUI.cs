@@ -57,8 +57,11 @@ namespace GartaZa
             ui.btn_switch.state.selectedIndex = DataMgr.ArrowDarkTheme.Value;
             SetBtnState();
             
-            // btn_dark selects theme 0 and btn_colours selects theme 2. btn_worm (theme 1) gets no
-            // click handler here.
+            // btn_dark selects theme 0, btn_worm selects theme 1 and btn_colours selects theme 2.
+            ui.btn_worm.SetClick(delegate
+            {
+                SetBtnClick(1);
+            },false);
             ui.btn_dark.SetClick(delegate
             {
                 SetBtnClick(0);
