@@ -51,6 +51,7 @@ namespace GartaZa
 
         protected override void OnClose()
         {
+            SingletonUnity<HallManager>.Instance.UpdateSecondEvent -= timeEvent;
         }
 
         protected override void OnBind()
@@ -77,10 +78,11 @@ namespace GartaZa
             ui.btn_record.SetClick(OpenRecord,false);
             ui.broad_cast_text.btn_broad.SetClick(OpenRecord,false);
 
-            // Without the exBrPool config the lists stay null. timeEvent, already subscribed in
-            // InitView, would then throw on Count.
+            // Without the exBrPool config the lists stay null, so timeEvent, already subscribed in
+            // InitView, is unsubscribed here rather than left to throw on Count.
             if (ConfigSystem.GetConfig<exBrPool>()==null)
             {
+                SingletonUnity<HallManager>.Instance.UpdateSecondEvent -= timeEvent;
                 return;
             }
             config_name_list = exBrPoolModel.config_name_list;
@@ -119,7 +121,7 @@ namespace GartaZa
 
         private void InitView()
         {
-            // Subscribed on every open, and OnClose never unsubscribes.
+            // Subscribed on every open; OnClose unsubscribes.
             SingletonUnity<HallManager>.Instance.UpdateSecondEvent += timeEvent;
             // Starts the looping Spine background animation on track 0.
             SingletonUnity<FXManager>.Instance.SetFx<Spine.Unity.SkeletonAnimation>(ui.broad_cast_text.bg_panel, Fx_Type.fx_broad,ref closeCallback).state.SetAnimation(0, "animation", true);
