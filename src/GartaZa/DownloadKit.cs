@@ -77,12 +77,19 @@ namespace GartaZa
         public static IEnumerator GetTextFromUrl1(string url, string fileName,
             UnityAction<string> action = null, string savePath = null, bool isSave = true)
         {
-            // Busy-waits on the main thread until the download finishes. Errors are not checked,
-            // so failed content is still saved.
+            // Busy-waits on the main thread until the download finishes. On error nothing is saved
+            // and the callback gets null.
             WWW www = new WWW(url);
             do
             {
             } while (!www.isDone);
+
+            if (!string.IsNullOrEmpty(www.error))
+            {
+                yield return null;
+                action?.Invoke(null);
+                yield break;
+            }
 
             if (isSave)
             {
@@ -105,6 +112,12 @@ namespace GartaZa
             do
             {
             } while (!www.isDone);
+
+            if (!string.IsNullOrEmpty(www.error))
+            {
+                action?.Invoke(null);
+                return;
+            }
 
             if (isSave)
             {

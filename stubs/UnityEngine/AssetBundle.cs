@@ -98,6 +98,12 @@ namespace UnityEngine
             get { return isDone && m_Task.Status == TaskStatus.RanToCompletion ? m_Task.Result : new byte[0]; }
         }
 
+        // Null unless the download failed.
+        public string error
+        {
+            get { return isDone && m_Task.IsFaulted ? m_Task.Exception.GetBaseException().Message : null; }
+        }
+
         private static async Task<byte[]> Download(string url)
         {
             var uri = new Uri(url);
