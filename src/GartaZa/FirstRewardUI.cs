@@ -95,10 +95,10 @@ namespace GartaZa
 			this.ui.com_gold.GetChild("text_gold").text = string.Format("{0:N0}", DataMgr.Coin.Value);
 			this.ui.text_num.text = GameHelper.Get101Str((decimal)ConfigSystem.GetCommonConf().InitialNum);
 			SkeletonAnimation sk = SingletonUnity<FXManager>.Instance.SetFx<SkeletonAnimation>(this.ui.spine_parent, Fx_Type.fx_first_reward, ref this.closeCallback);
-			sk.state.SetAnimation(0, "newbie_reward_an01", false);
-			// Every Complete handler is added on top of the ones before it, so each later
-			// completion also runs the earlier handlers.
-			sk.state.Complete += delegate(TrackEntry  a)
+			TrackEntry intro = sk.state.SetAnimation(0, "newbie_reward_an01", false);
+			// The intro handler is bound to the intro's own track entry, so only the intro's
+			// completion starts the idle loop and binds the claim button.
+			intro.Complete += delegate(TrackEntry  a)
 			{
 				sk.state.SetAnimation(0, "newbie_reward_an02", true);
 				CommonExpand.SetClick(this.ui.btn_getreward, delegate

@@ -1,7 +1,8 @@
 // Stand-in for the Spine runtime's Spine.AnimationState and Spine.TrackEntry: a plain stand-in
 // that draws nothing. It keeps the animation set on each track and, since the real lengths come
 // with the art, gives every animation one length, DefaultAnimationDuration (1 second); a
-// non-looping animation fires Complete when that time has passed, so code waiting on it runs on.
+// non-looping animation fires Complete (its entry's, then the state's) when that time has passed,
+// so code waiting on it runs on.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -15,9 +16,16 @@ namespace Spine
             Loop = loop;
         }
 
+        public event AnimationState.TrackEntryDelegate Complete;
+
         internal bool Loop { get; }
         internal float TrackTime { get; set; }
         internal bool Completed { get; set; }
+
+        internal void OnComplete()
+        {
+            Complete?.Invoke(this);
+        }
     }
 
     public class AnimationState
@@ -65,15 +73,13 @@ namespace Spine
             }
         }
 
+        // The entry's own listeners run first, then the state's, as in Spine.
         private void OnComplete(TrackEntry entry)
         {
-            if (Complete == null)
-            {
-                return;
-            }
             try
             {
-                Complete(entry);
+                entry.OnComplete();
+                Complete?.Invoke(entry);
             }
             catch (Exception e)
             {
