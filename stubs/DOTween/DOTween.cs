@@ -1,5 +1,6 @@
 // Stand-in for DOTween's DG.Tweening.DOTween: set-up (Init, capacity, default ease) and the
-// generic DOTween.To tweens over a getter and a setter, for the value types the game tweens.
+// generic DOTween.To tweens over a getter and a setter, for the value types the game tweens, and
+// killing the tweens of an id.
 using System;
 using DG.Tweening.Core;
 using UnityEngine;
@@ -52,6 +53,12 @@ namespace DG.Tweening
         public static void SetTweensCapacity(int tweenersCapacity, int sequencesCapacity)
         {
             TweenManager.Capacity = tweenersCapacity + sequencesCapacity;
+        }
+
+        // Kills every active tween whose id or target is targetOrId; returns how many.
+        public static int Kill(object targetOrId, bool complete = false)
+        {
+            return TweenManager.Kill(targetOrId, complete);
         }
 
         public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)

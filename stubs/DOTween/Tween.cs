@@ -28,6 +28,8 @@ namespace DG.Tweening
         // The engine object a shortcut tween changes; once it is destroyed the tween is killed
         // without completing, as DOTween's safe mode does.
         internal UnityEngine.Object target;
+        // The id that SetId gives, for DOTween.Kill.
+        internal object id;
 
         private bool _started;
         private float _elapsed;

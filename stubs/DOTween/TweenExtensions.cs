@@ -1,6 +1,6 @@
 // Stand-in for DOTween's DG.Tweening.TweenExtensions and TweenSettingsExtensions: controlling a
 // tween (Kill, Pause, Play, IsActive) and setting it up (OnComplete, SetEase, SetLoops,
-// SetUpdate). A killed tween fires no completion unless it is killed with complete = true.
+// SetUpdate, SetId). A killed tween fires no completion unless it is killed with complete = true.
 namespace DG.Tweening
 {
     public static class TweenExtensions
@@ -68,6 +68,15 @@ namespace DG.Tweening
             if (t != null && t.active)
             {
                 t.loops = loops < 0 ? -1 : loops == 0 ? 1 : loops;
+            }
+            return t;
+        }
+
+        public static T SetId<T>(this T t, object id) where T : Tween
+        {
+            if (t != null && t.active)
+            {
+                t.id = id;
             }
             return t;
         }

@@ -42,6 +42,20 @@ namespace DG.Tweening
             _component = go.AddComponent<DOTweenComponent>();
         }
 
+        internal static int Kill(object targetOrId, bool complete)
+        {
+            int killed = 0;
+            foreach (var tween in _tweens.ToArray())
+            {
+                if (tween.active && targetOrId != null && (Equals(tween.id, targetOrId) || ReferenceEquals(tween.target, targetOrId)))
+                {
+                    tween.Kill(complete);
+                    killed++;
+                }
+            }
+            return killed;
+        }
+
         // Tweens made while the list is being updated start on the next frame.
         internal static void Update(float deltaTime, float unscaledDeltaTime)
         {
