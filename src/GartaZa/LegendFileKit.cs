@@ -167,8 +167,8 @@ namespace GartaZa
         /// <summary> 初始化加载器 </summary>
         public void Init(ILoadAsset loadAssetType = null)
         {
-            // A null argument falls back to AssetDataBaseKit; because every load calls Init()
-            // first, a loader set earlier is replaced each time.
+            // A null argument falls back to AssetDataBaseKit; a load made before any loader is set
+            // calls Init() first, so a loader set earlier is kept.
             LoadAssetType = loadAssetType ?? new AssetDataBaseKit();
         }
 
@@ -183,7 +183,7 @@ namespace GartaZa
                 return;
             }
 
-            Init();
+            if (LoadAssetType == null) Init();
             if (LoadAssetType == null)
             {
                 Debug.LogError("Please Call LoadBox.Instance.Init() first.");
@@ -212,7 +212,7 @@ namespace GartaZa
                 return default;
             }
 
-            Init();
+            if (LoadAssetType == null) Init();
             if (LoadAssetType == null)
             {
                 Debug.LogError("Please Call LoadBox.Instance.Init() first.");
@@ -247,7 +247,7 @@ namespace GartaZa
                 return;
             }
 
-            Init();
+            if (LoadAssetType == null) Init();
             if (LoadAssetType == null)
             {
                 Debug.LogError("Please Call LoadKit.Instance.Init() first.");
@@ -410,7 +410,7 @@ namespace GartaZa
         /// <param name="assetUrl"></param>
         public void RecycleAsset(string assetUrl, UnityAction onCompleted = null)
         {
-            Init();
+            if (LoadAssetType == null) Init();
             if (LoadAssetType != null)
             {
                 LoadAssetType.RecycleAsset(assetUrl, onCompleted);
