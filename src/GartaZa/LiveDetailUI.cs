@@ -417,10 +417,15 @@ namespace GartaZa
         }
 
         /// <summary>
-        /// Once a video finishes loading, the player is taken over again so playback can start.
+        /// Once a video finishes loading, an unlocked video's player is taken over again so playback
+        /// can start.
         /// </summary>
         void liveVideoLoaded(object o)
         {
+            if (livedata_.progress < 100)
+            {
+                return;
+            }
             HandlePvPlay();
         }
 
