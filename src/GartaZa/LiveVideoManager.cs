@@ -179,6 +179,12 @@ namespace GartaZa
             // RenderTexture
             int width = (int)loader.width;
             int height = (int)loader.height;
+            var oldRt = player.targetTexture;
+            if (oldRt != null)
+            {
+                oldRt.Release();
+                Object.Destroy(oldRt);
+            }
             // The render texture matches the loader's current size, so a loader with no size yet
             // gives a zero-sized texture.
             var rt = new RenderTexture(width, height, 0);
@@ -334,6 +340,12 @@ namespace GartaZa
                 yield break;
             }
 
+            if (downloadingSet.Contains(task.FileName))
+            {
+                yield return WaitForDownload(task.FileName, task.Callback);
+                yield break;
+            }
+
             downloadingSet.Add(task.FileName);
 
             string tmpPath = task.LocalPath + ".downloading";
@@ -350,6 +362,9 @@ namespace GartaZa
             while (attempt < task.MaxRetry)
             {
                 attempt++;
+
+                if (IOFile.Exists(tmpPath))
+                    IOFile.Delete(tmpPath);
 
                 using var www = UnityWebRequest.Get(url);
                 // Each attempt writes to the .downloading file; only a successful download is
