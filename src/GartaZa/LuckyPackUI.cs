@@ -279,8 +279,9 @@ namespace GartaZa
                 ui.btn_max_remove.title = GameHelper.Get102Str(price_remove);
                 if (SaveData.GetSaveObject().is_get_removead)
                 {
-                    // Each call adds another subscription; OnClose removes only one, so repeated
-                    // InitView calls while owned stack extra ticks.
+                    // Removed first so repeated InitView calls while owned keep a single
+                    // subscription for OnClose to remove.
+                    SingletonUnity<HallManager>.Instance.UpdateSecondEvent -= RemoveAdCountDown;
                     SingletonUnity<HallManager>.Instance.UpdateSecondEvent += RemoveAdCountDown;
 
                     ui.btn_max_remove.enabled = false;
@@ -325,6 +326,7 @@ namespace GartaZa
 
                 if (SaveData.GetSaveObject().is_get_removead)
                 {
+                    SingletonUnity<HallManager>.Instance.UpdateSecondEvent -= RemoveAdCountDown;
                     SingletonUnity<HallManager>.Instance.UpdateSecondEvent += RemoveAdCountDown;
                 }
                 else
