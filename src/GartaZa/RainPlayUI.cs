@@ -764,7 +764,10 @@ namespace GartaZa
 
                 DOVirtual.DelayedCall(3.0f, () =>
                 {
-                    GameObject.Destroy(prop_effect);
+                    if (prop_effect != null)
+                    {
+                        GameObject.Destroy(prop_effect.gameObject);
+                    }
                 });
             }
         }
