@@ -137,12 +137,15 @@ namespace GartaZa
         private void setRecord(int index,GObject obj)
         {
             com_record_item item = (com_record_item)obj;
-            // Entries are split on '-', so names with '-' shift fields; the amount must parse as
+            // Entries are "name-amount-time" split on '-'. The time is DateTime.ToString() of this
+            // culture, which may hold '-' as well, so the amount sits just before the time's fields
+            // and the name, which may hold '-' too, is all before it; the amount must parse as
             // decimal and only the part of the time before the first space is shown.
             string[] data = ctrl.model.recordList[index].Split('-');
-            item.name.text = data[0];
-            item.num.text = GameHelper.getChString(decimal.Parse(data[1]));
-            string[] str1 = data[2].Split(" ");
+            int amountIndex = data.Length - DateTime.Now.ToString().Split('-').Length - 1;
+            item.name.text = string.Join("-", data, 0, amountIndex);
+            item.num.text = GameHelper.getChString(decimal.Parse(data[amountIndex]));
+            string[] str1 = string.Join("-", data, amountIndex + 1, data.Length - amountIndex - 1).Split(" ");
             item.time.text = str1[0];
             item.lab_claim.text = GameHelper.getDesByKey("ww");
         }
