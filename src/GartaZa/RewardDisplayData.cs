@@ -55,7 +55,7 @@ namespace GartaZa
             // Per-frame step is proportional to deltaTime. Example: total 90 at deltaTime 0.015
             // gives 90*0.015/0.45 = 3 per frame.
             var showAddFrame = showValue * Convert.ToDecimal(UnityEngine.Time.deltaTime) / coinAddTime;
-            if (showAddValue >= showAddFrame)
+            if (showAddValue > 0 && showAddValue >= showAddFrame)
             {
                 showAddValue -= showAddFrame;
                 if (isNeedValueChange)
