@@ -170,8 +170,8 @@ namespace GartaZa
 
 
 
-            // Stays null when the origin is none of the three configured sources; the sum loop
-            // then throws on weight.Length.
+            // Stays null when the origin is none of the three configured sources; only the plain
+            // collect is offered then.
             int[] weight = null;
             Debug.Log(GetRewardIndex());
             //首先读取奥转数组和概率数组
@@ -189,6 +189,13 @@ namespace GartaZa
             {
                 boost_array = ConfigSystem.GetConfig<Turntable>()[GetRewardIndex()].Boost;
                 weight = ConfigSystem.GetConfig<Turntable>()[GetRewardIndex()].weight2;
+            }
+
+            if (weight == null)
+            {
+                ui.btn_multi.visible = false;
+                ui.wheel.visible = false;
+                return;
             }
 
             //然后通过随机数判断最终的奥转倍率
