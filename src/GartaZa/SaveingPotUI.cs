@@ -39,6 +39,8 @@ namespace GartaZa
         private List<string[]> broad_list = new List<string[]>();
 
         private List<GTextField> text_list = new List<GTextField>();
+
+        private Tween fullPotRedraw;
         public SaveingPotUI(SaveingPotUICtrl ctrl) : base(ctrl)
         {
             uiName = "SaveingPotUI";
@@ -71,6 +73,11 @@ namespace GartaZa
             HallManager.Instance.UpdateSecondEvent -= updateSpeedCD;
             HallManager.Instance.UpdateSecondEvent -= Update;
             HallManager.Instance.UpdateSecondEvent -= upLvWatchAdsBtn;
+            if (fullPotRedraw != null && fullPotRedraw.IsActive())
+            {
+                fullPotRedraw.Kill();
+            }
+            fullPotRedraw = null;
             closeCallback?.Invoke();
             DontConfuse.WebviewManager.Instance.SetDarkThough(true);
             GameDispatcher.Instance.Dispatch(GameMsg.RefreshSaveingPot, null);
@@ -239,7 +246,10 @@ namespace GartaZa
                     // A full pot needs no countdown. The delayed redraw runs after this frame's
                     // updates are done.
                     HallManager.Instance.UpdateSecondEvent -= upLvWatchAdsBtn;
-                    DOVirtual.DelayedCall(0.1f, InitView);
+                    if (fullPotRedraw == null)
+                    {
+                        fullPotRedraw = DOVirtual.DelayedCall(0.1f, InitView);
+                    }
                 }
 
                 // Counts the balance up from the last value shown, to the current one, over 1
@@ -250,10 +260,7 @@ namespace GartaZa
                     DOVirtual.Float(SaveData.GetSaveObject().last_saveingpot_ch, SaveData.GetSaveObject().saveingpot_ch, 1, (value)=>{
                         ui.text_nowch.text = GameHelper.Get102Str((decimal)value);
                     });
-                    ske_pot.state.SetAnimation(0, "getcash", false);
-                    // This adds a Complete handler each time it runs, and handlers are never
-                    // removed.
-                    ske_pot.state.Complete += delegate (TrackEntry a) { ske_pot.state.SetAnimation(0, "edie", true); };
+                    ske_pot.state.SetAnimation(0, "getcash", false).Complete += delegate (TrackEntry a) { ske_pot.state.SetAnimation(0, "edie", true); };
                 }
                 else
                 {
