@@ -167,6 +167,7 @@ namespace GartaZa
                 {
                     item.state.selectedIndex = 1;
                     ui.btn_collect.state.selectedIndex = 0;
+                    ui.btn_collect.touchable = true;
                     item.isCloseClickAnim = true;
                     ui.btn_collect.SetClick(() =>
                     {
@@ -245,6 +246,10 @@ namespace GartaZa
                     CommonHelper.ShowNumAnim(ui.com_gold.GetChild("text_gold") as GTextField,
                         vo.quantity[0], 101);
                     BaseDispatcher<GameDispatcher, uint, object>.Instance.Dispatch(GameMsg.RefreshRedDot);
+                }
+                else
+                {
+                    InitView();
                 }
             });
             BaseDispatcher<GameDispatcher, uint, object>.Instance.Dispatch(GameMsg.GetReward, data);
