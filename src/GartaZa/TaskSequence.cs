@@ -12,7 +12,7 @@ namespace GartaZa
         
         public Action onFinish;
 
-        private List<TaskProcedure> taskList;
+        private List<TaskProcedure> taskList = new List<TaskProcedure>();
         private bool isCancel;
         
         public TaskSequence Add(Action<TaskProcedure> taskFunc)
