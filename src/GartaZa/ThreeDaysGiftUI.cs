@@ -89,10 +89,12 @@ namespace GartaZa
 
         protected override void AddListener() {
             BaseDispatcher<GameDispatcher, uint, object>.Instance.AddListener(GameMsg.IAP_PAY_SUCCESS, pay_success);
+            BaseDispatcher<GameDispatcher, uint, object>.Instance.AddListener(GameMsg.rewardMul_close, rewardMul_close);
         }
 
         protected override void RemoveListener() {
             BaseDispatcher<GameDispatcher, uint, object>.Instance.RemoveListener(GameMsg.IAP_PAY_SUCCESS, pay_success);
+            BaseDispatcher<GameDispatcher, uint, object>.Instance.RemoveListener(GameMsg.rewardMul_close, rewardMul_close);
         }
 
         void pay_success(object str)
