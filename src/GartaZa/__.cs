@@ -410,15 +410,18 @@ namespace GartaZa
             UnityEngine.Debug.Log("[init down video]---2---nameList----------" + Newtonsoft.Json.JsonConvert.SerializeObject(nameList));
             int runningCount = 0;
 
-            if (nameList.Count > 0)
+            foreach (string name in nameList)
             {
-                string name = nameList[0];
 
                 string localPath = Path.Combine(TextureHelper.getResPath(), "LiveVideos", name + ".enc");
                 Debug.Log($"[预下载 视频 路径]-------localPath====" + localPath);
                 if (!File.Exists(localPath))
                 {
                     Debug.Log($"[开始预下载 视频 ]---------------");
+                    while (runningCount >= MaxConcurrentDownloads)
+                    {
+                        yield return null;
+                    }
                     runningCount++;
                     CrazyAsyKit.StartCoroutine(DownloadSingleVideoCoroutine(name, () =>
                     {
@@ -427,7 +430,10 @@ namespace GartaZa
                 }
             }
 
-            yield return null;
+            while (runningCount > 0)
+            {
+                yield return null;
+            }
 
             UnityEngine.Debug.Log("[init down video]---All downloads finished---");
         }
