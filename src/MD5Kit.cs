@@ -13,7 +13,7 @@ public class MD5Kit
     {
         try
         {
-            FileStream fs = new FileStream(file, FileMode.Open);
+            FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read);
             byte[] data = new MD5CryptoServiceProvider().ComputeHash(fs);
             fs.Close();
             var sb = new StringBuilder();
