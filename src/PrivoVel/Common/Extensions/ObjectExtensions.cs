@@ -42,6 +42,7 @@ namespace PrivoVel.Common.Extensions
                 // 数值类型互转(自动处理装箱)
                 if (value.IsNumericType() && targetType.IsNumericType())
                 {
+                    if (targetType.IsEnum) return Enum.ToObject(targetType, value);
                     // Convert.ChangeType rounds when narrowing, e.g. 123.6f becomes 124, and
                     // overflow throws into the outer catch.
                     return Convert.ChangeType(value, targetType, formatProvider);
