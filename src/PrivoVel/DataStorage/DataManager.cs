@@ -315,8 +315,14 @@ namespace PrivoVel.DataStorage
                 // version number.
                 if (version > _dataVersion.Value)
                 {
-                    // Restore writes Easy Save directly; cache entries already loaded keep their
-                    // old values.
+                    // Restore writes Easy Save directly; the cached and pending values of the
+                    // restored keys are dropped so later loads read the restored values.
+                    if (_cloudData != null)
+                        foreach (var key in _cloudData.Keys)
+                        {
+                            _cache.Remove(key);
+                            _modifiedKeys.Remove(key);
+                        }
                     RestoreCloudDataToES3();
                     _dataVersion.Value = version;
                 }
