@@ -32,7 +32,7 @@ namespace PrivoVel.MarkdownKit
             markdown = Regex.Replace(markdown, @"\*\*(.+?)\*\*", "<b>$1</b>");
 
             // 处理斜体
-            markdown = Regex.Replace(markdown, @"\*(.+?)\*", "<i>$1</i>");
+            markdown = Regex.Replace(markdown, @"\*(?!\s)(.+?)\*", "<i>$1</i>");
 
             // 处理下划线
             markdown = Regex.Replace(markdown, @"__(.+?)__", "<u>$1</u>");
@@ -89,7 +89,7 @@ namespace PrivoVel.MarkdownKit
             markdown = Regex.Replace(markdown, @"\*\*(.+?)\*\*", "[b]$1[/b]");
 
             // 处理斜体
-            markdown = Regex.Replace(markdown, @"\*(.+?)\*", "[i]$1[/i]");
+            markdown = Regex.Replace(markdown, @"\*(?!\s)(.+?)\*", "[i]$1[/i]");
 
             // 处理下划线
             markdown = Regex.Replace(markdown, @"__(.+?)__", "[u]$1[/u]");
