@@ -110,7 +110,7 @@ namespace PrivoVel.MarkdownKit
                 // Size is applied after the download so the converted text uses textSize; -1 keeps
                 // the stored size.
                 SetMarkdownTextSize(data, textSize);
-                foreach (var s in list)
+                foreach (var s in data.RichTextList)
                 {
                     var mdWorkTaskComponent = new GRichTextField();
                     mdWorkTaskComponent.UBBEnabled = true;
