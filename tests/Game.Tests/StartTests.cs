@@ -144,8 +144,9 @@ namespace Game.Tests
             game.Wait(10);
             Assert.Contains("[NetworkErrorTipsUI]\n  state = 1", game.Show());
             Assert.Equal(98, progress.value);
-            // Five tries, 5 s apart, then the retry tips.
-            game.Wait(30);
+            // Five tries, 5 s apart, each after up to 15 s of waiting for the network (its check
+            // URL is the stopped server), then the retry tips.
+            game.Wait(90);
             shown = game.Show();
             Assert.Contains("[TipsViewUI]", shown);
             Assert.DoesNotContain("[NetworkErrorTipsUI]", shown);

@@ -108,6 +108,7 @@ namespace PrivoVel.Net
             if (_checkInternetCoroutine == null) return;
             StopCoroutine(_checkInternetCoroutine);
             _checkInternetCoroutine = null;
+            _isChecking = false;
         }
 
         private IEnumerator CheckInternetRoutine()
@@ -121,7 +122,7 @@ namespace PrivoVel.Net
                 // The cheap device check comes first. When it reports no reachability, no probe is
                 // sent and the state is set to false directly.
                 if (QuickNetDeviceCheck())
-                    yield return CheckWithPing();
+                    yield return usePingCheck ? CheckWithPing() : CheckWithUnityWebRequest();
                 else
                     IsConnected = false;
 
@@ -145,7 +146,7 @@ namespace PrivoVel.Net
             var pings = _pingAddresses.Select(ip => new Ping(ip)).ToList();
             var startTime = Time.realtimeSinceStartup;
 
-            var success = true;
+            var success = false;
 
             // Polls every 0.1s until the check interval runs out.
             while (Time.realtimeSinceStartup - startTime < _checkInterval)
@@ -162,7 +163,7 @@ namespace PrivoVel.Net
             }
 
             Debug.Log($"isconnected: {success}");
-            IsConnected = true;
+            IsConnected = success;
         }
 
         private IEnumerator CheckWithUnityWebRequest()
