@@ -1,5 +1,6 @@
 using UnityEngine;
 using GartaZa;
+using System.Collections.Generic;
 
 public class SaveingPotHelper
 {
@@ -10,6 +11,10 @@ public class SaveingPotHelper
         // config on every check.
         if (SaveData.GetSaveObject().saveingpot_history == null || SaveData.GetSaveObject().saveingpot_history.Count == 0) 
         {
+            if (SaveData.GetSaveObject().saveingpot_history == null)
+            {
+                SaveData.GetSaveObject().saveingpot_history = new List<SaveingPotClass>();
+            }
             CreatSaveingPotItem();
         }
         ResetHistory();
@@ -55,7 +60,7 @@ public class SaveingPotHelper
         if (SaveData.GetSaveObject().saveingpot_history[SaveData.GetSaveObject().saveingpot_history.Count - 1].clear_time < GameHelper.GetNowTime() && SaveData.GetSaveObject().saveingpot_history[SaveData.GetSaveObject().saveingpot_history.Count - 1].needShowAni)
         {//上次时间小于现在时间，完成并开
             Debug.Log("qinglisaveingpot");
-            int current_index = SaveData.GetSaveObject().saveingpot_history.Count - 1;
+            int current_index = Mathf.Min(SaveData.GetSaveObject().saveingpot_history.Count - 1, ConfigSystem.GetConfig<Makeup_2>().Count - 1);
             Makeup_2 obj = ConfigSystem.GetConfig<Makeup_2>()[current_index];
             // Zeroes the saved saveingpot_ch value when the newest pot expires.
             SaveData.GetSaveObject().saveingpot_ch = 0;
@@ -71,9 +76,9 @@ public class SaveingPotHelper
         for (int i = 0; i < SaveData.GetSaveObject().saveingpot_history.Count; i++)
         {
             SaveingPotClass spItem = SaveData.GetSaveObject().saveingpot_history[i];
-            // The config row is taken by history position, so the config must have at least as
-            // many rows as the history.
-            Makeup_2 obj_11 = ConfigSystem.GetConfig<Makeup_2>()[i];
+            // The config row is taken by history position; positions beyond the end of the config
+            // reuse the last config row.
+            Makeup_2 obj_11 = ConfigSystem.GetConfig<Makeup_2>()[Mathf.Min(i, ConfigSystem.GetConfig<Makeup_2>().Count - 1)];
             spItem.amount = obj_11.item_need;
             spItem.amountStr = string.Format("${0:N}", obj_11.item_need);
             // clear_time is re-derived only when start plus the configured period exceeds it by
