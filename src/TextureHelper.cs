@@ -145,6 +145,16 @@ public class TextureHelper
                     }
                 }));
             }
+            else
+            {
+                Texture resTexture = Resources.Load<Texture>("Atlas/" + path);
+                NTexture resNTexture = resTexture != null ? new NTexture(resTexture) : null;
+                if (resNTexture != null)
+                {
+                    galleryNTexturesDic.TryAdd(imageID, resNTexture);
+                }
+                action?.Invoke(resNTexture);
+            }
         }
         else
         {
@@ -456,7 +466,7 @@ public class TextureHelper
                         yield break;
                     }
 
-                    if (task.Loader != null)
+                    if (task.Loader != null || task.IsGameBg)
                     {
                         yield return LoadTexture(task.FileName, task.Loader, task.Callback, task.LocalFolder,
                             task.IsGameBg);
