@@ -52,10 +52,10 @@ public class WebSocketTools
     public static void HandleData(JToken data)
     {
         // 检查是否为JObject类型且没有子属性
-        if (data.Type == JTokenType.Object && !data.HasValues)
+        if (data == null || (data.Type == JTokenType.Object && !data.HasValues))
         {
-            // An object with no properties, such as {}, counts as empty and is not passed to
-            // ProcessValidData.
+            // A missing data field (null) or an object with no properties, such as {}, counts as
+            // empty and is not passed to ProcessValidData.
             Log.Net.Info("Data is empty");
             return;
         }
