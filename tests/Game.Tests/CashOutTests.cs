@@ -23,6 +23,9 @@ namespace Game.Tests
         public void The_saving_pot_fills_with_ads_and_pays_out_as_coupon_codes() => Isolated.Run(SavingPotToCouponCode);
 
         [Fact]
+        public void A_full_saving_pot_stops_redrawing_once_closed() => Isolated.Run(FullPotStopsAfterClose);
+
+        [Fact]
         public void The_petty_cash_award_sends_the_account_and_shows_the_redeem_code_after_the_processing_days() => Isolated.Run(PettyAwardToRedeemCode);
 
         [Fact]
@@ -30,6 +33,9 @@ namespace Game.Tests
 
         [Fact]
         public void The_broadcast_ticker_fills_the_records_list_with_at_most_nine_entries() => Isolated.Run(BroadcastFillsRecords);
+
+        [Fact]
+        public void The_records_list_shows_names_that_hold_a_hyphen() => Isolated.Run(HyphenatedNamesInRecords);
 
         private static void OrderToCouponCode()
         {
@@ -235,6 +241,21 @@ namespace Game.Tests
             Assert.Equal(SaveingPotTaskStatus.code, pot.status);
         }
 
+        private static void FullPotStopsAfterClose()
+        {
+            using var game = Steps.EnterArrowPuzzle();
+            SaveData.GetSaveObject().saveingpot_ch = 20f;
+            Assert.Null(game.Click("btn_saveingpot"));
+            game.Wait(1);
+            Assert.Equal(20f, SaveData.GetSaveObject().last_saveingpot_ch);
+            Assert.Null(game.Click("SaveingPotUI/btn_close"));
+            game.Wait(1);
+            Assert.Null(game.Find("SaveingPotUI"));
+            SaveData.GetSaveObject().saveingpot_ch = 25f;
+            game.Wait(1);
+            Assert.Equal(20f, SaveData.GetSaveObject().last_saveingpot_ch);
+        }
+
         private static void PettyAwardToRedeemCode()
         {
             using var game = Steps.Enter(new GameServerOptions { IsMagic = true });
@@ -337,6 +358,19 @@ namespace Game.Tests
                 row = (FGUI.bkg_jilu.com_record_item)records.panel.GetChild("item" + i);
                 Assert.Equal(model.recordList[i].Split('-')[0], row.name.text);
             }
+        }
+
+        private static void HyphenatedNamesInRecords()
+        {
+            var config = Steps.ServedConfig(("exBrPool", n => { n[0]["user_name"] = "Al-Amin,Li-Na,Jo-Ann"; n[0]["amount"] = "10,20,50"; }));
+            using var game = Steps.EnterArrowPuzzle(config);
+            game.Wait(11);
+            Assert.Null(game.Click("BroadcastUI/btn_record"));
+            game.Wait(1);
+            var records = (FGUI.bkg_jilu.com_jilu)game.Find("RecordViewUI");
+            var row = (FGUI.bkg_jilu.com_record_item)records.panel.GetChild("item0");
+            Assert.Contains(row.name.text, new[] { "Al-A...", "Li-N...", "Jo-A..." });
+            Assert.EndsWith(".00", row.num.text);
         }
     }
 }

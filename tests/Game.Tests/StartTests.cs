@@ -35,6 +35,9 @@ namespace Game.Tests
         public void The_same_players_local_save_is_kept_and_uploaded_over_an_older_cloud_save() => Isolated.Run(LocalSaveKept);
 
         [Fact]
+        public void A_value_read_before_the_login_takes_the_newer_cloud_value() => Isolated.Run(ReadBeforeNewerCloudSave);
+
+        [Fact]
         public void The_config_named_by_the_login_loads_and_reloads_only_when_the_setting_changes() => Isolated.Run(ConfigLoadsAndRefreshes);
 
         [Fact]
@@ -227,6 +230,29 @@ namespace Game.Tests
             var saved = Newtonsoft.Json.Linq.JObject.Parse(game.Server.State.With(account, a => a.PlayData));
             Assert.Equal(77, (int)saved["coin"]);
             Assert.Equal(3, game.Server.State.With(account, a => a.PlayDataVer));
+        }
+
+        private static void ReadBeforeNewerCloudSave()
+        {
+            ES3.Save("UserID", 100001L);
+            ES3.Save("coin", 77);
+            ES3.Save("DataVersion", 3L);
+            using var game = GameDriver.Start(new GameServerOptions { NewPlayer = NewPlayerMode.Never });
+            var state = game.Server.State;
+            var account = state.Login(DeviceId, "organic", out _);
+            state.With(account, a =>
+            {
+                a.PlayData = "{\"UserID\":100001,\"coin\":500}";
+                a.PlayDataVer = 6;
+                return 0;
+            });
+            // Read before the login has answered, so the value is cached.
+            Assert.Equal(77, DataMgr.Coin.Value);
+            game.Wait(6);
+            Assert.Equal(500, DataMgr.Coin.Value);
+            game.Quit();
+            AwaitServer(() => state.With(account, a => a.PlayDataVer) > 6);
+            Assert.Equal(500, (int)Newtonsoft.Json.Linq.JObject.Parse(state.With(account, a => a.PlayData))["coin"]);
         }
 
         private static void ConfigLoadsAndRefreshes()
