@@ -231,7 +231,8 @@ namespace Game.Tests
             Assert.Equal(UnityEngine.Color.black, icon.color);
 
             // Colours paint each arrow from the palette; the switch turns the dark theme off and
-            // lightens the dots; the first theme paints the arrows white by day.
+            // lightens the dots; the first theme paints the arrows white by day; the worm button picks
+            // the second theme.
             Assert.Null(game.Click("btn_skin"));
             game.Wait(1);
             Assert.Null(game.Click("ArrowThemeUI/btn_colours"));
@@ -248,6 +249,9 @@ namespace Game.Tests
             Assert.Null(game.Click("ArrowThemeUI/btn_dark"));
             game.Wait(1);
             Assert.Equal(UnityEngine.Color.white, icon.color);
+            Assert.Null(game.Click("ArrowThemeUI/btn_worm"));
+            game.Wait(1);
+            Assert.Equal(1, DataMgr.ArrowTheme.Value);
             Assert.Null(game.Click("ArrowThemeUI/btn_close"));
             game.Wait(1);
 
