@@ -407,7 +407,7 @@ namespace GartaZa
             // The tween runs 300 px past the end and ignores values beyond moveW, so the list
             // holds at the end before jumping back. With moveW 700, it holds for 30% of each loop.
             DOTween.Kill(glist);
-            var persona = DOVirtual.Float(0, moveW + 300, duration, prg =>
+            DOVirtual.Float(0, moveW + 300, duration, prg =>
             {
                 if (glist.isDisposed)
                 {
