@@ -2,7 +2,8 @@ namespace GartaZa
 {
     /// <summary>
     /// Opens and closes the effect window on UICtrlMsg.FXWndUI_Open and FXWndUI_Close, one FXWndUI
-    /// at a time, built with the open message's argument.
+    /// at a time, built with the open message's argument. UICtrlMsg.PlayUIFX opens it if needed
+    /// and plays the FxPlayData it carries.
     /// </summary>
     public class FXWndUICtrl : BaseUICtrl
     {
@@ -33,6 +34,16 @@ namespace GartaZa
             ui = null;
         }
 
+        private void PlayUIFX(object args)
+        {
+            if (ui == null || ui.isClose)
+            {
+                ui = null;
+                OpenUI();
+            }
+            ui.PlayFx(args as FxPlayData);
+        }
+
         public override uint GetCloseUIMsg(string uiName)
         {
             return closeUIMsg;
@@ -42,12 +53,14 @@ namespace GartaZa
         {
             uiCtrlDispatcher.AddListener(openUIMsg, OpenUI);
             uiCtrlDispatcher.AddListener(closeUIMsg, CloseUI);
+            uiCtrlDispatcher.AddListener(UICtrlMsg.PlayUIFX, PlayUIFX);
         }
 
         protected override void RemoveListener()
         {
             uiCtrlDispatcher.RemoveListener(openUIMsg, OpenUI);
             uiCtrlDispatcher.RemoveListener(closeUIMsg, CloseUI);
+            uiCtrlDispatcher.RemoveListener(UICtrlMsg.PlayUIFX, PlayUIFX);
         }
     }
 }

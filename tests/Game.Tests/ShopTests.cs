@@ -60,6 +60,8 @@ namespace Game.Tests
             game.Wait(3);
             Assert.Equal(150, DataMgr.Coin.Value);
             Assert.Contains("text_gold: 150", game.Show());
+            // The landed coins played their effect.
+            Assert.Contains("[FXWndUI]", game.Show());
             // During the cooldown the row shows the time left, and a tap gives nothing.
             Assert.Matches(@"^00:00:\d\d$", game.Find("BuygoldUI/gold_list/0/btn_buy/btn_text").text);
             Assert.Null(game.Click("BuygoldUI/gold_list/0/btn_buy"));
