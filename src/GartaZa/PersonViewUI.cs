@@ -82,6 +82,8 @@ namespace GartaZa
         {
             ui.btn_update.SetClick(UpdateUserInfo);
             ui.btn_close.SetClick(CtrlCloseUI);
+            ui.edit_name.input.text = GameHelper.GetUserName();
+            ui.edit_name.btn_amend.SetClick(SaveName);
             ui.list.itemRenderer = UpdateItem;
             // Setting numItems re-runs UpdateItem for every cell, which is how the selection
             // highlight gets refreshed.

@@ -440,6 +440,16 @@ namespace Game.Tests
             game.Wait(1);
             Assert.Null(game.Click("MenuUI/btn_head"));
             game.Wait(1);
+            Assert.Equal("Alice", ((GTextInput)game.Find("MenuUI/edit_name/input")).text);
+            Assert.Null(game.Type("MenuUI/edit_name/input", ""));
+            Assert.Null(game.Click("MenuUI/edit_name/btn_amend"));
+            game.Wait(0.1f);
+            Assert.Contains("Veuillez saisir un texte.", game.Show());
+            game.Wait(1);
+            Assert.Null(game.Type("MenuUI/edit_name/input", "Bob"));
+            Assert.Null(game.Click("MenuUI/edit_name/btn_amend"));
+            game.Wait(1);
+            Assert.Equal("Bob", game.Find("HallUI/text_name").text);
             Assert.Null(game.Click("MenuUI/list/2"));
             game.Wait(1);
             Assert.Null(game.Click("MenuUI/btn_update"));
