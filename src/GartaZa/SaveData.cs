@@ -14,8 +14,8 @@ namespace GartaZa
     public class SaveData
     {
         /// <summary>
-        /// Filled on the first GetSaveObject call and never re-read after that. If
-        /// DataMgr.SaveObject.Value is replaced, this cache still holds the earlier object.
+        /// Re-read from DataMgr.SaveObject.Value on each GetSaveObject call, so a replaced object
+        /// (a data clear or a cloud restore) is the one edited and saved.
         /// </summary>
         public static Saveobject _saveObject;
 
@@ -29,11 +29,7 @@ namespace GartaZa
 
         public static Saveobject GetSaveObject()
         {
-            if (_saveObject == null)
-            {
-                _saveObject = DataMgr.SaveObject.Value;
-            }
-
+            _saveObject = DataMgr.SaveObject.Value;
             return _saveObject;
         }
 

@@ -437,6 +437,14 @@ namespace Game.Tests
             using var game = EnterHall(new GameServerOptions { DataFolder = Environment.GetEnvironmentVariable(ServerVariable) });
             Assert.False(LoginKit.Instance.LoginModel.NewPlayer);
             Assert.Equal("Level 7", game.Find("HallUI/btn_play/text_lv").text);
+            // A claim made after a returning player's data is cleared goes into the save object
+            // that is saved.
+            Assert.Null(game.Gm("清空数据"));
+            Assert.Null(game.Click("btn_shop"));
+            game.Wait(1);
+            Assert.Null(game.Click("BuygoldUI/gold_list/0/btn_buy"));
+            game.Wait(3);
+            Assert.NotEqual(0, DataMgr.SaveObject.Value._goldtime[0]);
         }
     }
 }
