@@ -186,8 +186,7 @@ namespace GartaZa
             itemWheel.t1.Play( () =>
             {
                 rate_idnex++;
-                // Wraps by a fixed 5, unlike the other updates, which use boostList.Length.
-                ui.btn_mult.title = (rewardNum * boostList[rate_idnex%5]).ToString();
+                ui.btn_mult.title = (rewardNum * boostList[rate_idnex%boostList.Length]).ToString();
             });
             
             // Reads boostList[3] with no wrap, so boostList needs at least 4 entries here.

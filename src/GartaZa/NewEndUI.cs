@@ -295,7 +295,7 @@ namespace GartaZa
                      {
                          rate_idnex++;
                          ui.btn_mult.title =
-                             GameHelper.Get101Str((decimal)successData_.ch_number  * (decimal)successData_.boost_array[rate_idnex % 5]);
+                             GameHelper.Get101Str((decimal)successData_.ch_number  * (decimal)successData_.boost_array[rate_idnex % successData_.boost_array.Length]);
                      });
                 ui.btn_mult.title =
                     GameHelper.Get101Str((decimal)successData_.ch_number  * (decimal)successData_.boost_array[rate_idnex]);

@@ -236,9 +236,7 @@ namespace GartaZa
             {
                 rate_idnex++;
 
-                // The modulo 5 here assumes boost_array holds five entries, unlike the later code
-                // that uses boost_array.Length.
-                string rewards = GameHelper.getChString(cash_num * boost_array[rate_idnex % 5]);
+                string rewards = GameHelper.getChString(cash_num * boost_array[rate_idnex % boost_array.Length]);
                 ui.btn_multi.title = src + rewards + ")";
             });
 

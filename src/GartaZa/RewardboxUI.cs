@@ -159,9 +159,7 @@ namespace GartaZa
             (ui.wheel.GetChild("wheel_") as wheel_).t0.Play(Scroll);
             (ui.wheel.GetChild("wheel_") as wheel_).t1.Play(() => {
                 rate_idnex++;
-                // Uses modulo 5 here, while Scroll uses boost_array.Length, so both match only
-                // when the array holds five entries.
-                ui.btn_lookad.title = ((cash_num * boost_array[rate_idnex % 5])).ToString();
+                ui.btn_lookad.title = ((cash_num * boost_array[rate_idnex % boost_array.Length])).ToString();
             });
             ui.btn_lookad.title = (cash_num * boost_array[rate_idnex]).ToString();
             this.list_1 = new List<item_wheel> {
