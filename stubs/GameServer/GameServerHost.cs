@@ -68,7 +68,9 @@ namespace GameServer
             });
             _app = builder.Build();
             _app.Run(HandleAsync);
-            _app.StartAsync().GetAwaiter().GetResult();
+            // Started, stopped and disposed off the caller's context: the engine's main thread has
+            // one whose posts wait for the next frame.
+            Task.Run(() => _app.StartAsync()).GetAwaiter().GetResult();
 
             var address = _app.Services.GetRequiredService<IServer>().Features
                 .Get<IServerAddressesFeature>()?.Addresses.FirstOrDefault();
@@ -99,13 +101,13 @@ namespace GameServer
             if (_stopped)
                 return;
             _stopped = true;
-            _app.StopAsync().GetAwaiter().GetResult();
+            Task.Run(() => _app.StopAsync()).GetAwaiter().GetResult();
         }
 
         public void Dispose()
         {
             Stop();
-            _app.DisposeAsync().AsTask().GetAwaiter().GetResult();
+            Task.Run(() => _app.DisposeAsync().AsTask()).GetAwaiter().GetResult();
         }
 
         private async Task HandleAsync(HttpContext context)
