@@ -332,6 +332,10 @@ public class TextureHelper
         }
 
         priorityQueue.Enqueue(task);
+        if (task.Loader != null)
+        {
+            loaderTasks[task.Loader] = task;
+        }
 
         // 如果批量线程没有在跑，就启动线程
         if (priorityCoroutine == null)
@@ -370,6 +374,21 @@ public class TextureHelper
     }
 
     private static Dictionary<GLoader, UnityWebRequest> loaderRequests = new Dictionary<GLoader, UnityWebRequest>();
+    // The download that each loader waits for, until it ends or the loader goes back to its pool.
+    private static Dictionary<GLoader, DownloadTask> loaderTasks = new Dictionary<GLoader, DownloadTask>();
+
+    /// <summary>
+    /// Drops the load and the download still on their way to a loader, so that a loader handed on
+    /// by a pool never gets its earlier holder's picture.
+    /// </summary>
+    public static void CancelLoad(GLoader loader)
+    {
+        loaderRequests.Remove(loader);
+        if (loaderTasks.Remove(loader, out var task))
+        {
+            task.Loader = null;
+        }
+    }
 
     static IEnumerator ProcessPriorityQueue()
     {
@@ -397,6 +416,10 @@ public class TextureHelper
     static IEnumerator RunPriorityTask(DownloadTask task)
     {
         yield return DownloadCoroutine(task);
+        if (task.Loader != null && loaderTasks.TryGetValue(task.Loader, out var waiting) && waiting == task)
+        {
+            loaderTasks.Remove(task.Loader);
+        }
 
         priorityRunning--;
         Debug.Log("[PriorityQueue] 完成 " + task.FileName);

@@ -113,10 +113,12 @@ namespace GartaZa
 
         /// <summary>
         /// The texture is disposed only when autoDisposeTexture is set. The url and texture are
-        /// cleared either way, so a reused loader never shows the previous image.
+        /// cleared and the loads still on their way are dropped either way, so a reused loader
+        /// never shows the previous image.
         /// </summary>
         private void RecycleLoader(GLoader loader)
         {
+            TextureHelper.CancelLoad(loader);
             if (_autoDisposeTexture && loader.texture != null)
             {
                 loader.texture.Dispose(); // 如果你有引用计数管理，这里不要强制Destroy

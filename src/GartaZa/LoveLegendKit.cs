@@ -36,6 +36,11 @@ namespace GartaZa
             }
             else
             {
+                if (!File.Exists(assetBundlePath))
+                {
+                    onCompleted?.Invoke(null);
+                    yield break;
+                }
                 string cacheDir = System.IO.Path.Combine(Application.persistentDataPath, "Jarvis");
                 if (!System.IO.Directory.Exists(cacheDir))
                 {
@@ -183,6 +188,7 @@ namespace GartaZa
                 return loadAssetBundleSync;
             }
 
+            UnCacheAssetBundle(assetBundleName);
             return null;
         }
 
@@ -216,6 +222,7 @@ namespace GartaZa
                         if (bundle == null)
                         {
                             Debug.LogError("加载AssetBundle 失败：" + assetBundleName);
+                            GetCacheAssetBundle(assetBundleName)?.ONLoaded?.Invoke(null);
                             UnCacheAssetBundle(assetBundleName);
                             return;
                         }
@@ -230,6 +237,7 @@ namespace GartaZa
                         if (bundle == null)
                         {
                             Debug.LogError("加载AssetBundle 失败：" + assetBundleName);
+                            GetCacheAssetBundle(assetBundleName)?.ONLoaded?.Invoke(null);
                             UnCacheAssetBundle(assetBundleName);
                             return;
                         }
@@ -314,11 +322,13 @@ namespace GartaZa
 
             if (File.Exists(assetBundlePath))
             {
+                CrazyAsyKit.StartCoroutine(GetAssetBundleDependency(assetBundleName, null));
                 yield return LoadABFromFileAsync(assetBundlePath, "YOUR_BUNDLE_PASSWORD", bundle =>
                 {
                     if (bundle == null)
                     {
                         Debug.LogError("加载AssetBundle 失败：" + assetBundleName);
+                        GetCacheAssetBundle(assetBundleName)?.ONLoaded?.Invoke(null);
                         UnCacheAssetBundle(assetBundleName);
                         return;
                     }
@@ -333,6 +343,7 @@ namespace GartaZa
                     if (bundle == null)
                     {
                         Debug.LogError("加载AssetBundle 失败：" + assetBundleName);
+                        GetCacheAssetBundle(assetBundleName)?.ONLoaded?.Invoke(null);
                         UnCacheAssetBundle(assetBundleName);
                         return;
                     }
@@ -373,6 +384,7 @@ namespace GartaZa
                 return loadDecryptAssetBundle;
             }
 
+            UnCacheAssetBundle(assetBundleName);
             return null;
         }
 
@@ -654,12 +666,20 @@ namespace GartaZa
             {
                 if (IsOtherDependency(assetBundleName))
                 {
+                    if (dependencyArray.Length > 0)
+                    {
+                        CacheDependency(assetBundleName, dependencyArray);
+                    }
                     return false;
                 }
             }
 
             UnCacheAssetBundle(assetBundleName);
             loveLegendInfoV.Unload(isThorough);
+            if (decryptAssetBundleDict.Remove(GenerateAssetBundlePath(assetBundleName), out var decryptedPath))
+            {
+                File.Delete(decryptedPath);
+            }
 
 
             foreach (var dependencyAbName in dependencyArray)
@@ -687,7 +707,7 @@ namespace GartaZa
         {
             var assetBundlePath = GenerateAssetBundlePath(assetBundleName);
             var assetBundle = GetAssetBundle(assetBundlePath, assetBundleName);
-            return assetBundle.LoadAsset<T>(assetName);
+            return assetBundle != null ? assetBundle.LoadAsset<T>(assetName) : null;
         }
 
         public void GetAsset<T>(string assetBundleName, string assetName, UnityAction<T> onCompleted)

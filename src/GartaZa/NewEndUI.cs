@@ -528,6 +528,7 @@ namespace GartaZa
                             {
                                 TextureHelper.SetImgLoader(ui.com_loader.GetChild("loader") as GLoader, LevelData.Name, null,
                                     "LevelAlbums/", "LevelAlbums");
+                                file_name = LevelData.Name;
                             }
 
                             int downloadCoinNum = ConfigSystem.GetCommonConf().CoinsDownload;

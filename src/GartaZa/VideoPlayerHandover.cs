@@ -24,14 +24,14 @@ namespace GartaZa
 
             player.transform.SetParent(newParent, worldPositionStays: false);
             
-            DOTween.To(() => 0, _ => {
-                if (player.targetTexture != null)
+            DOVirtual.DelayedCall(0.05f, () => {
+                if (player.targetTexture != null && newLoader != null)
                 {
                     newLoader.texture = new NTexture(player.targetTexture);
                     newLoader.visible = true;
                 }
                 callback?.Invoke();
-            }, 0, 0.05f);
+            }, false);
         }
 
         public static void Return()

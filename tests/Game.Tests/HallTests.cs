@@ -178,6 +178,16 @@ namespace Game.Tests
             game.Wait(3);
             Assert.Equal(100, DataMgr.LiveDataDic.Value[1].progress);
             Assert.Equal(1, Steps.State(game, "LiveDetailUI", "state"));
+            Assert.Null(game.Click("LiveDetailUI/btn_close"));
+            game.Wait(1);
+            // Reopened, the playing video is handed to the popup's loader once, not once a frame.
+            Assert.Null(game.Click("LiveUI/list_/0"));
+            var shown = Enumerable.Range(0, 6).Select(_ =>
+            {
+                game.Wait(GameDriver.FrameStep);
+                return ((GLoader)game.Find("LiveDetailUI/com_loader/loader")).texture;
+            }).Where(texture => texture != null).Distinct().ToList();
+            Assert.Single(shown);
         }
 
         private static void OpenLive(GameDriver game, int index)

@@ -77,9 +77,11 @@ namespace PrivoVel.Common.Extensions
 
                     try
                     {
-                        // Any other type headed for string, including enums, is turned into JSON;
-                        // an enum comes out as its number, not its name.
-                        return JsonConvert.SerializeObject(value);
+                        // Any other type headed for string is turned into JSON; a value that JSON
+                        // writes as a string, such as a Guid, char or TimeSpan, comes out without
+                        // its quotes. Enums are numeric types and are formatted above, by name.
+                        string text = JsonConvert.SerializeObject(value);
+                        return text.StartsWith("\"") ? JsonConvert.DeserializeObject<string>(text) : text;
                     }
                     catch
                     {
